@@ -1,0 +1,9 @@
+public class clsFisler
+{
+    public int FisTipi { get; set; }
+    public string Aciklama { get; set; }
+
+    public clsFisler()
+    {
+    }
+}
