@@ -373,6 +373,26 @@ namespace EVSAZO
             return Rtrn;
         }
         public Exception _hata { get; set; }
+        public DataTable ExecuteReader(string ConnectionStrings, string komut, params KomutArgumanlari_[] arguman)
+        {
+            return ExecuteReader(ConnectionStrings, komut, CommandType.Text, arguman);
+        }
+        public bool ExecuteNonQuery(string ConnectionStrings, string komut, params KomutArgumanlari_[] arguman)
+        {
+            return ExecuteNonQuery(ConnectionStrings, komut, CommandType.Text, arguman);
+        }
+        public object ExecuteScalar(string ConnectionStrings, string komut, params KomutArgumanlari_[] arguman)
+        {
+            return ExecuteScalar(ConnectionStrings, komut, CommandType.Text, arguman);
+        }
+        public int ExecuteScalar_Int(string ConnectionStrings, string komut, params KomutArgumanlari_[] arguman)
+        {
+            return ExecuteScalar_Int(ConnectionStrings, komut, CommandType.Text, arguman);
+        }
+        public int ExecuteScalar_Int(string ConnectionStrings, string komut, CommandType komutTipi, params KomutArgumanlari_[] arguman)
+        {
+            return ExecuteScalar_Int(ConnectionStrings, komut, komutTipi, int.MaxValue, arguman);
+        }
         public int ExecuteScalar_Int(string ConnectionStrings, string komut, CommandType komutTipi, int timeOut, params KomutArgumanlari_[] arguman)
         {
             int rslt = 0;

@@ -4,11 +4,9 @@ using Microsoft.WindowsCE.Forms;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using OpenNETCF.Net;
 using System.Security;
 using System.Data;
 using Symbol.Barcode;
-using Symbol.StandardForms;
 
 namespace EVSAZO.Kullanici
 {
