@@ -172,7 +172,7 @@ namespace EVSAZO.AdresBilgisi
                 EVSAZO.OrtakClasslar.clsIntermec.Instance.barkodAyarlayici(out bcr);
                 bcr.BarcodeRead += new Intermec.DataCollection.BarcodeReadEventHandler(bcr_BarcodeRead);
             }
-            else if ((clsTools.BarkodOkuyucu == EVSAZO.OrtakClasslar.clsTools.TerminalTipleri.Motorola_9200))
+            else if ((clsTools.BarkodOkuyucu == clsTools.TerminalTipleri.Motorola_9200))
             {
                 //barkod açma işlem yapıyoruz.
                 if (!isReaderInitiated)
@@ -187,17 +187,17 @@ namespace EVSAZO.AdresBilgisi
 
         void BarkodKapatici()
         {
-            if (clsTools.BarkodOkuyucu == EVSAZO.OrtakClasslar.clsTools.TerminalTipleri.Honeywell_Dolphin_6100)
+            if (clsTools.BarkodOkuyucu == clsTools.TerminalTipleri.Honeywell_Dolphin_6100)
             {
                 Barkod.DecodeEvent -= new HSM.Embedded.Decoding.DecodeComponent.DecodeEventHandler(decodeComponent1_DecodeEvent);
                 EVSAZO.OrtakClasslar.clsHoneywell_S60.Instance.barkodKapatici(Barkod);
             }
-            else if (clsTools.BarkodOkuyucu == EVSAZO.OrtakClasslar.clsTools.TerminalTipleri.Intermec)
+            else if (clsTools.BarkodOkuyucu == clsTools.TerminalTipleri.Intermec)
             {
                 bcr.BarcodeRead -= new Intermec.DataCollection.BarcodeReadEventHandler(bcr_BarcodeRead);
                 EVSAZO.OrtakClasslar.clsIntermec.Instance.barkodKapatici(bcr);
             }
-            else if ((clsTools.BarkodOkuyucu == EVSAZO.OrtakClasslar.clsTools.TerminalTipleri.Motorola_9200))
+            else if ((clsTools.BarkodOkuyucu == clsTools.TerminalTipleri.Motorola_9200))
             {
                 if (isReaderInitiated)
                 {
@@ -263,7 +263,7 @@ namespace EVSAZO.AdresBilgisi
             }
             else
             {
-                clsOkunan okunan = clsKontrolluIslemler.Ornekle.SatirGetir(p);
+                PratikKontrolluIslemler.clsOkunan okunan = PratikKontrolluIslemler.clsKontrolluIslemler.Ornekle.SatirGetir(p);
                 if (okunan.BirimID == satir.BirimID)
                 {
                     OkutulanBarkod = p;
