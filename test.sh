@@ -5,6 +5,7 @@ cd "$(dirname "$0")"
 dotnet build tests/LANRERO.Tests.csproj -nologo -v quiet
 export MONO_IOMAP=all
 runner="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
-xvfb-run -a mono "$runner" tests/bin/Debug/net48/LANRERO.Tests.dll -noshadow | tee /tmp/lanrero-tests.log
-sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' /tmp/lanrero-tests.log |
+log=$(mktemp)
+xvfb-run -a mono "$runner" tests/bin/Debug/net48/LANRERO.Tests.dll -noshadow | tee "$log"
+sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$log" |
     awk '{ print ($1 - $2 - $3 - $4) " passed, " ($2 + $3) " failed, " $4 " skipped" }'
