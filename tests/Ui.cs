@@ -25,6 +25,8 @@ namespace LANRERO.Tests
         static readonly BlockingCollection<Action> isler = new BlockingCollection<Action>();
         public static readonly List<string> Mesajlar = new List<string>();
         public static DialogResult SoruCevabi = DialogResult.Yes;
+        /// <summary>Called on the UI thread for every other modal dialog the code opens; the test fills and closes it.</summary>
+        public static Action<Form> Diyalog;
 
         static Ui()
         {
@@ -72,6 +74,8 @@ namespace LANRERO.Tests
                     Mesajlar.Add(etiket.Text);
                     form.DialogResult = ((Button)Field(form, "btnHayir")).Visible ? SoruCevabi : DialogResult.OK;
                 }
+                else if (form.Modal && form.Visible && Diyalog != null)
+                    Diyalog(form);
             }
         }
 
