@@ -74,6 +74,15 @@ CREATE TABLE LANRERO_AMBARLAR (
 );
 GO
 
+-- Program versions on the central server; the newest row is offered as an update. Callers: clsTerminal.cs
+CREATE TABLE LANRERO_VERSIYONLAR (
+    ID             INT IDENTITY(1,1) PRIMARY KEY,
+    VERSIYON       DECIMAL(18,2) NOT NULL,
+    NOTLAR         NVARCHAR(MAX) NULL,
+    KURULUM_ADRESI NVARCHAR(500) NULL    -- where setup.cab is fetched from
+);
+GO
+
 -- Terminals that have logged in. Callers: KullaniciGirisi.cs (licence check)
 CREATE TABLE LANRERO_EL_TERMINAL (
     ID            INT IDENTITY(1,1) PRIMARY KEY,
