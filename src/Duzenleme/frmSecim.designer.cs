@@ -9,6 +9,7 @@ namespace EVSAZO.Duzenleme
         private System.Windows.Forms.MainMenu mainMenu1;
         private System.Windows.Forms.MenuItem btnYardim;
         private System.Windows.Forms.MenuItem btnKapat;
+        private System.Windows.Forms.MenuItem btnERP;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Panel btnKOBI;
         private System.Windows.Forms.Label label13;
@@ -42,6 +43,7 @@ namespace EVSAZO.Duzenleme
             this.mainMenu1 = new System.Windows.Forms.MainMenu();
             this.btnYardim = new System.Windows.Forms.MenuItem();
             this.btnKapat = new System.Windows.Forms.MenuItem();
+            this.btnERP = new System.Windows.Forms.MenuItem();
             this.label2 = new System.Windows.Forms.Label();
             this.btnKOBI = new System.Windows.Forms.Panel();
             this.label13 = new System.Windows.Forms.Label();
@@ -56,7 +58,13 @@ namespace EVSAZO.Duzenleme
             // mainMenu1
             // 
             this.mainMenu1.MenuItems.Add(this.btnYardim);
+            this.mainMenu1.MenuItems.Add(this.btnERP);
             this.mainMenu1.MenuItems.Add(this.btnKapat);
+            // 
+            // btnERP
+            // 
+            this.btnERP.Text = "ERP MENÜ";
+            this.btnERP.Click += new System.EventHandler(this.btnERP_Click);
             // 
             // btnYardim
             // 
