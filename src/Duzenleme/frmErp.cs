@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using EVSAZO.Ayarlar;
-using EVSAZO.Duzenleme.ERP.KayitIslemleri;
 
 
 namespace EVSAZO.Duzenleme.ERP
@@ -53,7 +51,7 @@ namespace EVSAZO.Duzenleme.ERP
 
         private void btnYardim_Click(object sender, EventArgs e)
         {
-            Ayarlar.frmYardim frm = new frmYardim(timerCihazEkran.SSSTipi.ERP);
+            frmYardim frm = new frmYardim(20);
             frm.ShowDialog();
         }
 
@@ -64,6 +62,7 @@ namespace EVSAZO.Duzenleme.ERP
 
         private void btnToplama_Click(object sender, EventArgs e)
         {
+            new EVSAZO.SevkiyatModulu.frmSevkiyatModulu().ShowDialog();
         }
 
         private void btnKontrollMalKabul_Click(object sender, EventArgs e)
