@@ -680,7 +680,7 @@ GO
 -- [ANA MİKTAR] = quantity in the main unit of the item, plus for G_C = 0 (in), minus for G_C = 1 (out).
 -- Callers: clsDepoSayimlari.cs, clsTeslimatIslemleri.cs (LOTListesi001), frmAdresSeriLotu.cs,
 -- frmTransferKabul.cs (dbo.LotListesi001), KABUL/frmAdresBilgisi.cs, AdresliSayim/frmMiktarGirisi.cs,
--- _UrunBilgisi/frmUrunBilgisi.cs
+-- _UrunBilgisi/frmUrunBilgisi.cs, frmStokMiktarlari.cs
 CREATE VIEW LotListesi001 AS
 SELECT  SL.LOT_NO     AS LOT_NO,
         SL.SKT        AS SKT,
@@ -714,7 +714,7 @@ GO
 -- Incoming = the types the slip writers give G_C = 0 (clsDepoFisleri.cs, clsBasitFisler.cs, clsEkleme.cs:
 -- 1, 2, 3, 9, 19, 20, 23, 24, 26, 29, 30) and 52, the transfer-in lines of frmTransferKabul.cs / frmAnaSayfa.cs.
 -- Outgoing in the code: 5, 6, 31 (frmDepoCikis.cs), 7, 8 (deliveries), 51, 22 (transfer-out), 5152.
--- Callers: FrmOkutulanUrun.cs, clsStok.cs (dbo.), _UrunBilgisi/frmUrunBilgisi.cs (dbo.)
+-- Callers: FrmOkutulanUrun.cs, clsStok.cs (dbo.), _UrunBilgisi/frmUrunBilgisi.cs (dbo.), frmStokMiktarlari.cs
 CREATE VIEW LANRERO_VW_001_STOK AS
 SELECT  FS.ITEM_ID  AS ITEM_ID,
         FS.AMBAR_ID AS AMBAR_ID,
