@@ -10,12 +10,9 @@ namespace EVSAZO.SevkiyatModulu
     using HSM.Embedded.Decoding;
     using HSM.Embedded.Decoding.DecodeAssembly;
     using Intermec.DataCollection;
-    using OpenNETCF.Net.NetworkInformation;
     using Symbol.Barcode;
     using EVSAZO.OrtakClasslar;
-    using EVSAZO.Genel;
     using Symbol;
-    using OpenNETCF.Net;
 
     public class frmSevkiyatLotlari : Form
     {

@@ -234,7 +234,7 @@ namespace EVSAZO.SevkiyatModulu
 
         int _BID = 0;
         int _CariID = 0;
-        List<KontrolluIslemler.clsSatirlar> liste = new List<KontrolluIslemler.clsSatirlar>();
+        List<PratikKontrolluIslemler.clsSatirlar> liste = new List<PratikKontrolluIslemler.clsSatirlar>();
 
         private void frmSevkiyatIslemi_Load(object sender, EventArgs e)
         {
@@ -251,7 +251,7 @@ namespace EVSAZO.SevkiyatModulu
 
         void kolon_Ayar(object sender, EventArgs e)
         {
-            var dt = liste.ToDataTable<KontrolluIslemler.clsSatirlar>();
+            var dt = liste.ToDataTable<PratikKontrolluIslemler.clsSatirlar>();
             dataGrid1.DataSource = dt;
 
             dataGrid1.TableStyles.Clear();
@@ -337,7 +337,7 @@ namespace EVSAZO.SevkiyatModulu
             if (frmSecim.secim != 2 && frmSecim.secim != 1) return;
 
             int sayac = 1;
-            List<clsSiparisSatir> siparisSatirlari = new List<clsSiparisSatir>();
+            List<KontrolluIslemler.clsSiparisSatir> siparisSatirlari = new List<KontrolluIslemler.clsSiparisSatir>();
 
             foreach (var item in liste)
             {
@@ -346,7 +346,7 @@ namespace EVSAZO.SevkiyatModulu
                 double Fiyat = clsExtension._ToDoubleR(MyConnect.Instance.ExecuteScalar(clsTools.YouConnect, string.Format("SELECT BIRIM_FIYAT FROM LANRERO_{0}_SIPARIS_S WHERE ID = {1}", clsTools.User.firmaBilgileri.FirmaKodu, item.ID), System.Data.CommandType.Text, new KomutArgumanlari_[0]));
 
                 siparisSatirlari.Add(
-                    new clsSiparisSatir()
+                    new KontrolluIslemler.clsSiparisSatir()
                     {
                         SIPARIS_SATIR_ID = item.ID,
                         SIPARIS_BASLIK_ID = item.BaslikID,
@@ -384,7 +384,7 @@ namespace EVSAZO.SevkiyatModulu
             string[] sevkBilgileri = txtSevkiyatBilgileri.Text.Split('|');
 
             if (clsEkleme.Ornekle.FisEkle(
-                new clsFisB()
+                new KontrolluIslemler.clsFisB()
                 {
                     ACIKLAMASI = txtAciklamasi.Text,
                     Ek01 = sevkBilgileri[0],
