@@ -282,11 +282,12 @@ CREATE TABLE LANRERO_001_S_EKSTRALAR (
 );
 GO
 
--- Shipment headers. Callers: frmSevkiyatIslemi.cs (must not get a KODU column)
+-- Shipment headers. Callers: frmSevkiyatIslemi.cs (must not get a KODU column), frmSevkiyatModulu.cs
 CREATE TABLE LANRERO_001_SEVKIYAT_B (
     ID         INT           NOT NULL PRIMARY KEY,
     ACIKLAMASI NVARCHAR(500) NULL,
     CARI_ID    INT           NULL,
+    AMBAR_ID   INT           NULL,   -- LANRERO_AMBARLAR.ID: the plans a warehouse's users see
     EK1        NVARCHAR(100) NULL,
     EK2        NVARCHAR(100) NULL,
     EK3        NVARCHAR(100) NULL
