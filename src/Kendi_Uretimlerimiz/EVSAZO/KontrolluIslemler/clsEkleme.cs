@@ -219,7 +219,7 @@ namespace EVSAZO.KontrolluIslemler
                                , new KomutArgumanlari_() { Parametre = siparisSatir.ID, ParametreAdi = "@SATIR_ID" }
                                , new KomutArgumanlari_() { Parametre = siparisSatir.ItemID, ParametreAdi = "@ITEM_ID" }
                                , new KomutArgumanlari_() { Parametre = siparisSatir.BirimID, ParametreAdi = "@BIRIM_ID" }
-                               , new KomutArgumanlari_() { Parametre = skt == DBNull.Value ? item.Miktar : item.YuklenecekMiktar, ParametreAdi = "@MIKTAR" }
+                               , new KomutArgumanlari_() { Parametre = gelenSiparisMi ? item.YuklenecekMiktar : item.Miktar, ParametreAdi = "@MIKTAR" }
                                , new KomutArgumanlari_() { Parametre = item.LotNo, ParametreAdi = "@LOT_NO" }
                                , new KomutArgumanlari_() { Parametre = item.Aciklama, ParametreAdi = "@ACIKLAMA" }
                                , new KomutArgumanlari_() { Parametre = skt, ParametreAdi = "@SKT" }
