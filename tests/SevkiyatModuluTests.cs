@@ -94,7 +94,8 @@ namespace LANRERO.Tests
                     }
                     else if (d is frmSecim)
                     {
-                        ((CheckBox)Ui.Field(d, "chkVarsayilan")).Checked = true;
+                        ((TextBox)Ui.Field(d, "txtFisNo")).Text = "IRS-2025-7";
+                        ((DateTimePicker)Ui.Field(d, "dateTimePicker1")).Value = new DateTime(2025, 3, 14);
                         Ui.Invoke(d, "btnIrsaliye_Click", null, EventArgs.Empty);
                     }
                 };
@@ -119,8 +120,8 @@ namespace LANRERO.Tests
                     Ui.Run(() => Ui.Invoke(f, "menuItem1_Click", null, EventArgs.Empty));
                     Assert.True(okundu);
 
-                    DataTable fis = Tablo(db, "SELECT FIS_NO, TUR, CARI_ID, AMBAR_ID1, EK01, KAYDEDILDI FROM LANRERO_001_FBASLIK");
-                    Assert.Equal(new object[] { "7000001", 7, 1, 1, "ANKARA ", true }, fis.Rows.Cast<DataRow>().Single().ItemArray);
+                    DataTable fis = Tablo(db, "SELECT FIS_NO, TUR, CARI_ID, AMBAR_ID1, EK01, KAYDEDILDI, TARIH FROM LANRERO_001_FBASLIK");
+                    Assert.Equal(new object[] { "IRS-2025-7", 7, 1, 1, "ANKARA ", true, new DateTime(2025, 3, 14) }, fis.Rows.Cast<DataRow>().Single().ItemArray);
                     DataTable satirlar = Tablo(db, "SELECT SIPARIS_SATIR_ID, ITEM_ID, MIKTAR, BIRIM_FIYAT, TURU, ID FROM LANRERO_001_FSATIR ORDER BY SATIR_NO");
                     Assert.Equal(new[] { "1001 1 4 2.5 7", "1002 2 4 7 7" }, satirlar.Rows.Cast<DataRow>().Select(r => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} {1} {2} {3} {4}", r[0], r[1], r[2], r[3], r[4])));
                     DataTable lotlar = Tablo(db, "SELECT LOT_NO, MIKTAR, SATIR_ID, G_C, TURU FROM LANRERO_001_SERILOT");
