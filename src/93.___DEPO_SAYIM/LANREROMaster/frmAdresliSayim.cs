@@ -29,6 +29,7 @@ namespace EVSAZO._DepoSayim.AdresliSayim
         private Label label4;
 
         int _SID;
+        public bool LotSayimi { get; set; }
         Intermec.DataCollection.BarcodeReader bcr;
         HSM.Embedded.Decoding.DecodeComponent Barkod;
 
@@ -340,7 +341,10 @@ namespace EVSAZO._DepoSayim.AdresliSayim
                                     new KomutArgumanlari_{ParametreAdi = "@ACIK_MI", Parametre = 0}
                                 );
                             
-                            new frmAdresSayimi(_SID, clsExtension._ToIntegerR(oku[0]), clsExtension._ToString(oku[1])).ShowDialog();
+                            if (LotSayimi)
+                                new PratikSayim.AdresliSayim.frmAdresSayimi(_SID, clsExtension._ToIntegerR(oku[0]), clsExtension._ToString(oku[1])).ShowDialog();
+                            else
+                                new frmAdresSayimi(_SID, clsExtension._ToIntegerR(oku[0]), clsExtension._ToString(oku[1])).ShowDialog();
                         }
                     }
                 }

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using EVSAZO.OrtakClasslar;
 using Intermec.DataCollection;
 using HSM.Embedded.Decoding;
-using Intermec.DataCollection.DeviceStatus;
+using DecodeAssembly = HSM.Embedded.Decoding.DecodeAssembly;
 using HSM.Embedded.Hardware;
 
 namespace EVSAZO._DepoSayim.AdresliSayim

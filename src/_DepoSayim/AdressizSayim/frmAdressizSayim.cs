@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Intermec.DataCollection;
 using HSM.Embedded.Decoding;
@@ -22,6 +23,7 @@ namespace EVSAZO._DepoSayim.AdressizSayim
         int _SID;
         string barkodHafiza;
         clsSatirlar result;
+        public bool LotSayimi { get; set; }
 
         public frmAdressizSayim(int sayimID, string kodu)
         {
@@ -209,7 +211,9 @@ namespace EVSAZO._DepoSayim.AdressizSayim
                     txtUrunBarkodu.Text = p;
                     lblAciklamasi.Text = result.Aciklamasi;
                     barkodHafiza = p;
-                    if (result.SeriLot)
+                    if (result.SeriLot && LotSayimi)
+                        LotSayiminiAc();
+                    else if (result.SeriLot)
                         LotAlaniniGoster();
                     else
                     {
@@ -281,6 +285,21 @@ namespace EVSAZO._DepoSayim.AdressizSayim
                 UrunuBilgisiniYenile();
                 LotAlaniniGizle();
             }
+            BarkodReferanslari();
+        }
+        private void LotSayiminiAc()
+        {
+            BarkodKapatici();
+            var liste = clsDepoSayimlari.Ornekle.SayimGetirAdressiz(_SID);
+            clsSatirlar satir = liste.Find(x => x.BirimID == result.BirimID);
+            if (satir == null)
+                liste.Add(satir = result);
+            frmLotSayim frm = new frmLotSayim(result.Kodu + "\r\n" + result.Aciklamasi, result.ID, result.BirimID) { Liste = satir.SeriLotSatirlari };
+            frm.ShowDialog();
+            satir.Miktar = frm.Liste.Sum(x => x.Miktar);
+            if (frm.Kapat && !clsDepoSayimlari.Ornekle.SayimKaydetAdressiz(liste, _SID, Guid.NewGuid().ToString()))
+                new frmMessagaBox(frmMessagaBox.gelisTipi.Hata, "Sayım Kaydedilemedi.").ShowDialog();
+            UrunuBilgisiniYenile();
             BarkodReferanslari();
         }
         private void btnAra_Click(object sender, EventArgs e)

@@ -157,7 +157,7 @@ namespace EVSAZO._DepoSayim
         internal List<clsSatirlar> SayimGetirAdressiz(int ID)
         {
             List<clsSatirlar> liste = new List<clsSatirlar>();
-            List<string> nesneidleri = new List<string>();
+            List<string> nesneidleri = new List<string>() { "0" };
             foreach (DataRow rdz in MyConnect.Instance.ExecuteReader(clsTools.YouConnect, string.Format("SELECT FS.BIRIM_ID, KT.ACIKLAMA, MZ.KODU, MZ.ACIKLAMASI, FS.SAYILAN_M, MB.KODU, MB2.KODU, MB.CARPAN1, MB.CARPAN2, FS.ID, MZ.SERI_LOT, FS.GUI FROM LANRERO_{0}_DEPOSAYIMS AS FS LEFT OUTER JOIN LANRERO_{0}_MALZEME_BIRIMI AS MB ON FS.BIRIM_ID = MB.ID LEFT OUTER JOIN LANRERO_{0}_MALZEME AS MZ ON MB.ITEM_ID = MZ.ID LEFT OUTER JOIN LANRERO_{0}_KATEGORI AS KT ON MZ.KATEGORI_ID = KT.ID  LEFT OUTER JOIN LANRERO_{0}_MALZEME_BIRIMI AS MB2 ON MZ.ANABIRIM_ID = MB2.ID WHERE FS.BASLIK_ID = {1} AND FS.KULLANICI_ID = {2}", clsTools.User.firmaBilgileri.FirmaKodu, ID, clsTools.User.ID), CommandType.Text).Rows)
             {
                 nesneidleri.Add(rdz[9].ToString());
