@@ -601,7 +601,7 @@ CREATE TABLE LANRERO_001_DEPOSAYIMS (
     KULLANICI_ID INT          NULL,
     ADRES_ID     INT          NULL,
     GUI          NVARCHAR(50) NULL,       -- NEWID()
-    SIL          BIT          NOT NULL DEFAULT 0   -- clsDepoSayimlari.cs inserts without it, then deletes SIL = 0 rows
+    SIL          BIT          NOT NULL DEFAULT 0   -- clsDepoSayimlari.cs sets 1 on the old rows while it rewrites them
 );
 GO
 
@@ -621,7 +621,7 @@ GO
 CREATE TABLE LANRERO_001_SAYIM_TAKIBI (
     SAYIM_ID    INT            NULL,
     PERSONEL_ID INT            NULL,
-    GUI_        NVARCHAR(50)   NULL,   -- receives an empty string
+    GUI_        NVARCHAR(50)   NULL,   -- the Guid of the save (frmAdressizSayim.cs), or an empty string
     ZAMAN       DATETIME       NULL,
     MESAJ       NVARCHAR(1000) NULL
 );

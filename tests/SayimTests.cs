@@ -56,7 +56,7 @@ namespace LANRERO.Tests
                 if (gorulen.Add(d) && adimlar.TryGetValue(d.GetType(), out kuyruk) && kuyruk.Count > 0)
                 {
                     Action<Form> adim = kuyruk.Dequeue();
-                    d.BeginInvoke(new Action(() => { adim(d); d.Close(); }));
+                    d.BeginInvoke(new Action(() => { adim(d); if (d.Visible) d.Close(); }));
                 }
             };
         }
@@ -73,9 +73,33 @@ namespace LANRERO.Tests
             Ui.Invoke(f, "btnAra_Click", null, EventArgs.Empty);
         }
 
-        static void Basla(frmDepoSayim f)
+        // frmLotSayim: lot number and quantity, LOT EKLE.
+        static void LotEkle(Form f, string lot, string miktar)
         {
-            Ui.Run(() => Ui.Invoke(f, "btnBasla_Click", null, EventArgs.Empty));
+            ((TextBox)Ui.Field(f, "txtLotNo")).Text = lot;
+            ((TextBox)Ui.Field(f, "txtMiktar")).Text = miktar;
+            Ui.Invoke(f, "btnLotEkle_Click", null, EventArgs.Empty);
+        }
+
+        // Opens frmDepoSayim, ticks LOT İLE SAYIM if asked, and starts the first count of the list.
+        static void Basla(bool lotIle)
+        {
+            frmDepoSayim f = null;
+            try
+            {
+                Ui.Run(() =>
+                {
+                    f = new frmDepoSayim();
+                    f.Show();
+                    ((CheckBox)Ui.Field(f, "chkLotSayimi")).Checked = lotIle;
+                });
+                Ui.Run(() => Ui.Invoke(f, "btnBasla_Click", null, EventArgs.Empty));
+            }
+            finally
+            {
+                Ui.Diyalog = null;
+                Ui.Run(() => f.Close());
+            }
         }
 
         static double Sayilan(Sunucu db, int birim, string adres)
@@ -137,22 +161,141 @@ namespace LANRERO.Tests
                     // a second count of the same line adds up
                     { typeof(AdresliMiktar), Sira(d => { Miktar(d, "5"); Miktar(d, "3"); }, d => Miktar(d, "4")) },
                 });
-                frmDepoSayim f = null;
-                Ui.Run(() => { f = new frmDepoSayim(); f.Show(); });
+                Basla(false);
+                Assert.Equal(new[] { "Sayımı Yapılacak Raf\nA - C1 - K1 - KAT1 - R1\n\nOnaylıyor Musunuz?", "Aynı Ürünle Devam Etmek İstiyor Musunuz?" }, Ui.Mesajlar);
+                Assert.Equal(1, Say(db, "SELECT COUNT(*) FROM LANRERO_001_SAYIM_RAFLARI WHERE PERSONEL_ID = 1 AND SAYIM_ID = 1 AND BOLUM_ID = 1 AND ACIK_MI = 0"));
+                Assert.Equal(8, Sayilan(db, 10, "= 1"));
+                Assert.Equal(4, Sayilan(db, 20, "= 1"));
+                Assert.Equal(4, Lot(db, 20, "L1"));
+            }
+        }
+
+        [Fact]
+        public void Raf_baska_kullanicidaysa_ya_da_sayilip_kapandiysa_acilmaz()
+        {
+            using (Sunucu db = new Sunucu())
+            {
+                Veriler(db, true);
+                db.Calistir("INSERT INTO LANRERO_001_SAYIM_RAFLARI (PERSONEL_ID, SAYIM_ID, BOLUM_ID, ACIK_MI) VALUES (2, 1, 2, 1)");
+                db.Calistir("INSERT INTO LANRERO_001_SAYIM_RAFLARI (PERSONEL_ID, SAYIM_ID, BOLUM_ID, ACIK_MI) VALUES (1, 1, 1, 0)");
+                int acilan = 0;
+                Adimlar(new Dictionary<Type, Queue<Action<Form>>> { { typeof(frmAdresSayimi), Sira(d => acilan++, d => acilan++) } });
+                frmAdresliSayim f = null;
+                Ui.Run(() => { f = new frmAdresliSayim(1, "SAYIM-1"); f.Show(); });
                 try
                 {
-                    Basla(f);
-                    Assert.Equal(new[] { "Sayımı Yapılacak Raf\nA - C1 - K1 - KAT1 - R1\n\nOnaylıyor Musunuz?", "Aynı Ürünle Devam Etmek İstiyor Musunuz?" }, Ui.Mesajlar);
-                    Assert.Equal(1, Say(db, "SELECT COUNT(*) FROM LANRERO_001_SAYIM_RAFLARI WHERE PERSONEL_ID = 1 AND SAYIM_ID = 1 AND BOLUM_ID = 1 AND ACIK_MI = 0"));
-                    Assert.Equal(8, Sayilan(db, 10, "= 1"));
-                    Assert.Equal(4, Sayilan(db, 20, "= 1"));
-                    Assert.Equal(4, Lot(db, 20, "L1"));
+                    Ui.Scan("RAF-2");
+                    Ui.Scan("RAF-1");
+                    Ui.Scan("RAF-9");
+                    Assert.Equal(new[] { "Okutulan Raf Kullanıcının Yetkisinde Değildir.", "Okutulan Raf Yöneticinin İzni Olmadan Açılamaz.", "Raf barkodu bulunamadı" }, Ui.Mesajlar);
+                    Assert.Equal(0, acilan);
+
+                    // the manager opens the counted shelf again
+                    db.Calistir("UPDATE LANRERO_001_SAYIM_RAFLARI SET ACIK_MI = 1 WHERE PERSONEL_ID = 1");
+                    Ui.Scan("RAF-1");
+                    Assert.Equal(1, acilan);
                 }
                 finally
                 {
                     Ui.Diyalog = null;
                     Ui.Run(() => f.Close());
                 }
+            }
+        }
+
+        [Fact]
+        public void Adressiz_sayim_urun_ve_lot_sayar()
+        {
+            using (Sunucu db = new Sunucu())
+            {
+                Veriler(db, false);
+                Adimlar(new Dictionary<Type, Queue<Action<Form>>>
+                {
+                    { typeof(frmAdressizSayim), Sira(d =>
+                        {
+                            Ui.Invoke(d, "UrunGetir", "8690000000011");
+                            Ui.Invoke(d, "UrunGetir", "8690000000028");
+                            Ui.Invoke(d, "UrunGetir", "L9");   // a lot of another item
+                            Ui.Invoke(d, "UrunGetir", "8690000000028");
+                            Ui.Invoke(d, "UrunGetir", "L1");
+                        }) },
+                    { typeof(AdressizMiktar), Sira(d => { Miktar(d, "2"); Miktar(d, "1"); }, d => Miktar(d, "6")) },
+                });
+                Basla(false);
+                Assert.Equal(new[] { "Okutulan Lot Numarası Başka Bir Ürüne Aittir.", "Aynı Ürünle Devam Etmek İstiyor Musunuz?" }, Ui.Mesajlar);
+                Assert.Equal(3, Sayilan(db, 10, "IS NULL"));
+                Assert.Equal(6, Sayilan(db, 20, "IS NULL"));
+                Assert.Equal(6, Lot(db, 20, "L1"));
+            }
+        }
+
+        [Fact]
+        public void Adresli_lot_sayimi_lotun_miktarini_sayar_ve_baska_rafta_sayilani_tasir()
+        {
+            using (Sunucu db = new Sunucu())
+            {
+                Veriler(db, true);
+                List<string> bilgiler = new List<string>();
+                Action<Form, string> okut = (d, lot) => { Ui.Invoke(d, "UrunGetir", lot); bilgiler.Add(((Label)Ui.Field(d, "lblBilgi")).Text); };
+                Adimlar(new Dictionary<Type, Queue<Action<Form>>>
+                {
+                    { typeof(frmAdresliSayim), Sira(d => { Ui.Invoke(d, "RafGetir", "RAF-1"); Ui.Invoke(d, "RafGetir", "RAF-2"); }) },
+                    { typeof(LotAdresSayimi), Sira(d => { okut(d, "L1"); okut(d, "L1"); }, d => okut(d, "L1")) },
+                });
+                Basla(true);
+                Assert.Equal(new[] { "L1\r\nKAYDEDİLDİ", "L1\r\nÜRÜN DAHA ÖNCE OKUTULDU", "L1\r\nKAYDEDİLDİ" }, bilgiler);
+                Assert.Contains("L1 Ürün A - C1 - K1 - KAT1 - R1 adresindedir.", Ui.Mesajlar[2]);
+                Assert.Equal(1, Say(db, "SELECT COUNT(*) FROM LANRERO_001_SERILOT_SAYIMI"));
+                Assert.Equal(7, Lot(db, 20, "L1"));
+                Assert.Equal(7, Sayilan(db, 20, "= 2"));
+                Assert.Equal(2, Say(db, "SELECT COUNT(*) FROM LANRERO_001_SAYIM_RAFLARI WHERE PERSONEL_ID = 1"));
+            }
+        }
+
+        [Fact]
+        public void Adressiz_lot_sayimi_lot_listesini_sayimin_satirlarina_yazar()
+        {
+            using (Sunucu db = new Sunucu())
+            {
+                Veriler(db, false);
+                db.Calistir("INSERT INTO LANRERO_001_DEPOSAYIMS (BASLIK_ID, BIRIM_ID, SAYILAN_M, KULLANICI_ID, GUI, SIL) VALUES (1, 10, 8, 1, 'G', 0)");
+                int onceki = -1;
+                Adimlar(new Dictionary<Type, Queue<Action<Form>>>
+                {
+                    { typeof(frmAdressizSayim), Sira(d => { Ui.Invoke(d, "UrunGetir", "8690000000028"); Ui.Invoke(d, "UrunGetir", "8690000000028"); }) },
+                    { typeof(frmLotSayim), Sira(
+                        d => { LotEkle(d, "L1", "4"); LotEkle(d, "L2", "3"); Ui.Invoke(d, "menuItem1_Click", null, EventArgs.Empty); },
+                        // opened again, it shows the lots counted so far; the same lot again replaces its quantity
+                        d => { onceki = ((frmLotSayim)d).Liste.Count; LotEkle(d, "L1", "1"); Ui.Invoke(d, "menuItem1_Click", null, EventArgs.Empty); }) },
+                });
+                Basla(true);
+                Assert.Equal(2, onceki);
+                Assert.Equal(1, Lot(db, 20, "L1"));
+                Assert.Equal(3, Lot(db, 20, "L2"));
+                Assert.Equal(4, Sayilan(db, 20, "IS NULL"));
+                Assert.Equal(8, Sayilan(db, 10, "IS NULL"));
+                Assert.Equal(2, Say(db, "SELECT COUNT(*) FROM LANRERO_001_DEPOSAYIMS"));
+            }
+        }
+
+        [Fact]
+        public void Lot_sayimi_kaydedilemezse_onceki_satirlar_kalir_ve_hata_sayim_takibine_yazilir()
+        {
+            using (Sunucu db = new Sunucu())
+            {
+                Veriler(db, false);
+                db.Calistir("INSERT INTO LANRERO_001_DEPOSAYIMS (BASLIK_ID, BIRIM_ID, SAYILAN_M, KULLANICI_ID, GUI, SIL) VALUES (1, 10, 8, 1, 'G', 0)");
+                db.Calistir("DROP TABLE LANRERO_001_SERILOT_SAYIMI");   // the lots cannot be written
+                Adimlar(new Dictionary<Type, Queue<Action<Form>>>
+                {
+                    { typeof(frmAdressizSayim), Sira(d => Ui.Invoke(d, "UrunGetir", "8690000000028")) },
+                    { typeof(frmLotSayim), Sira(d => { LotEkle(d, "L1", "4"); Ui.Invoke(d, "menuItem1_Click", null, EventArgs.Empty); }) },
+                });
+                Basla(true);
+                Assert.Equal(new[] { "Sayım Kaydedilemedi." }, Ui.Mesajlar);
+                Assert.Equal("Kayıt Hatası: Lot Sayımları Kaydedilemedi", db.Deger("SELECT MESAJ FROM LANRERO_001_SAYIM_TAKIBI WHERE SAYIM_ID = 1 AND PERSONEL_ID = 1"));
+                Assert.Equal(1, Say(db, "SELECT COUNT(*) FROM LANRERO_001_DEPOSAYIMS WHERE SIL = 0"));
+                Assert.Equal(8, Sayilan(db, 10, "IS NULL"));
             }
         }
     }

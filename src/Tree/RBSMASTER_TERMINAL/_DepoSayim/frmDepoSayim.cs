@@ -117,7 +117,7 @@ namespace EVSAZO._DepoSayim
                         sutun.HeaderText = "KODU";
                         break;
                     case 2:
-                        sutun.Width = 65;
+                        sutun.Width = 62;
                         sutun.Format = "dd/MM/yyyy";
                         sutun.HeaderText = "TARİH";
                         break;
@@ -126,11 +126,11 @@ namespace EVSAZO._DepoSayim
                         sutun.HeaderText = "SAAT";
                         break;
                     case 4:
-                        sutun.Width = 100;
+                        sutun.Width = 90;
                         sutun.HeaderText = "SORUMLU";
                         break;
                     default:
-                        sutun.Width = -1;
+                        sutun.Width = 0;
                         break;
                 }
                 sutun.MappingName = clmn.ColumnName;
