@@ -9,11 +9,7 @@ using HSM.Embedded.Hardware.Sound;
 using Symbol.Barcode;
 using EVSAZO.DigerFisler.BasitFisler;
 using EVSAZO.OrtakClasslar;
-using EVSAZO._DepoTransferi.CikisAdresTransferi;
-using EVSAZO.QMesaj;
-using EVSAZO.Service_References.MyName;
 using EVSAZO.YeniAdresleme;
-using HSM.Embedded.Hardware.Light;
 using HSM.Embedded.Hardware;
 
 namespace EVSAZO.AdreslerarasiSevkiyat
@@ -581,6 +577,7 @@ namespace EVSAZO.AdreslerarasiSevkiyat
                 }
                 else
                 {
+                    lotBilgileri.Miktar = userMiktar;
                     DByeKaydet();
                 }
             }
@@ -594,6 +591,7 @@ namespace EVSAZO.AdreslerarasiSevkiyat
         {
             if (urunBarkodOkutulacak)
             {
+                urunBarkodOkutulacak = false;
                 txtBarkod.Text = p;
                 btnUrunBarkod_click(null, null);
             }
@@ -712,7 +710,7 @@ namespace EVSAZO.AdreslerarasiSevkiyat
             DataTable dtAdres = clsBasitFisler.Ornekle.AdresVarMi_(txtCikilanAdres.Text, "");
             if (dtAdres != null && dtAdres.Rows.Count > 0)
             {
-                lblCikilanAdres.Tag = dtAdres.Rows[0][1]._ToString();
+                txtCikilanAdres.Tag = dtAdres.Rows[0][1]._ToString();
                 lblCikilanAdres.Text = dtAdres.Rows[0][2]._ToString();
                 CikisAdresId = dtAdres.Rows[0][0]._ToIntegerR();
 
@@ -723,6 +721,7 @@ namespace EVSAZO.AdreslerarasiSevkiyat
                 else
                 {
                     MaxCikisMiktar = AdresBazliUrunMiktari() / (resultU.Carpan2 / resultU.Carpan1);
+                    lotBilgileri = new clsMiniLotListesi() { LotNo = "", Miktar = MaxCikisMiktar, Skt = DateTime.Now };
                     this.label8.Text = string.Format("Max: {0:n" + clsTools.User.virgulHane + "}", MaxCikisMiktar);
                     panelMiktar.Visible = false;
                 }
@@ -903,7 +902,7 @@ namespace EVSAZO.AdreslerarasiSevkiyat
 
                 if (kaydedilenler2 == 0)
                 {
-                    KayıtlarıSil(kaydedilenler2);
+                    KayıtlarıSil(kaydedilenler);
                     lblIslemBilgisi.Text = "KAYIT HATASI";
                     lblIslemBilgisi.ForeColor = Color.Red;
                 }
