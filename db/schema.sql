@@ -556,6 +556,24 @@ CREATE TABLE LANRERO_001_ADRES_SATIRLARI (
 );
 GO
 
+-- Lot reservations per warehouse (lots that are not warehouse stock: SERILOT TURU 2 with DEPO_STOK = 0 or none);
+-- MIKTAR in the item's main unit. Written by clsAmbarTransferCikis: YeniAmbarRezervKaydiAc opens one in the
+-- receiving warehouse (frmTransferKabul.cs), RezervKaydindanMiktarlariDus lowers it when the lot leaves
+-- (frmCikisIslemleri.cs, SEVKIYAT/frmAnaForm.cs, frmTeslimatIslemleri.cs)
+CREATE TABLE LANRERO_001_AMBAR_REZERV (
+    ID          INT IDENTITY(1,1) PRIMARY KEY,
+    AMBAR_ID    INT           NULL,
+    ITEM_ID     INT           NULL,
+    BIRIM_ID    INT           NULL,
+    LOT_NO      NVARCHAR(50)  NULL,
+    MIKTAR      FLOAT         NULL,
+    CARI_ID     INT           NULL,
+    SATICI_KOD  NVARCHAR(50)  NULL,
+    PERSONEL_ID INT           NULL,
+    TARIH       DATETIME      NULL
+);
+GO
+
 -- Extra charges of a slip. Callers: clsEkleme.cs
 CREATE TABLE LANRERO_001_EKSTRALAR (
     FIS_ID    INT   NOT NULL,   -- LANRERO_001_FBASLIK.ID

@@ -587,7 +587,7 @@ namespace LANRITIA.Ekranlar.AmbarTransfer.Giris
                 ITEM_ID = tbl.Rows[0][2]._ToIntegerR(),
                 FSATIR_ID = 0,
                 G_C = false,
-                KISA_ACIKLAMA = lblAdres.Tag._ToString(),
+                KISA_ACIKLAMA = tblAdres[1]._ToString(),
                 UZUN_ACIKLAMA = lblAdres.Text,
                 ID = 0,
                 LOT_ID = 0,

@@ -11,6 +11,7 @@ using System.Linq;
 using HSM.Embedded.Decoding;
 using System.Data;
 using Symbol.Barcode;
+using Symbol;
 using EVSAZO;
 
 #endregion
