@@ -351,10 +351,12 @@ CREATE TABLE LANRERO_001_AMBARLARARASI_TALEP_B (
 );
 GO
 
--- Request lines. Callers: frmListe.cs
+-- Request lines. Callers: frmListe.cs, clsKabulIslemleri.cs (TalepSatirlar)
 CREATE TABLE LANRERO_001_AMBARLARARASI_TALEP_S (
     ID             INT   NOT NULL PRIMARY KEY,
     BASLIK_ID      INT   NOT NULL,
+    ITEM_ID        INT   NULL,
+    BIRIM_ID       INT   NULL,
     ISTENEN_MIKTAR FLOAT NOT NULL DEFAULT 0
 );
 GO
