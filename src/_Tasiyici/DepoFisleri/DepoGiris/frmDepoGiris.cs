@@ -134,7 +134,7 @@ namespace EVSAZO.DepoFisleri.DepoGiris
                     BarkodReferanslari();
                     myScanSampleAPI.StartRead(false);
                     break;
-                case (Results)(ERROR.READER_MESSAGE_TIMEOUT):
+                case (Results)(Results.E_SCN_READTIMEOUT):
                     myScanSampleAPI.StartRead(false);
                     break;
 
@@ -143,7 +143,7 @@ namespace EVSAZO.DepoFisleri.DepoGiris
                     String strError = "Read Failed"
                      + "\nResult = " + myReaderData.Result.ToString();
                     MessageBox.Show(strError, "KULLANICI BİLGİSİ", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
-                    if (myReaderData.Result == ((Results)(ERROR.READER_ALREADY_OPENED)))
+                    if (myReaderData.Result == ((Results)(Results.E_SCN_READINCOMPATIBLE)))
                     {
                         MessageBox.Show("PROGRAM KAPANACAKTIR\nFailure", "KULLANICI BİLGİSİ", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                         Close();

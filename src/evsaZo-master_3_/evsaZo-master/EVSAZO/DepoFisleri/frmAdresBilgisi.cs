@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using EVSAZO.Wi_Fi;
 using HSM.Embedded.Decoding;
 using Intermec.DataCollection;
 using EVSAZO.KontrolluIslemler.KABUL;
