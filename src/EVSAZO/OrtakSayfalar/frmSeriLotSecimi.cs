@@ -82,29 +82,10 @@ namespace EVSAZO.OrtakSayfalar
             dataGrid1.TableStyles.Clear();
             DataGridTableStyle ts = new DataGridTableStyle();
             ts.MappingName = dt.TableName;
-            foreach (DataColumn dc in dt.Columns)
-            {
-                DataGridTextBoxColumn clmn = new DataGridTextBoxColumn();
-                clmn.Width = -1;
-                if (dc.ColumnName == "LotNo")
-                {
-                    clmn.HeaderText = "LOT NO";
-                    clmn.Width = 110;
-                }
-                else if (dc.ColumnName == "Miktar")
-                {
-                    clmn.HeaderText = "MİKTAR";
-                    clmn.Width = 60;
-                }
-                else if (dc.ColumnName == "SKT" && clsTools.User.LotTakibindeTarihKontroluOlacak)
-                {
-                    clmn.HeaderText = "SKT";
-                    clmn.Width = 61;
-                    clmn.Format = "dd/MM/yyyy";
-                }
-                clmn.MappingName = dc.ColumnName;
-                ts.GridColumnStyles.Add(clmn);
-            }
+            ts.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "LotNo", HeaderText = "LOT NO", Width = 100 });
+            ts.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "Miktar", HeaderText = "MİKTAR", Width = 60 });
+            if (clsTools.User.LotTakibindeTarihKontroluOlacak)
+                ts.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "SKT", HeaderText = "SKT", Width = 61, Format = "dd/MM/yyyy" });
             dataGrid1.TableStyles.Add(ts);
         }
 
@@ -399,7 +380,6 @@ namespace EVSAZO.OrtakSayfalar
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.AutoScroll = true;
             this.BackColor = System.Drawing.Color.FromArgb(141, 185, 239);
             this.ClientSize = new System.Drawing.Size(240, 268);
             this.ControlBox = false;

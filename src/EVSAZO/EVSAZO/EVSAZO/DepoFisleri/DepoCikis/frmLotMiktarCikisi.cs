@@ -135,7 +135,6 @@ namespace EVSAZO.DepoFisleri.DepoCikis
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.AutoScroll = true;
             this.BackColor = System.Drawing.Color.FromArgb(141, 185, 239);
             this.ClientSize = new System.Drawing.Size(240, 268);
             this.ControlBox = false;
