@@ -26,12 +26,13 @@ namespace EVSAZO.YeniAdresleme
             }
         }
 
-        /// <summary>Hareketi yazar ve kaydın ID'sini verir; yazılamazsa 0.</summary>
+        /// <summary>Hareketi yazar (lotun son kullanma tarihi lot kaydından gelir) ve kaydın ID'sini verir; yazılamazsa 0.</summary>
         public int SevkiyatKaydet(clsSevkiyatvol2 kayit)
         {
             return MyConnect.Instance.ExecuteScalar_Int(clsTools.YouConnect, string.Format(
-                @"INSERT INTO LANRERO_{0}_ADRES_SATIRLARI (ADRESID, KISA_ACIKLAMA, UZUN_ACIKLAMA, MIKTAR, ITEM_ID, BIRIM_ID, AMBAR_ID, G_C, TIP, CARPAN_1, CARPAN_2, PERSONEL, TARIH, FSATIR_ID, SIPARIS_SID, LOT_ID, LOT_NO, TALEP_ID, SAYIM_ID)
-                  VALUES (@ADRESID, @KISA_ACIKLAMA, @UZUN_ACIKLAMA, @MIKTAR, @ITEM_ID, @BIRIM_ID, @AMBAR_ID, @G_C, @TIP, @CARPAN_1, @CARPAN_2, @PERSONEL, @TARIH, @FSATIR_ID, @SIPARIS_SID, @LOT_ID, @LOT_NO, @TALEP_ID, @SAYIM_ID);
+                @"INSERT INTO LANRERO_{0}_ADRES_SATIRLARI (ADRESID, KISA_ACIKLAMA, UZUN_ACIKLAMA, MIKTAR, ITEM_ID, BIRIM_ID, AMBAR_ID, G_C, TIP, CARPAN_1, CARPAN_2, PERSONEL, TARIH, FSATIR_ID, SIPARIS_SID, LOT_ID, LOT_NO, TALEP_ID, SAYIM_ID, SKT)
+                  VALUES (@ADRESID, @KISA_ACIKLAMA, @UZUN_ACIKLAMA, @MIKTAR, @ITEM_ID, @BIRIM_ID, @AMBAR_ID, @G_C, @TIP, @CARPAN_1, @CARPAN_2, @PERSONEL, @TARIH, @FSATIR_ID, @SIPARIS_SID, @LOT_ID, @LOT_NO, @TALEP_ID, @SAYIM_ID,
+                          (SELECT MAX(SKT) FROM LANRERO_{0}_SERILOT WHERE ITEM_ID = @ITEM_ID AND LOT_NO = @LOT_NO));
                   SELECT SCOPE_IDENTITY()", clsTools.User.firmaBilgileri.FirmaKodu), CommandType.Text, 60,
                 new KomutArgumanlari_ { ParametreAdi = "@ADRESID", Parametre = kayit.ADRESID },
                 new KomutArgumanlari_ { ParametreAdi = "@KISA_ACIKLAMA", Parametre = kayit.KISA_ACIKLAMA ?? "" },
