@@ -291,11 +291,12 @@ CREATE TABLE LANRERO_001_S_EKSTRALAR (
 );
 GO
 
--- Shipment headers. Callers: frmSevkiyatIslemi.cs (must not get a KODU column)
+-- Shipment headers. Callers: frmSevkiyatIslemi.cs (must not get a KODU column), frmSevkiyatModulu.cs
 CREATE TABLE LANRERO_001_SEVKIYAT_B (
     ID         INT           NOT NULL PRIMARY KEY,
     ACIKLAMASI NVARCHAR(500) NULL,
     CARI_ID    INT           NULL,
+    AMBAR_ID   INT           NULL,   -- LANRERO_AMBARLAR.ID: the plans a warehouse's users see
     EK1        NVARCHAR(100) NULL,
     EK2        NVARCHAR(100) NULL,
     EK3        NVARCHAR(100) NULL
@@ -360,10 +361,12 @@ CREATE TABLE LANRERO_001_AMBARLARARASI_TALEP_B (
 );
 GO
 
--- Request lines. Callers: frmListe.cs
+-- Request lines. Callers: frmListe.cs, clsKabulIslemleri.cs (TalepSatirlar)
 CREATE TABLE LANRERO_001_AMBARLARARASI_TALEP_S (
     ID             INT   NOT NULL PRIMARY KEY,
     BASLIK_ID      INT   NOT NULL,
+    ITEM_ID        INT   NULL,
+    BIRIM_ID       INT   NULL,
     ISTENEN_MIKTAR FLOAT NOT NULL DEFAULT 0
 );
 GO
@@ -565,6 +568,24 @@ CREATE TABLE LANRERO_001_ADRES_SATIRLARI (
 );
 GO
 
+-- Lot reservations per warehouse (lots that are not warehouse stock: SERILOT TURU 2 with DEPO_STOK = 0 or none);
+-- MIKTAR in the item's main unit. Written by clsAmbarTransferCikis: YeniAmbarRezervKaydiAc opens one in the
+-- receiving warehouse (frmTransferKabul.cs), RezervKaydindanMiktarlariDus lowers it when the lot leaves
+-- (frmCikisIslemleri.cs, SEVKIYAT/frmAnaForm.cs, frmTeslimatIslemleri.cs)
+CREATE TABLE LANRERO_001_AMBAR_REZERV (
+    ID          INT IDENTITY(1,1) PRIMARY KEY,
+    AMBAR_ID    INT           NULL,
+    ITEM_ID     INT           NULL,
+    BIRIM_ID    INT           NULL,
+    LOT_NO      NVARCHAR(50)  NULL,
+    MIKTAR      FLOAT         NULL,
+    CARI_ID     INT           NULL,
+    SATICI_KOD  NVARCHAR(50)  NULL,
+    PERSONEL_ID INT           NULL,
+    TARIH       DATETIME      NULL
+);
+GO
+
 -- Extra charges of a slip. Callers: clsEkleme.cs
 CREATE TABLE LANRERO_001_EKSTRALAR (
     FIS_ID    INT   NOT NULL,   -- LANRERO_001_FBASLIK.ID
@@ -609,7 +630,7 @@ CREATE TABLE LANRERO_001_DEPOSAYIMS (
     KULLANICI_ID INT          NULL,
     ADRES_ID     INT          NULL,
     GUI          NVARCHAR(50) NULL,       -- NEWID()
-    SIL          BIT          NOT NULL DEFAULT 0   -- clsDepoSayimlari.cs inserts without it, then deletes SIL = 0 rows
+    SIL          BIT          NOT NULL DEFAULT 0   -- clsDepoSayimlari.cs sets 1 on the old rows while it rewrites them
 );
 GO
 
@@ -629,7 +650,7 @@ GO
 CREATE TABLE LANRERO_001_SAYIM_TAKIBI (
     SAYIM_ID    INT            NULL,
     PERSONEL_ID INT            NULL,
-    GUI_        NVARCHAR(50)   NULL,   -- receives an empty string
+    GUI_        NVARCHAR(50)   NULL,   -- the Guid of the save (frmAdressizSayim.cs), or an empty string
     ZAMAN       DATETIME       NULL,
     MESAJ       NVARCHAR(1000) NULL
 );
@@ -689,7 +710,7 @@ GO
 -- [ANA MİKTAR] = quantity in the main unit of the item, plus for G_C = 0 (in), minus for G_C = 1 (out).
 -- Callers: clsDepoSayimlari.cs, clsTeslimatIslemleri.cs (LOTListesi001), frmAdresSeriLotu.cs,
 -- frmTransferKabul.cs (dbo.LotListesi001), KABUL/frmAdresBilgisi.cs, AdresliSayim/frmMiktarGirisi.cs,
--- _UrunBilgisi/frmUrunBilgisi.cs
+-- _UrunBilgisi/frmUrunBilgisi.cs, frmStokMiktarlari.cs
 CREATE VIEW LotListesi001 AS
 SELECT  SL.LOT_NO     AS LOT_NO,
         SL.SKT        AS SKT,
@@ -723,7 +744,7 @@ GO
 -- Incoming = the types the slip writers give G_C = 0 (clsDepoFisleri.cs, clsBasitFisler.cs, clsEkleme.cs:
 -- 1, 2, 3, 9, 19, 20, 23, 24, 26, 29, 30) and 52, the transfer-in lines of frmTransferKabul.cs / frmAnaSayfa.cs.
 -- Outgoing in the code: 5, 6, 31 (frmDepoCikis.cs), 7, 8 (deliveries), 51, 22 (transfer-out), 5152.
--- Callers: FrmOkutulanUrun.cs, clsStok.cs (dbo.), _UrunBilgisi/frmUrunBilgisi.cs (dbo.)
+-- Callers: FrmOkutulanUrun.cs, clsStok.cs (dbo.), _UrunBilgisi/frmUrunBilgisi.cs (dbo.), frmStokMiktarlari.cs
 CREATE VIEW LANRERO_VW_001_STOK AS
 SELECT  FS.ITEM_ID  AS ITEM_ID,
         FS.AMBAR_ID AS AMBAR_ID,
