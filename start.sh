@@ -9,7 +9,7 @@ db=${LANRERO_DB:-$HOME/lanrero.db}
 mono tests/bin/Debug/net48/SqlServer.exe "$port" "$db" > /dev/null &
 server=$!
 trap 'kill $server' EXIT
-sleep 2
+for i in $(seq 100); do (echo > "/dev/tcp/127.0.0.1/$port") 2>/dev/null && break; sleep 0.2; done
 export MONO_IOMAP=all
 if [ -n "${DISPLAY:-}" ]; then
     mono bin/Debug/net48/LANRERO.exe
