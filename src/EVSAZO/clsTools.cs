@@ -18,7 +18,7 @@ namespace EVSAZO
             Honeywell_Dolphin_6100 = 2, Honey_S60 = 2, HoneWell = 2, Handheld = 2, HSM = 2
         }
 
-        public enum TabloKolonAdlari { LotNo, GelenMiktar, DagitilanMiktar, OnaylananMiktar, SKT }
+        public enum TabloKolonAdlari { LotNo = 1, GelenMiktar, DagitilanMiktar, OnaylananMiktar, SKT = 6 }
 
         public static clsUser User { get; set; }
         public static string YouConnect { get; set; }

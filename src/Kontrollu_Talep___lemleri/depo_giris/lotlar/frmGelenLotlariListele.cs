@@ -9,6 +9,7 @@ using System.Data.SqlServerCe;
 
 using HSM.Embedded.Decoding;
 using HSM.Embedded.Decoding.DecodeAssembly;
+using DecodeAssembly = HSM.Embedded.Decoding.DecodeAssembly;
 using EVSAZO.OrtakClasslar;
 using Symbol;
 using Symbol.Barcode;
@@ -171,18 +172,18 @@ namespace EVSAZO.Kontrollu_Talep_Islemleri.depo_giris.lotlar
                         {
                             case DecodeAssembly.ResultCodes.ScanTimeOutExceeded:
                               Barkod.Play(0);
-                              new frmMessagaBox(EVSAZO.OrtakClasslar.frmMessagaBox.gelisTipi.Hata, "Scan Timeout Exceeded");
+                              new frmMessagaBox(frmMessagaBox.gelisTipi.Hata, "Scan Timeout Exceeded");
                                 break;
                             case DecodeAssembly.ResultCodes.SessionCancelled:                               
                                 break;
                             default:
                                 Barkod.Play(0);
-                                new frmMessagaBox(EVSAZO.OrtakClasslar.frmMessagaBox.gelisTipi.Hata, e.DecodeException.Message);
+                                new frmMessagaBox(frmMessagaBox.gelisTipi.Hata, e.DecodeException.Message);
                                 break;
                         }
                     }
                     else
-                    { new frmMessagaBox(EVSAZO.OrtakClasslar.frmMessagaBox.gelisTipi.Hata, e.Exception.Message); }
+                    { new frmMessagaBox(frmMessagaBox.gelisTipi.Hata, e.Exception.Message); }
                 }
 
             }
@@ -261,13 +262,13 @@ namespace EVSAZO.Kontrollu_Talep_Islemleri.depo_giris.lotlar
                 clsHoneywell_S60.Instance.barkodAyarlayici(Barkod);
                 Barkod.DecodeEvent += new HSM.Embedded.Decoding.DecodeComponent.DecodeEventHandler(decodeComponent1_DecodeEvent);
             }
-            else if (EVSAZO.OrtakClasslar.clsTools.BarkodOkuyucu == EVSAZO.OrtakClasslar.clsTools.TerminalTipleri.Intermec)
+            else if (clsTools.BarkodOkuyucu == clsTools.TerminalTipleri.Intermec)
             {
                 clsIntermec.Instance.barkodAyarlayici(out bcr);
                 bcr.BarcodeRead += new Intermec.DataCollection.BarcodeReadEventHandler(bcr_BarcodeRead);
 
             }
-            else if (EVSAZO.OrtakClasslar.clsTools.BarkodOkuyucu == EVSAZO.OrtakClasslar.clsTools.TerminalTipleri.Motorola_9200)
+            else if (clsTools.BarkodOkuyucu == clsTools.TerminalTipleri.Motorola_9200)
             {
                 if (isReaderInitiated == false)
                 {
@@ -335,7 +336,6 @@ namespace EVSAZO.Kontrollu_Talep_Islemleri.depo_giris.lotlar
                     if (miktarFormu.miktar > 0)
                     {
                         liste.Where(x => x.LotNo == lotNo).FirstOrDefault().OnaylananMiktar = miktarFormu.miktar;
-                        liste.Where(x => x.LotNo == lotNo).FirstOrDefault().OnaylananMiktar = liste.Where(x => x.LotNo == lotNo).FirstOrDefault().DagitilanMiktar;
                     }
                 }
                 EkranTasarimi();
@@ -360,12 +360,12 @@ namespace EVSAZO.Kontrollu_Talep_Islemleri.depo_giris.lotlar
             foreach (DataColumn item in tablo.Columns)
             {
                 DataGridTextBoxColumn column = new DataGridTextBoxColumn();
-                if (say == (int)EVSAZO.OrtakClasslar.clsTools.TabloKolonAdlari.LotNo)
+                if (say == (int)clsTools.TabloKolonAdlari.LotNo)
                 {
                     column.Width = 100;
                     column.HeaderText = "LOT NO";
                 }
-                else if (say == (int)EVSAZO.OrtakClasslar.clsTools.TabloKolonAdlari.GelenMiktar)
+                else if (say == (int)clsTools.TabloKolonAdlari.GelenMiktar)
                 {
                     column.Width = 60;
                     column.HeaderText = "GELEN MKT";
@@ -401,7 +401,7 @@ namespace EVSAZO.Kontrollu_Talep_Islemleri.depo_giris.lotlar
 
         private void menuItem1_Click(object sender, EventArgs e)
         {
-            if (new frmMessagaBox(EVSAZO.OrtakClasslar.frmMessagaBox.gelisTipi.Soru_YES_NO, "İŞLEMLER KAYDEDİLECEKTİR.\nONAYLIYOR MUSUNUZ?").ShowDialog() == DialogResult.Yes)
+            if (new frmMessagaBox(frmMessagaBox.gelisTipi.Soru_YES_NO, "İŞLEMLER KAYDEDİLECEKTİR.\nONAYLIYOR MUSUNUZ?").ShowDialog() == DialogResult.Yes)
             {
                 this.Kayit = true;
                 this.Close();

@@ -1,7 +1,6 @@
 using System.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using EVSAZO.Kontrollu;
 
 namespace EVSAZO.OrtakClasslar
 {
