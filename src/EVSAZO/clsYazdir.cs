@@ -60,7 +60,7 @@ namespace EVSAZO
             string metin = "-----------------------------------------------\n";
             string onaylayan1 = "";
             string onaylayan2 = "";
-            System.Data.DataTable tablo = MyConnect.Instance.ExecuteReader(clsTools.YouConnect, string.Format("SELECT FIS_NO, TARIH, SAAT, AM1.ACIKLAMASI, AM2.ACIKLAMASI, KL1.UNVAN, KL2.UNVAN, FB.ALINMA_ZAMANI, FB.GONDERI_ZAMANI FROM LANRERO_{0}_FBASLIK AS FB LEFT OUTER JOIN LANRERO_AMBARLAR AM1 ON FB.AMBAR_ID1 = AM1.ID LEFT OUTER JOIN LANRERO_AMBARLAR AS AM2 ON FB.AMBAR_ID2=AM2.ID LEFT OUTER JOIN LANRERO_KULLANICILAR AS KL1 ON FB.GONDEREN_PERSONEL_ID = KL1.ID LEFT OUTER JOIN LANRERO_KULLANICILAR AS KL2 ON FB.TESLIM_ALACAK_PERSONEL_ID = KL2.ID WHERE FB.ID = {1}", clsTools.User.firmaBilgileri.FirmaKodu, ID));
+            System.Data.DataTable tablo = MyConnect.Instance.ExecuteReader(clsTools.YouConnect, string.Format("SELECT FIS_NO, TARIH, SAAT, AM1.ACIKLAMASI, AM2.ACIKLAMASI, KL2.UNVAN, KL1.UNVAN, FB.ALINMA_ZAMANI, FB.GONDERI_ZAMANI FROM LANRERO_{0}_FBASLIK AS FB LEFT OUTER JOIN LANRERO_AMBARLAR AM1 ON FB.AMBAR_ID1 = AM1.ID LEFT OUTER JOIN LANRERO_AMBARLAR AS AM2 ON FB.AMBAR_ID2=AM2.ID LEFT OUTER JOIN LANRERO_KULLANICILAR AS KL1 ON FB.GONDEREN_PERSONEL_ID = KL1.ID LEFT OUTER JOIN LANRERO_KULLANICILAR AS KL2 ON FB.TESLIM_ALACAK_PERSONEL_ID = KL2.ID WHERE FB.ID = {1}", clsTools.User.firmaBilgileri.FirmaKodu, ID));
             for (int i = 0; i < tablo.Rows.Count; i++)
             {
                 metin += string.Format("FİŞ NO        : {0}\n", ((object)tablo.Rows[i][0]).ToString().ToUpper());

@@ -7,7 +7,8 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using HSM.Embedded.Decoding;
-using HSM.Embedded.Hardware;
+using DecodeAssembly = HSM.Embedded.Decoding.DecodeAssembly;
+using Sound = HSM.Embedded.Hardware.Sound;
 using Intermec.DataCollection;
 using Microsoft.WindowsCE.Forms;
 using EVSAZO.AdresBilgisi;
@@ -16,7 +17,6 @@ using EVSAZO.KontrolluIslemler.SEVKIYAT;
 using EVSAZO.YeniAdresleme;
 using Symbol;
 using Symbol.Barcode;
-using Symbol.StandardForms;
 
 #endregion
 
@@ -656,13 +656,13 @@ namespace EVSAZO.Kontrollu_Talep_Islemleri.depo_cikis
                         item.Satirlar[0].SeriLotlar.Add(new clsSeriLotlar { GIRIS_ID = seriLot.ID, Aciklama = seriLot.Aciklama, Durum = seriLot.Durum, Birim = seriLot.Birim, BirimID = seriLot.BirimID, FisNo = seriLot.FisNo, LotNo = seriLot.LotNo, Miktar = seriLot.Miktar, SKT = seriLot.SKT, YuklenecekMiktar = seriLot.YuklenecekMiktar, Gui = guiList[guiList.Count - 1] });
                     }
 
-                    item.Satirlar[0].YuklenenMiktar = item.Satirlar[0].SeriLotlar.Sum(x => x.YuklenecekMiktar);
+                    item.YM = item.Satirlar[0].YuklenenMiktar = item.Satirlar[0].SeriLotlar.Sum(x => x.YuklenecekMiktar);
 
                     if (item.YM > YZ)
                     {
                         new frmMessagaBox(frmMessagaBox.gelisTipi.Uyari, "DEPODA BULUNAN MİKTARDAN FAZLA ÇIKIŞ YAPAMAZSINIZ.").ShowDialog();
                         item.Satirlar[0].SeriLotlar = item.Satirlar[0].SeriLotlar.Where(x => !guiList.Contains(x.Gui)).ToList();
-                        item.Satirlar[0].YuklenenMiktar = item.Satirlar[0].SeriLotlar.Sum(x => x.YuklenecekMiktar);
+                        item.YM = item.Satirlar[0].YuklenenMiktar = item.Satirlar[0].SeriLotlar.Sum(x => x.YuklenecekMiktar);
                         BarkodReferanslari();
                         return;
                     }
@@ -671,7 +671,7 @@ namespace EVSAZO.Kontrollu_Talep_Islemleri.depo_cikis
                     {
                         new frmMessagaBox(frmMessagaBox.gelisTipi.Uyari, "İSTENİLEN MİKTARDAN FAZLA ÇIKIŞ YAPAMAZSINIZ.").ShowDialog();
                         item.Satirlar[0].SeriLotlar = item.Satirlar[0].SeriLotlar.Where(x => !guiList.Contains(x.Gui)).ToList();
-                        item.Satirlar[0].YuklenenMiktar = item.Satirlar[0].SeriLotlar.Sum(x => x.YuklenecekMiktar);
+                        item.YM = item.Satirlar[0].YuklenenMiktar = item.Satirlar[0].SeriLotlar.Sum(x => x.YuklenecekMiktar);
                         BarkodReferanslari();
                         return;
                     }
@@ -709,6 +709,7 @@ namespace EVSAZO.Kontrollu_Talep_Islemleri.depo_cikis
                         {
                             item.Satirlar[0].YuklenenMiktar = frm.satir.Miktar;
                         }
+                        item.YM = frm.satir.Miktar;
                     }
                 }
             }
@@ -1158,7 +1159,7 @@ namespace EVSAZO.Kontrollu_Talep_Islemleri.depo_cikis
                         {
                             int satirID = MyConnect.Instance.ExecuteScalar_Int(clsTools.YouConnect, string.Format("INSERT INTO LANRERO_{0}_FSATIR (BASLIK_ID, AMBAR_ID, TURU, ITEM_ID, BIRIM_ID, MIKTAR, YUKLENEN_MIKTAR, BIRIM_FIYAT, INDIRIM_TURU, INDIRIM, KDV_ORAN, KDV_TUTAR, TUTAR, MUSTERI_STOK_KODU, TESLIM_TARIHI, SERI_LOT, SATIR_NO, CANCELLED, REZERV_TARIHI, LOT_NO, ADET_GRAMI, SATIR_REFERANSI, CARPAN1, CARPAN2, FIS_KILIT, AMBAR_TALEP_B, AMBAR_TALEP_S, STHAR_DOVFIAT, STHAR_DOVTIP, REZERV_SIPARIS_SATIR_ID, STOK_ETKILENSIN, SIPARIS_NO, LOT_BELIRLENDI) VALUES (@BASLIK_ID, @AMBAR_ID, {1}, @ITEM_ID, @BIRIM_ID, @MIKTAR, 0, 0, 0, 0, 18, 0, 0, '', GETDATE(), @SERI_LOT, @SATIR_NO, 0, GETDATE(), '', 0, '', @CARPAN1, @CARPAN2, @FIS_KILIT, @AMBAR_TALEP_B, @AMBAR_TALEP_S, 0, 0, 0, 0, '', 0); SELECT SCOPE_IDENTITY()", clsTools.User.firmaBilgileri.FirmaKodu, (_yon == clsKontrolluTalepler.IslemYonu.Depo_Cikis ? 52 : 23)), CommandType.Text, 60, new KomutArgumanlari_
                             {
-                                Parametre = GelenId,
+                                Parametre = baslikID,
                                 ParametreAdi = "@BASLIK_ID"
                             }, new KomutArgumanlari_
                             {
@@ -1259,7 +1260,13 @@ namespace EVSAZO.Kontrollu_Talep_Islemleri.depo_cikis
                                 });
                             }
                         }
-                        MyConnect.Instance.ExecuteNonQuery(clsTools.YouConnect, string.Format("UPDATE LANRERO_{0}_FBASLIK SET TALEP_MI = 0, TERMINAL_ALINDI = 1, ALINMA_ZAMANI = GETDATE(), TESLIM_ALACAK_PERSONEL_ID = {1}, KAYDEDILDI = 1 WHERE ID = @ID", clsTools.User.firmaBilgileri.FirmaKodu, clsTools.User.ID), CommandType.Text, new KomutArgumanlari_ { Parametre = GelenId, ParametreAdi = "@ID" });
+                        MyConnect.Instance.ExecuteNonQuery(clsTools.YouConnect, string.Format("UPDATE LANRERO_{0}_FBASLIK SET TALEP_MI = 0, TERMINAL_ALINDI = 1, ALINMA_ZAMANI = GETDATE(), TESLIM_ALACAK_PERSONEL_ID = {1}, KAYDEDILDI = 1 WHERE ID = @ID", clsTools.User.firmaBilgileri.FirmaKodu, clsTools.User.ID), CommandType.Text, new KomutArgumanlari_ { Parametre = baslikID, ParametreAdi = "@ID" });
+                    }
+                    if (_yon == clsKontrolluTalepler.IslemYonu.Depo_Cikis)
+                    {
+                        string cevap = clsYazdir.Ornekle.FisYazdir(baslikID, 0, 1);
+                        if (cevap != "OK")
+                            new frmMessagaBox(frmMessagaBox.gelisTipi.Hata, cevap).ShowDialog();
                     }
                     new frmMessagaBox(frmMessagaBox.gelisTipi.Bilgilendirme, "FİŞİNİZ KAYDEDİLMİŞTİR.").ShowDialog();
                     this.Close();
