@@ -53,7 +53,7 @@ namespace EVSAZO.KontrolluIslemler.KABUL
                 {
                     ID = dr[3]._ToIntegerR(),
                     LotNo = dr[0]._ToString(),
-                    SKT = dr[1]._ToDateTimeR(),
+                    SKT = dr[1] == DBNull.Value ? DateTime.Now._ToDateTimeOnly() : dr[1]._ToDateTimeR(),
                     Miktar = dr[2]._ToDoubleR() / (carpan == 0 ? 1 : carpan),
                     Aciklama = "",
                     Birim = this.birim,

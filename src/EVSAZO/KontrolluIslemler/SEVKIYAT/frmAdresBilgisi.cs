@@ -813,7 +813,7 @@ namespace EVSAZO.KontrolluIslemler.SEVKIYAT
                     {
                         clsHafizaIslemi.Instance.adresKayit(y, item.SiparisSatirID);
 
-                        item.YM = 0;
+                        item.YM = item.Adresler.Where(a => a.AdresID != bolumID).Sum(a => a.Satirlar.Sum(s => s.YuklenenMiktar));
 
                         foreach (var ty in y.Satirlar)
                         {
