@@ -90,21 +90,8 @@ namespace EVSAZO.Kontrollu_Talep_Islemleri.depo_giris
             this.dataGrid1.DataSource = dt;
             this.dataGrid1.TableStyles.Clear();
             DataGridTableStyle ts = new DataGridTableStyle { MappingName = dt.TableName };
-            foreach (DataColumn dc in dt.Columns)
-            {
-                DataGridTextBoxColumn col = new DataGridTextBoxColumn { MappingName = dc.ColumnName, Width = -1 };
-                if (dc.ColumnName == "KisaAdres")
-                {
-                    col.HeaderText = "ADRES";
-                    col.Width = 160;
-                }
-                else if (dc.ColumnName == "Miktar")
-                {
-                    col.HeaderText = "MİKTAR";
-                    col.Width = 60;
-                }
-                ts.GridColumnStyles.Add(col);
-            }
+            ts.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "KisaAdres", HeaderText = "ADRES", Width = 150 });
+            ts.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "Miktar", HeaderText = "MİKTAR", Width = 50 });
             this.dataGrid1.TableStyles.Add(ts);
         }
 

@@ -54,19 +54,11 @@ namespace EVSAZO.Kontrollu_Talep_Islemleri.depo_giris
             this.dataGrid1.DataSource = dt;
             this.dataGrid1.TableStyles.Clear();
             DataGridTableStyle ts = new DataGridTableStyle { MappingName = dt.TableName };
-            foreach (DataColumn dc in dt.Columns)
-            {
-                DataGridTextBoxColumn col = new DataGridTextBoxColumn { MappingName = dc.ColumnName, Width = -1 };
-                switch (dc.ColumnName)
-                {
-                    case "Kodu": col.HeaderText = "KODU"; col.Width = 60; break;
-                    case "Aciklamasi": col.HeaderText = "AÇIKLAMASI"; col.Width = 100; break;
-                    case "Birim": col.HeaderText = "BİRİM"; col.Width = 40; break;
-                    case "GelenMiktar": col.HeaderText = "GM"; col.Width = 40; break;
-                    case "DagitilanMiktar": col.HeaderText = "KM"; col.Width = 40; break;
-                }
-                ts.GridColumnStyles.Add(col);
-            }
+            ts.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "Kodu", HeaderText = "KODU", Width = 50 });
+            ts.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "Aciklamasi", HeaderText = "AÇIKLAMASI", Width = 75 });
+            ts.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "Birim", HeaderText = "BİRİM", Width = 35 });
+            ts.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "GelenMiktar", HeaderText = "GM", Width = 30 });
+            ts.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "DagitilanMiktar", HeaderText = "KM", Width = 30 });
             this.dataGrid1.TableStyles.Add(ts);
         }
 

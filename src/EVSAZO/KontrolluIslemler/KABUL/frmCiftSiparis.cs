@@ -34,20 +34,12 @@ namespace EVSAZO.KontrolluIslemler.KABUL
             this.dataGrid1.DataSource = dt;
             this.dataGrid1.TableStyles.Clear();
             DataGridTableStyle ts = new DataGridTableStyle { MappingName = dt.TableName };
-            foreach (DataColumn dc in dt.Columns)
-            {
-                DataGridTextBoxColumn col = new DataGridTextBoxColumn { MappingName = dc.ColumnName, Width = -1 };
-                switch (dc.ColumnName)
-                {
-                    case "SipNo": col.HeaderText = this.TalepMi ? "TALEP NO" : "SİPARİŞ NO"; col.Width = 65; break;
-                    case "Kodu": col.HeaderText = "KODU"; col.Width = 60; break;
-                    case "Aciklamasi": col.HeaderText = "AÇIKLAMASI"; col.Width = 100; break;
-                    case "Birim": col.HeaderText = "BİRİM"; col.Width = 40; break;
-                    case "IM": col.HeaderText = "İM"; col.Width = 40; break;
-                    case "YM": col.HeaderText = "YM"; col.Width = 40; break;
-                }
-                ts.GridColumnStyles.Add(col);
-            }
+            ts.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "SipNo", HeaderText = this.TalepMi ? "TALEP NO" : "SİPARİŞ NO", Width = 55 });
+            ts.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "Kodu", HeaderText = "KODU", Width = 45 });
+            ts.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "Aciklamasi", HeaderText = "AÇIKLAMASI", Width = 60 });
+            ts.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "Birim", HeaderText = "BİRİM", Width = 30 });
+            ts.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "IM", HeaderText = "İM", Width = 25 });
+            ts.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "YM", HeaderText = "YM", Width = 25 });
             this.dataGrid1.TableStyles.Add(ts);
         }
 

@@ -71,18 +71,11 @@ namespace EVSAZO.KontrolluIslemler.KABUL
             this.dataGrid1.DataSource = dt;
             this.dataGrid1.TableStyles.Clear();
             DataGridTableStyle ts = new DataGridTableStyle { MappingName = dt.TableName };
-            foreach (DataColumn dc in dt.Columns)
-            {
-                DataGridTextBoxColumn col = new DataGridTextBoxColumn { MappingName = dc.ColumnName, Width = -1 };
-                switch (dc.ColumnName)
-                {
-                    case "LotNo": col.HeaderText = "LOT NO"; col.Width = 80; break;
-                    case "SKT": col.HeaderText = "SKT"; col.Format = "dd/MM/yyyy"; col.Width = clsTools.User.LotTakibindeTarihKontroluOlacak ? 60 : -1; break;
-                    case "Miktar": col.HeaderText = "MEVCUT"; col.Width = 50; break;
-                    case "YuklenecekMiktar": col.HeaderText = "ÇIKACAK"; col.Width = 50; break;
-                }
-                ts.GridColumnStyles.Add(col);
-            }
+            ts.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "LotNo", HeaderText = "LOT NO", Width = 70 });
+            if (clsTools.User.LotTakibindeTarihKontroluOlacak)
+                ts.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "SKT", HeaderText = "SKT", Format = "dd/MM/yyyy", Width = 60 });
+            ts.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "Miktar", HeaderText = "MEVCUT", Width = 45 });
+            ts.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "YuklenecekMiktar", HeaderText = "ÇIKACAK", Width = 45 });
             this.dataGrid1.TableStyles.Add(ts);
         }
 
