@@ -97,6 +97,17 @@ INSERT INTO LANRERO_001_SERILOT (TURU, SATIR_ID, ITEM_ID, BIRIM_ID, MIKTAR, LOT_
             }
         }
 
+        // Shelves R10 (barcode ADR-10, ID 10) and R20 (ADR-20, ID 20) of warehouse 1.
+        static void Raflar(Sunucu db)
+        {
+            db.Calistir(@"INSERT INTO LANRERO_ALANLAR (ID, ACIKLAMASI, AMBAR_ID) VALUES (1, 'A', 1);
+INSERT INTO LANRERO_CADDELER (ID, ACIKLAMASI, ALAN_ID) VALUES (1, 'C1', 1);
+INSERT INTO LANRERO_KAPILAR (ID, ACIKLAMASI, CADDE_ID) VALUES (1, 'K1', 1);
+INSERT INTO LANRERO_KATLAR (ID, ACIKLAMASI, KAPI_ID) VALUES (1, 'KAT1', 1);
+INSERT INTO LANRERO_BOLUMLER (ID, ACIKLAMASI, KAT_ID, BARKOD) VALUES (10, 'R10', 1, 'ADR-10');
+INSERT INTO LANRERO_BOLUMLER (ID, ACIKLAMASI, KAT_ID, BARKOD) VALUES (20, 'R20', 1, 'ADR-20')");
+        }
+
         static double Deger(Sunucu db, string tsql)
         {
             return Convert.ToDouble(db.Deger(tsql));
@@ -131,6 +142,41 @@ INSERT INTO LANRERO_001_SERILOT (TURU, SATIR_ID, ITEM_ID, BIRIM_ID, MIKTAR, LOT_
                 Assert.Equal(3, Deger(db, "SELECT MIKTAR FROM LANRERO_001_SERILOT WHERE TURU = 52 AND G_C = 0 AND AMBAR_ID = 1 AND LOT_NO = 'L2'"));
                 Assert.Equal(24, Deger(db, "SELECT SUM([BIRIM ADET]) FROM LANRERO_VW_001_STOK WHERE AMBAR_ID = 1 AND ITEM_ID = 11"));
                 Assert.Equal(1, Deger(db, "SELECT COUNT(*) FROM LANRERO_001_FBASLIK WHERE ID = 1 AND TERMINAL_ALINDI = 1 AND TALEP_MI = 0 AND KAYDEDILDI = 1 AND TESLIM_ALACAK_PERSONEL_ID = 1"));
+            }
+        }
+
+        [Fact]
+        public void Adresli_ambarda_gelen_transfer_raflara_dagitilarak_kabul_edilir()
+        {
+            using (Sunucu db = new Sunucu())
+            using (Senaryo s = new Senaryo())
+            {
+                db.GirisYap(adresliDepo: true);
+                Urunler(db);
+                Raflar(db);
+                GelenTransfer(db);
+                s.Adim<frmAnaSayfaListele>(f => SatirKabul(f, 0))
+                 .Adim<frmGelenLotlariListele>(f => Senaryo.Okut("L1"))
+                 .Adim<frmAdreseMiktar>(f => Senaryo.Okut("ADR-10"))
+                 .Adim<frmAdreseMiktar>(f => { RafMiktari(f, "3"); Senaryo.Okut("ADR-20"); })
+                 .Adim<frmAdreseMiktar>(f => { RafMiktari(f, "2"); Ui.Invoke(f, "mnTamam_Click", null, EventArgs.Empty); })
+                 .Adim<frmGelenLotlariListele>(f => Senaryo.Okut("L2"))
+                 .Adim<frmAdreseMiktar>(f => Senaryo.Okut("ADR-10"))
+                 .Adim<frmAdreseMiktar>(f => { RafMiktari(f, "3"); Ui.Invoke(f, "mnTamam_Click", null, EventArgs.Empty); })
+                 .Adim<frmGelenLotlariListele>(f => Ui.Invoke(f, "menuItem1_Click", null, EventArgs.Empty))
+                 .Adim<frmAnaSayfaListele>(f => SatirKabul(f, 1))
+                 .Adim<frmAdreseMiktar>(f => Senaryo.Okut("ADR-20"))
+                 .Adim<frmAdreseMiktar>(f => { RafMiktari(f, "2"); Ui.Invoke(f, "mnTamam_Click", null, EventArgs.Empty); })
+                 .Adim<frmAnaSayfaListele>(f => Ui.Invoke(f, "btnKaydet_Click", null, EventArgs.Empty));
+                s.Basla(s.Liste(IslemYonu.AmbarlararasiTransfer, IslemTipi.Giris));
+
+                Assert.Contains("FİŞİNİZ KAYDEDİLMİŞTİR.", Ui.Mesajlar);
+                string raf = "SELECT SUM(MIKTAR) FROM LANRERO_001_ADRES_SATIRLARI WHERE G_C = 0 AND TIP = 52 AND AMBAR_ID = 1 AND ";
+                Assert.Equal(3, Deger(db, raf + "ADRESID = 10 AND LOT_NO = 'L1'"));
+                Assert.Equal(2, Deger(db, raf + "ADRESID = 20 AND LOT_NO = 'L1'"));
+                Assert.Equal(3, Deger(db, raf + "ADRESID = 10 AND LOT_NO = 'L2'"));
+                Assert.Equal(2, Deger(db, raf + "ADRESID = 20 AND ITEM_ID = 11"));
+                Assert.Equal(8, Deger(db, "SELECT MIKTAR FROM LANRERO_001_FSATIR WHERE BASLIK_ID = 1 AND TURU = 52 AND ITEM_ID = 10"));
             }
         }
 
@@ -171,13 +217,8 @@ INSERT INTO LANRERO_001_SERILOT (TURU, SATIR_ID, ITEM_ID, BIRIM_ID, MIKTAR, LOT_
                 db.GirisYap(adresliDepo: true);
                 Urunler(db);
                 Talep(db, fazlaGonderimiEngelle: true);
-                db.Calistir(@"INSERT INTO LANRERO_ALANLAR (ID, ACIKLAMASI, AMBAR_ID) VALUES (1, 'A', 1);
-INSERT INTO LANRERO_CADDELER (ID, ACIKLAMASI, ALAN_ID) VALUES (1, 'C1', 1);
-INSERT INTO LANRERO_KAPILAR (ID, ACIKLAMASI, CADDE_ID) VALUES (1, 'K1', 1);
-INSERT INTO LANRERO_KATLAR (ID, ACIKLAMASI, KAPI_ID) VALUES (1, 'KAT1', 1);
-INSERT INTO LANRERO_BOLUMLER (ID, ACIKLAMASI, KAT_ID, BARKOD) VALUES (10, 'R10', 1, 'ADR-10');
-INSERT INTO LANRERO_BOLUMLER (ID, ACIKLAMASI, KAT_ID, BARKOD) VALUES (20, 'R20', 1, 'ADR-20');
-INSERT INTO LANRERO_001_ADRES_SATIRLARI (ADRESID, MIKTAR, ITEM_ID, BIRIM_ID, AMBAR_ID, G_C, TIP, CARPAN_1, CARPAN_2, FSATIR_ID) VALUES (10, 2, 11, 110, 1, 0, 30, 1, 12, 2);
+                Raflar(db);
+                db.Calistir(@"INSERT INTO LANRERO_001_ADRES_SATIRLARI (ADRESID, MIKTAR, ITEM_ID, BIRIM_ID, AMBAR_ID, G_C, TIP, CARPAN_1, CARPAN_2, FSATIR_ID) VALUES (10, 2, 11, 110, 1, 0, 30, 1, 12, 2);
 INSERT INTO LANRERO_001_ADRES_SATIRLARI (ADRESID, MIKTAR, ITEM_ID, BIRIM_ID, AMBAR_ID, G_C, TIP, CARPAN_1, CARPAN_2, FSATIR_ID) VALUES (20, 3, 11, 110, 1, 0, 30, 1, 12, 2)");
                 s.Adim<frmAnaSayfa>(f => Senaryo.Okut("ADR-10"))
                  .Adim<frmAdresBilgisi>(f => Senaryo.Okut("8690000000110"))
@@ -266,6 +307,12 @@ INSERT INTO LANRERO_001_ADRES_SATIRLARI (ADRESID, MIKTAR, ITEM_ID, BIRIM_ID, AMB
         static void Lot(Form f, string lotNo, string miktar)
         {
             ((DataGrid)Ui.Field(f, "dataGrid1")).CurrentRowIndex = ((List<clsSeriLotlar>)Ui.Field(f, "lotlar")).FindIndex(x => x.LotNo == lotNo);
+            ((TextBox)Ui.Field(f, "txtMiktar")).Text = miktar;
+            Ui.Invoke(f, "btnEkle_Click", null, EventArgs.Empty);
+        }
+
+        static void RafMiktari(Form f, string miktar)
+        {
             ((TextBox)Ui.Field(f, "txtMiktar")).Text = miktar;
             Ui.Invoke(f, "btnEkle_Click", null, EventArgs.Empty);
         }
