@@ -282,11 +282,12 @@ CREATE TABLE LANRERO_001_S_EKSTRALAR (
 );
 GO
 
--- Shipment headers. Callers: frmSevkiyatIslemi.cs (must not get a KODU column)
+-- Shipment headers. Callers: frmSevkiyatIslemi.cs (must not get a KODU column), frmSevkiyatModulu.cs
 CREATE TABLE LANRERO_001_SEVKIYAT_B (
     ID         INT           NOT NULL PRIMARY KEY,
     ACIKLAMASI NVARCHAR(500) NULL,
     CARI_ID    INT           NULL,
+    AMBAR_ID   INT           NULL,   -- LANRERO_AMBARLAR.ID: the plans a warehouse's users see
     EK1        NVARCHAR(100) NULL,
     EK2        NVARCHAR(100) NULL,
     EK3        NVARCHAR(100) NULL
@@ -558,6 +559,24 @@ CREATE TABLE LANRERO_001_ADRES_SATIRLARI (
 );
 GO
 
+-- Lot reservations per warehouse (lots that are not warehouse stock: SERILOT TURU 2 with DEPO_STOK = 0 or none);
+-- MIKTAR in the item's main unit. Written by clsAmbarTransferCikis: YeniAmbarRezervKaydiAc opens one in the
+-- receiving warehouse (frmTransferKabul.cs), RezervKaydindanMiktarlariDus lowers it when the lot leaves
+-- (frmCikisIslemleri.cs, SEVKIYAT/frmAnaForm.cs, frmTeslimatIslemleri.cs)
+CREATE TABLE LANRERO_001_AMBAR_REZERV (
+    ID          INT IDENTITY(1,1) PRIMARY KEY,
+    AMBAR_ID    INT           NULL,
+    ITEM_ID     INT           NULL,
+    BIRIM_ID    INT           NULL,
+    LOT_NO      NVARCHAR(50)  NULL,
+    MIKTAR      FLOAT         NULL,
+    CARI_ID     INT           NULL,
+    SATICI_KOD  NVARCHAR(50)  NULL,
+    PERSONEL_ID INT           NULL,
+    TARIH       DATETIME      NULL
+);
+GO
+
 -- Extra charges of a slip. Callers: clsEkleme.cs
 CREATE TABLE LANRERO_001_EKSTRALAR (
     FIS_ID    INT   NOT NULL,   -- LANRERO_001_FBASLIK.ID
@@ -602,7 +621,7 @@ CREATE TABLE LANRERO_001_DEPOSAYIMS (
     KULLANICI_ID INT          NULL,
     ADRES_ID     INT          NULL,
     GUI          NVARCHAR(50) NULL,       -- NEWID()
-    SIL          BIT          NOT NULL DEFAULT 0   -- clsDepoSayimlari.cs inserts without it, then deletes SIL = 0 rows
+    SIL          BIT          NOT NULL DEFAULT 0   -- clsDepoSayimlari.cs sets 1 on the old rows while it rewrites them
 );
 GO
 
@@ -622,7 +641,7 @@ GO
 CREATE TABLE LANRERO_001_SAYIM_TAKIBI (
     SAYIM_ID    INT            NULL,
     PERSONEL_ID INT            NULL,
-    GUI_        NVARCHAR(50)   NULL,   -- receives an empty string
+    GUI_        NVARCHAR(50)   NULL,   -- the Guid of the save (frmAdressizSayim.cs), or an empty string
     ZAMAN       DATETIME       NULL,
     MESAJ       NVARCHAR(1000) NULL
 );
