@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
+using EVSAZO.PratikKontrolluIslemler;
 
 namespace EVSAZO.KontrolluIslemler
 {

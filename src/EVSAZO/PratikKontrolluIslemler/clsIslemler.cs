@@ -31,6 +31,8 @@ namespace EVSAZO.PratikKontrolluIslemler
         public DateTime Tarih { get; set; }
 
         public string Cari { get; set; }
+
+        public string R { get; set; }
     }
 
     public class clsSatirlar
@@ -60,6 +62,24 @@ namespace EVSAZO.PratikKontrolluIslemler
         public List<clsAdresSatiri> Adresler { get; set; }
 
         public List<clsOkutulanlar> Paletler { get; set; }
+
+        public string MusteriStokKodu { get; set; }
+
+        public double BIRIM_FIYAT { get; set; }
+
+        public double KDV { get; set; }
+
+        public double KDV_ORAN { get; set; }
+
+        public double STHAR_DOVFIAT { get; set; }
+
+        public double STHAR_DOVTIP { get; set; }
+
+        public double REZERVE_AYRILACAK_MKT { get; set; }
+
+        public int REZERV_SIPARIS_SATIR_ID { get; set; }
+
+        public int SevkiyatSatirID { get; set; }
     }
 
     public class clsOkutulanlar

@@ -7,6 +7,7 @@ using EVSAZO._UrunBilgisi;
 using EVSAZO.AdreslerarasiSevkiyat;
 using EVSAZO.DepoFisleri.DepoCikis;
 using EVSAZO.DepoFisleri.DepoGiris;
+using EVSAZO.KontrolluIslemler;
 using EVSAZO.Kontrollu_Talep_Islemleri;
 using EVSAZO.PratikKontrolluIslemler;
 using EVSAZO.SevkiyatModulu;

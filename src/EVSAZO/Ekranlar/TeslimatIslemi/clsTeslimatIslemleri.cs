@@ -213,7 +213,7 @@ namespace EVSAZO.Ekranlar.TeslimatIslemi
                         int detayLotId = MyConnect.Instance.ExecuteScalar_Int(clsTools.YouConnect, string.Format(@"INSERT INTO LANRERO_{0}_SERILOT (TURU, SATIR_ID, ITEM_ID, BIRIM_ID, MIKTAR, LOT_NO, ACIKLAMA,  AMBAR_ID, FIS_KILIT, G_C) VALUES (7, @SATIR_ID, @ITEM_ID, @BIRIM_ID, @MIKTAR, @LOT_NO, @ACIKLAMA, @AMBAR_ID, 0, 1); SELECT SCOPE_IDENTITY()", clsTools.User.firmaBilgileri.FirmaKodu), CommandType.Text, 60, new KomutArgumanlari_() { Parametre = detayId, ParametreAdi = "@SATIR_ID" }, new KomutArgumanlari_() { Parametre = satirNo++, ParametreAdi = "@ACIKLAMA" }, new KomutArgumanlari_() { Parametre = siparisSatir.UrunID, ParametreAdi = "@ITEM_ID" }, new KomutArgumanlari_() { Parametre = siparisSatir.BirimID, ParametreAdi = "@BIRIM_ID" }, new KomutArgumanlari_() { Parametre = lotlarSatir.Miktar, ParametreAdi = "@MIKTAR" }, new KomutArgumanlari_() { Parametre = lotlarSatir.LotNo, ParametreAdi = "@LOT_NO" }, new KomutArgumanlari_() { Parametre = clsTools.User.ambarBilgileri.DEPO_ID, ParametreAdi = "@AMBAR_ID" });
                         if (detayLotId == 0)
                         {
-                            clsSistemLoglariCls _hata = MyConnect.Instance._hata;
+                            Exception _hata = MyConnect.Instance._hata;
                             SevkiyatSil(kayitId);
                             kayitId = 0;
                             return 0;
@@ -243,7 +243,7 @@ namespace EVSAZO.Ekranlar.TeslimatIslemi
             }
             else
             {
-                clsSistemLoglariCls _hata = MyConnect.Instance._hata;
+                Exception _hata = MyConnect.Instance._hata;
 
                 SevkiyatSil(kayitId);
                 kayitId = 0;
@@ -254,7 +254,7 @@ namespace EVSAZO.Ekranlar.TeslimatIslemi
         public void SevkiyatSil(int eklenenID)
         {
             MyConnect.Instance.ExecuteNonQuery(clsTools.YouConnect, string.Format(@"DELETE ST FROM LANRERO_{0}_SERILOT AS ST LEFT OUTER JOIN LANRERO_{0}_FSATIR AS FS ON ST.SATIR_ID = FS.ID WHERE FS.BASLIK_ID = {1}", clsTools.User.firmaBilgileri.FirmaKodu, eklenenID));
-            MyConnect.Instance.ExecuteNonQuery(clsTools.MyConnect, string.Format(@"DELETE ST FROM LANRERO_{0}_ADRES_SATIRLARI AS ST LEFT OUTER JOIN LANRERO_{0}_FSATIR AS FS ON ST.FSATIR_ID = FS.ID WHERE FS.BASLIK_ID = {1}", clsTools.User.firmaBilgileri.FirmaKodu, eklenenID));
+            MyConnect.Instance.ExecuteNonQuery(clsTools.YouConnect, string.Format(@"DELETE ST FROM LANRERO_{0}_ADRES_SATIRLARI AS ST LEFT OUTER JOIN LANRERO_{0}_FSATIR AS FS ON ST.FSATIR_ID = FS.ID WHERE FS.BASLIK_ID = {1}", clsTools.User.firmaBilgileri.FirmaKodu, eklenenID));
             MyConnect.Instance.ExecuteNonQuery(clsTools.YouConnect, string.Format(@"DELETE FROM LANRERO_{0}_FSATIR WHERE BASLIK_ID = {1}", clsTools.User.firmaBilgileri.FirmaKodu, eklenenID));
             MyConnect.Instance.ExecuteNonQuery(clsTools.YouConnect, string.Format(@"DELETE FROM LANRERO_{0}_FBASLIK WHERE ID = {1}", clsTools.User.firmaBilgileri.FirmaKodu, eklenenID));
         }

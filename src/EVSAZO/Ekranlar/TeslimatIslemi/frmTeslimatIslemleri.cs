@@ -1,13 +1,8 @@
 using HSM.Embedded.Decoding;
 using HSM.Embedded.Decoding.DecodeAssembly;
-using Intermec.XBeep;
 using Intermec.DataCollection;
-using Motorola.LargoLite.Robot;
-using Motorola.LargoLite.Scanner;
 using EVSAZO.Ekranlar.TeslimatIslemi.Model;
-using EVSAZO.KontrolluIslemler.TeslimatIslemi;
 using EVSAZO.OrtakClasslar;
-using EVSAZO.Versiyon_Yonetimi;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -170,7 +165,7 @@ namespace EVSAZO.Ekranlar.TeslimatIslemi
             lblAnaFarkli.Text = string.Format("Farklı ürün adedi\r\n{0}", _teslimatSatirlari.Select(x => x.UrunID).Distinct().ToList().Count);
             if (clsTeslimatIslemleri.Instance.HafizadaVarmi(_fisBaslik.ID))
             {
-                EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox myMessage = new EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox(EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox.gelisTipi.Soru_YES_NO, "Sevkiyat Hafızasındaki Kayıtlar Getirilsin mi?");
+                frmMessagaBox myMessage = new frmMessagaBox(frmMessagaBox.gelisTipi.Soru_YES_NO, "Sevkiyat Hafızasındaki Kayıtlar Getirilsin mi?");
                 if (myMessage.ShowDialog() == DialogResult.Yes)
                 {
                     foreach (clsSiparisliTeslimatLotu item in clsTeslimatIslemleri.Instance.AradanGetir(_fisBaslik.ID))
@@ -389,19 +384,19 @@ namespace EVSAZO.Ekranlar.TeslimatIslemi
                 var sonuc = clsTeslimatIslemleri.Instance.LotBilgisiKontrol(barkod);
                 if (!clsExtension._StringIsEmpty(sonuc))
                 {
-                    new EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox
-                    (EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox.gelisTipi.Uyari, sonuc).ShowDialog();
+                    new frmMessagaBox
+                    (frmMessagaBox.gelisTipi.Uyari, sonuc).ShowDialog();
                 }
                 else
                 {
-                    new EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox
-                    (EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox.gelisTipi.Uyari, string.Format("Okutulan lot ({0}) sistemde bulunmamaktadır.", barkod)).ShowDialog();             
+                    new frmMessagaBox
+                    (frmMessagaBox.gelisTipi.Uyari, string.Format("Okutulan lot ({0}) sistemde bulunmamaktadır.", barkod)).ShowDialog();             
                 }
             }
             else if (kayit.Miktar <= 0)
             {
-                new EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox
-                    (EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox.gelisTipi.Uyari, "Okutulan lot depoda bitmiştir.").ShowDialog();
+                new frmMessagaBox
+                    (frmMessagaBox.gelisTipi.Uyari, "Okutulan lot depoda bitmiştir.").ShowDialog();
             }
             else if (!_teslimatSatirlari.Where(x => x.UrunID == kayit.UrunID).ToList().Count().Equals(0))
             {
@@ -414,8 +409,8 @@ namespace EVSAZO.Ekranlar.TeslimatIslemi
                         List<clsAdresKaydi> adresBilgileri = clsTeslimatIslemleri.Instance.AdresKayitlari(kayit.UrunID, kayit.LotNo);
                         if (adresBilgileri.Count == 0)
                         {
-                            new EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox
-                            (EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox.gelisTipi.Uyari, string.Format("Okutulan ({0}) lotun adres kaydı bulunmamaktadır.", barkod)).ShowDialog();
+                            new frmMessagaBox
+                            (frmMessagaBox.gelisTipi.Uyari, string.Format("Okutulan ({0}) lotun adres kaydı bulunmamaktadır.", barkod)).ShowDialog();
                         }
                         else
                         {
@@ -473,20 +468,20 @@ namespace EVSAZO.Ekranlar.TeslimatIslemi
                     }
                     else
                     {
-                        new EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox
-                        (EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox.gelisTipi.Uyari, string.Format("Okutulan ({0}) ürünün yüklemesi tamamlanmıştır.", kayit.UrunKodu)).ShowDialog();
+                        new frmMessagaBox
+                        (frmMessagaBox.gelisTipi.Uyari, string.Format("Okutulan ({0}) ürünün yüklemesi tamamlanmıştır.", kayit.UrunKodu)).ShowDialog();
                     }
                 }
                 else
                 {
-                    new EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox
-                    (EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox.gelisTipi.Uyari, string.Format("Okutulan lot ({0}) teslimat listesinde bulunmaktadır.", barkod)).ShowDialog();
+                    new frmMessagaBox
+                    (frmMessagaBox.gelisTipi.Uyari, string.Format("Okutulan lot ({0}) teslimat listesinde bulunmaktadır.", barkod)).ShowDialog();
                 }
             }
             else
             {
-                new EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox
-                    (EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox.gelisTipi.Uyari, string.Format("Okutulan lot ({0}) ürünü teslimat listesinde bulunmamaktadır.", barkod)).ShowDialog();
+                new frmMessagaBox
+                    (frmMessagaBox.gelisTipi.Uyari, string.Format("Okutulan lot ({0}) ürünü teslimat listesinde bulunmamaktadır.", barkod)).ShowDialog();
             }
             BarkodReferanslari();
         }
@@ -557,7 +552,7 @@ namespace EVSAZO.Ekranlar.TeslimatIslemi
         }
         private void mnKaydet_Click(object sender, EventArgs e)
         {
-            EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox myMessage = new EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox(EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox.gelisTipi.Soru_YES_NO, "Teslimat fişi kaydedilen miktarlarca sevk edilecektir.\nOnaylıyor musunuz?");
+            frmMessagaBox myMessage = new frmMessagaBox(frmMessagaBox.gelisTipi.Soru_YES_NO, "Teslimat fişi kaydedilen miktarlarca sevk edilecektir.\nOnaylıyor musunuz?");
             if (myMessage.ShowDialog() == DialogResult.Yes)
             {
                 int SevkiyatID = 0;
@@ -582,14 +577,14 @@ namespace EVSAZO.Ekranlar.TeslimatIslemi
                         clsTools.User.firmaBilgileri.FirmaKodu, SevkiyatID), CommandType.Text,
                             new KomutArgumanlari_() { Parametre = aciklama, ParametreAdi = "@ACIKLAMASI" });
                     clsTeslimatIslemleri.Instance.HafizadanSil(_fisBaslik.ID);
-                    new EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox
-                    (EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox.gelisTipi.Bilgilendirme, "Sevkiyatınız Tormevio'e gönderilmiştir.").ShowDialog();
+                    new frmMessagaBox
+                    (frmMessagaBox.gelisTipi.Bilgilendirme, "Sevkiyatınız Tormevio'e gönderilmiştir.").ShowDialog();
                     this.Close();
                 }
                 else
                 {
-                    new EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox
-                        (EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox.gelisTipi.Hata, "KAYIT HATASI").ShowDialog();
+                    new frmMessagaBox
+                        (frmMessagaBox.gelisTipi.Hata, "KAYIT HATASI").ShowDialog();
                 }
             }
         }
@@ -619,12 +614,12 @@ namespace EVSAZO.Ekranlar.TeslimatIslemi
         }
         private void mnKapat_Click(object sender, EventArgs e)
         {
-            EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox myMessage = new EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox(EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox.gelisTipi.Soru_YES_NO, "İşlemleriniz iptal edilecektir.\nOnaylıyor musunuz?");
+            frmMessagaBox myMessage = new frmMessagaBox(frmMessagaBox.gelisTipi.Soru_YES_NO, "İşlemleriniz iptal edilecektir.\nOnaylıyor musunuz?");
             if (myMessage.ShowDialog() == DialogResult.Yes)
             {
                 if (KayitVarMi())
                 {
-                    EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox hafizaSil = new EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox(EVSAZO.KontrolluIslemler.TeslimatIslemi.frmMessagaBox.gelisTipi.Soru_YES_NO, "Okutulan Kayıtlar Hafızadan Silinsin mi?");
+                    frmMessagaBox hafizaSil = new frmMessagaBox(frmMessagaBox.gelisTipi.Soru_YES_NO, "Okutulan Kayıtlar Hafızadan Silinsin mi?");
                     if (hafizaSil.ShowDialog() == DialogResult.Yes)
                     {
                         clsTeslimatIslemleri.Instance.HafizadanSil(_fisBaslik.ID);
