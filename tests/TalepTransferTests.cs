@@ -17,6 +17,7 @@ using EVSAZO.Kontrollu_Talep_Islemleri.depo_giris;
 using EVSAZO.Kontrollu_Talep_Islemleri.depo_giris.lotlar;
 using Xunit;
 using static EVSAZO.Kontrollu_Talep_Islemleri.clsKontrolluTalepler;
+using frmAdresBilgisi = EVSAZO.KontrolluIslemler.SEVKIYAT.frmAdresBilgisi;
 
 namespace LANRERO.Tests
 {

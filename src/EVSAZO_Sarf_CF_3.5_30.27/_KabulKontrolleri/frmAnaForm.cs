@@ -7,7 +7,6 @@ using HSM.Embedded.Hardware.Sound;
 using Intermec.DataCollection;
 using EVSAZO.OrtakClasslar;
 using EVSAZO.OrtakSayfalar;
-using Symbol.Generic;
 using System.Threading;
 
 namespace EVSAZO.KontrolluIslemler.KABUL

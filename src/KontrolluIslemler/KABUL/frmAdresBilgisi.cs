@@ -11,7 +11,6 @@ using EVSAZO.OrtakSayfalar;
 using EVSAZO.AdresBilgisi;
 using LANRITIA.Ekranlar.AmbarTransfer.Cikis;
 using LANRITIA.Ekranlar.AmbarTransfer.Cikis.Model;
-using EVSAZO.KontrolluIslemler.KABUL.Expendables;
 
 namespace EVSAZO.KontrolluIslemler.KABUL
 {

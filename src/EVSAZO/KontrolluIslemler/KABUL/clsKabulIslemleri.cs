@@ -175,6 +175,7 @@ namespace EVSAZO.KontrolluIslemler.KABUL
         public bool gc { get; set; }
         public int AmbarID { get; set; }
         public string Gui { get; set; }
+        public bool Durum { get; set; }
 
         public List<clsSatirlar> Satirlar { get; set; }
     }

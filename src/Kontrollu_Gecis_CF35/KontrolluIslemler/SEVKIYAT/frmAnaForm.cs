@@ -8,7 +8,6 @@ using EVSAZO.AdresBilgisi;
 using HSM.Embedded.Decoding;
 using HSM.Embedded.Decoding.DecodeAssembly;
 using HSM.Embedded.Hardware.Sound;
-using EVSAZO.KontrolluIslemler._ENVANTER;
 using EVSAZO.KontrolluIslemler.KABUL;
 using EVSAZO.OrtakClasslar;
 using EVSAZO.YeniAdresleme;
@@ -1085,6 +1084,10 @@ namespace EVSAZO.KontrolluIslemler.SEVKIYAT {
                        Parametre=acikini,
                        ParametreAdi="@ACIKLAMASI"
                    }});
+                        foreach (var siparisID in idParametreleri) {
+                            string yazdir = clsYazdir.Ornekle.FisYazdir(siparisID.Parametre._ToIntegerR(), 1, 1);
+                            if (yazdir != "OK") new frmMessagaBox(frmMessagaBox.gelisTipi.Hata, yazdir).ShowDialog();
+                        }
                         this.Close();
                     }
                     else {
