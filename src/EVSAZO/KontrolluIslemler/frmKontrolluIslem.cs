@@ -92,7 +92,7 @@ namespace EVSAZO.KontrolluIslemler
             this.txtAra.KeyDown += new KeyEventHandler(this.txtAra_KeyDown);
             this.btnAra.Location = new Point(185, 28);
             this.btnAra.Name = "btnAra";
-            this.btnAra.Size = new Size(52, 21);
+            this.btnAra.Size = new Size(52, 22);
             this.btnAra.Text = "ARA";
             this.btnAra.Click += new EventHandler(this.btnAra_Click);
             this.chkSirala.Location = new Point(3, 51);
@@ -162,18 +162,12 @@ namespace EVSAZO.KontrolluIslemler
             dataGrid1.TableStyles.Clear();
             DataGridTableStyle stil = new DataGridTableStyle();
             stil.MappingName = tablo.TableName;
-            foreach (DataColumn kolon in tablo.Columns)
-            {
-                DataGridTextBoxColumn sutun = new DataGridTextBoxColumn();
-                sutun.MappingName = kolon.ColumnName;
-                sutun.Width = -1;
-                if (kolon.ColumnName == "Sec") { sutun.HeaderText = "SEÇ"; sutun.Width = 35; }
-                else if (kolon.ColumnName == "SiparisNo") { sutun.HeaderText = "SİP NO"; sutun.Width = 70; }
-                else if (kolon.ColumnName == "BELGE_NO") { sutun.HeaderText = "BELGE NO"; sutun.Width = 60; }
-                else if (kolon.ColumnName == "Tarih") { sutun.HeaderText = "TARİH"; sutun.Width = 65; sutun.Format = "dd/MM/yyyy"; }
-                else if (kolon.ColumnName == "Cari") { sutun.HeaderText = "CARİ"; sutun.Width = 150; }
-                stil.GridColumnStyles.Add(sutun);
-            }
+            // only the columns the user reads: SEÇ (EVET/HAYIR), order number, document number, date, customer
+            stil.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "Sec", HeaderText = "SEÇ", Width = 42 });
+            stil.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "SiparisNo", HeaderText = "SİP NO", Width = 70 });
+            stil.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "BELGE_NO", HeaderText = "BELGE NO", Width = 60 });
+            stil.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "Tarih", HeaderText = "TARİH", Width = 65, Format = "dd/MM/yyyy" });
+            stil.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "Cari", HeaderText = "CARİ", Width = 150 });
             dataGrid1.TableStyles.Add(stil);
         }
 

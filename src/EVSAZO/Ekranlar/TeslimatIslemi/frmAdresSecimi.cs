@@ -41,14 +41,14 @@ namespace EVSAZO.Ekranlar.TeslimatIslemi
             this.label1.Font = new Font("Tahoma", 8F, FontStyle.Bold);
             this.label1.Location = new Point(0, 0);
             this.label1.Name = "label1";
-            this.label1.Size = new Size(240, 30);
-            this.label1.Text = "LOT BİRDEN FAZLA ADRESTE BULUNMAKTADIR.\r\nALINACAĞI ADRESİ SEÇİNİZ.";
+            this.label1.Size = new Size(240, 20);
+            this.label1.Text = "LOTUN ALINACAĞI ADRESİ SEÇİNİZ";
             this.label1.TextAlign = ContentAlignment.TopCenter;
             this.dataGrid1.BackgroundColor = Color.FromArgb(128, 128, 128);
             this.dataGrid1.Dock = DockStyle.Fill;
-            this.dataGrid1.Location = new Point(0, 30);
+            this.dataGrid1.Location = new Point(0, 20);
             this.dataGrid1.Name = "dataGrid1";
-            this.dataGrid1.Size = new Size(240, 238);
+            this.dataGrid1.Size = new Size(240, 248);
             this.dataGrid1.TabIndex = 0;
             this.dataGrid1.DoubleClick += new EventHandler(this.btnSec_Click);
             this.AutoScaleDimensions = new SizeF(96F, 96F);
@@ -74,16 +74,9 @@ namespace EVSAZO.Ekranlar.TeslimatIslemi
             dataGrid1.DataSource = tablo;
             DataGridTableStyle stil = new DataGridTableStyle();
             stil.MappingName = tablo.TableName;
-            foreach (DataColumn kolon in tablo.Columns)
-            {
-                DataGridTextBoxColumn sutun = new DataGridTextBoxColumn();
-                sutun.MappingName = kolon.ColumnName;
-                sutun.Width = -1;
-                if (kolon.ColumnName == "Kodu") { sutun.HeaderText = "ADRES"; sutun.Width = 70; }
-                else if (kolon.ColumnName == "Aciklamasi") { sutun.HeaderText = "AÇIKLAMASI"; sutun.Width = 110; }
-                else if (kolon.ColumnName == "Miktar") { sutun.HeaderText = "MİKTAR"; sutun.Width = 50; }
-                stil.GridColumnStyles.Add(sutun);
-            }
+            stil.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "Kodu", HeaderText = "ADRES", Width = 70 });
+            stil.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "Aciklamasi", HeaderText = "AÇIKLAMASI", Width = 110 });
+            stil.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "Miktar", HeaderText = "MİKTAR", Width = 50 });
             dataGrid1.TableStyles.Add(stil);
         }
 
