@@ -76,12 +76,12 @@ namespace EVSAZO
             // 
             // frmMessagaBox
             // 
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.ClientSize = new Size(240, 200);
             this.Controls.Add(this.lblMesaj);
             this.Controls.Add(this.btnEvet);
             this.Controls.Add(this.btnHayir);
             this.ControlBox = false;
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Name = "frmMessagaBox";
             this.ResumeLayout(false);
