@@ -27,7 +27,7 @@ namespace LANRERO.Tests
     public class TalepTransferTests
     {
         // Items: 10 lot-tracked (unit 100 ADET), 11 without lots (unit 110 KOLI = 12 ADET, barcode 8690000000110).
-        static void Urunler(Sunucu db)
+        internal static void Urunler(Sunucu db)
         {
             db.Calistir(@"INSERT INTO LANRERO_001_MALZEME (ID, KODU, ACIKLAMASI, ANABIRIM_ID, SERI_LOT) VALUES (10, 'URN-10', 'LOTLU ÜRÜN', 100, 1);
 INSERT INTO LANRERO_001_MALZEME (ID, KODU, ACIKLAMASI, ANABIRIM_ID, SERI_LOT) VALUES (11, 'URN-11', 'LOTSUZ ÜRÜN', 111, 0);
