@@ -138,11 +138,11 @@ namespace EVSAZO.SevkiyatModulu
                     if (clsTools.User.LotTakibindeTarihKontroluOlacak)
                         dataGridTextBoxColumn.Width = 60;
                     else
-                        dataGridTextBoxColumn.Width = -1;
+                        dataGridTextBoxColumn.Width = 0;
                     dataGridTextBoxColumn.Format = "dd/MM/yyyy";
                 }
                 else
-                    dataGridTextBoxColumn.Width = -1;
+                    dataGridTextBoxColumn.Width = 0;
                 dataGridTextBoxColumn.MappingName = item.ColumnName;
                 dataGridTableStyle.GridColumnStyles.Add(dataGridTextBoxColumn);
                 i++;

@@ -46,7 +46,7 @@ namespace EVSAZO.AdreslerarasiSevkiyat
                     txtColumn.Width = 90;
                 }
                 else
-                    txtColumn.Width = -1;
+                    txtColumn.Width = 0;
                 ts.GridColumnStyles.Add(txtColumn);
             }
             dataGrid1.TableStyles.Add(ts);

@@ -147,7 +147,7 @@ namespace EVSAZO.Kontrollu_Talep_Islemleri
                             sutun.HeaderText = _tur == IslemTipi.Cikis ? "GÖNDERİLECEK AMBAR" : "GÖNDEREN AMBAR";
                             break;
                         default:
-                            sutun.Width = -1;
+                            sutun.Width = 0;
                             break;
                     }
                     sutun.MappingName = clmn.ColumnName;

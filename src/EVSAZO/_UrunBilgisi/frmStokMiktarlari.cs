@@ -71,7 +71,7 @@ namespace EVSAZO._UrunBilgisi
                     col.Width = 40;
                 }
                 else
-                    col.Width = -1;
+                    col.Width = 0;
 
                 col.MappingName = dc.ColumnName;
                 tableStyle1.GridColumnStyles.Add(col);

@@ -273,7 +273,7 @@ WHERE MZ.KODU LIKE '%{0}%'", aranan, clsTools.User.firmaBilgileri.FirmaKodu), Co
                         col1.Width = 60;
                     }
                     else
-                        col1.Width = -1;
+                        col1.Width = 0;
 
                     col1.MappingName = dr.ColumnName;
                     tableStyle1.GridColumnStyles.Add(col1);

@@ -568,7 +568,7 @@ namespace EVSAZO.KontrolluIslemler.KABUL
                         grdColumn.HeaderText = "KODU";
                     }
                     else
-                        grdColumn.Width = -1;
+                        grdColumn.Width = 0;
                 }
                 else if (i == 9)
                 {
@@ -578,7 +578,7 @@ namespace EVSAZO.KontrolluIslemler.KABUL
                         grdColumn.HeaderText = "AÇIKLAMASI";
                     }
                     else
-                        grdColumn.Width = -1;
+                        grdColumn.Width = 0;
                 }
                 else if (i == 10)
                 {
@@ -588,7 +588,7 @@ namespace EVSAZO.KontrolluIslemler.KABUL
                         grdColumn.Width = 60;
                     }
                     else
-                        grdColumn.Width = -1;
+                        grdColumn.Width = 0;
                 }
                 else if (i == 11)
                 {
@@ -601,7 +601,7 @@ namespace EVSAZO.KontrolluIslemler.KABUL
                     grdColumn.Width = 50;
                 }
                 else
-                    grdColumn.Width = -1;
+                    grdColumn.Width = 0;
                 
                 grdColumn.MappingName = column.ColumnName;
                 TableStyle.GridColumnStyles.Add(grdColumn);

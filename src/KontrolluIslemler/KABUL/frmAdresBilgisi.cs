@@ -306,7 +306,7 @@ namespace EVSAZO.KontrolluIslemler.KABUL
                 }
                 else
                 {
-                    ColStyle.Width = -1;
+                    ColStyle.Width = 0;
                 }
 
                 ColStyle.MappingName = column.ColumnName;

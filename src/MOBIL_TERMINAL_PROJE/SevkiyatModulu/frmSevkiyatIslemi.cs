@@ -272,7 +272,7 @@ namespace EVSAZO.SevkiyatModulu
                         col.HeaderText = "KODU";
                     }
                     else
-                        col.Width = -1;
+                        col.Width = 0;
                 }
                 else if (sayac == 4)
                 {
@@ -282,7 +282,7 @@ namespace EVSAZO.SevkiyatModulu
                         col.HeaderText = "AÇIKLAMASI";
                     }
                     else
-                        col.Width = -1;
+                        col.Width = 0;
                 }
                 else if (sayac == 5)
                 {
@@ -300,7 +300,7 @@ namespace EVSAZO.SevkiyatModulu
                     col.Width = 50;
                 }
                 else
-                    col.Width = -1;
+                    col.Width = 0;
 
                 col.MappingName = item.ColumnName;
                 style.GridColumnStyles.Add(col);

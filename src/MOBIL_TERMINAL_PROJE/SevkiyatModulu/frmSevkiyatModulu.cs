@@ -95,7 +95,7 @@ namespace EVSAZO.SevkiyatModulu
                     sutun.HeaderText = "CARİ";
                 }
                 else
-                    sutun.Width = -1;
+                    sutun.Width = 0;
                 sutun.MappingName = kolon.ColumnName;
                 stil.GridColumnStyles.Add(sutun);
                 sira++;

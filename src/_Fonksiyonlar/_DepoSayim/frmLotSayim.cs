@@ -551,11 +551,11 @@ namespace EVSAZO._DepoSayim
             clmn.Format = "dd/MM/yyyy";
           }
           else 
-            clmn.Width = -1;
+            clmn.Width = 0;
         }
         else
         {
-          clmn.Width = -1;
+          clmn.Width = 0;
         }
 
         clmn.MappingName = dc.ColumnName;

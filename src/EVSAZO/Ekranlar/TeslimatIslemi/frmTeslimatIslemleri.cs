@@ -248,7 +248,7 @@ namespace EVSAZO.Ekranlar.TeslimatIslemi
                 {
                     if (!this.chkKodu.Checked)
                     {
-                        kolon.Width = -1; 
+                        kolon.Width = 0; 
                     }
                     else if (this.kodu != 0) 
                     { 
@@ -264,7 +264,7 @@ namespace EVSAZO.Ekranlar.TeslimatIslemi
                 {
                     if (!this.chkAciklama.Checked)
                     {
-                        kolon.Width = -1;
+                        kolon.Width = 0;
                     }
                     else if (this.aciklamasi != 0)
                     {
@@ -304,7 +304,7 @@ namespace EVSAZO.Ekranlar.TeslimatIslemi
                 {
                     if (!this.chkBirim.Checked)
                     {
-                        kolon.Width = -1;
+                        kolon.Width = 0;
                     }
                     else if (this.birim != 0)
                     {
@@ -316,7 +316,7 @@ namespace EVSAZO.Ekranlar.TeslimatIslemi
                     }
                     kolon.HeaderText = "Birim";
                 }
-                else kolon.Width = -1;
+                else kolon.Width = 0;
                 kolon.MappingName = c.ColumnName;
                 ts.GridColumnStyles.Add(kolon);
                 sayici++;
@@ -357,7 +357,7 @@ namespace EVSAZO.Ekranlar.TeslimatIslemi
                     kolon.Width = 400;
                     kolon.HeaderText = "Adres";
                 }
-                else kolon.Width = -1;
+                else kolon.Width = 0;
                 kolon.MappingName = c.ColumnName;
                 ts.GridColumnStyles.Add(kolon);
                 sayici++;

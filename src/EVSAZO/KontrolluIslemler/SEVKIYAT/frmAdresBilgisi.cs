@@ -327,7 +327,7 @@ namespace EVSAZO.KontrolluIslemler.SEVKIYAT
                     dataGridTextBox.Width = 60;
                 }
                 else
-                    dataGridTextBox.Width = -1;
+                    dataGridTextBox.Width = 0;
 
                 dataGridTextBox.MappingName = dc.ColumnName;
                 dg.GridColumnStyles.Add(dataGridTextBox);

@@ -551,7 +551,7 @@ namespace EVSAZO.KontrolluIslemler.SEVKIYAT {
                     col.HeaderText = "YM";
                 }
                 else {
-                    col.Width = -1;
+                    col.Width = 0;
                 }
                 col.MappingName = dc.ColumnName;
                 ts.GridColumnStyles.Add(col);

@@ -388,7 +388,7 @@ namespace EVSAZO.Kontrollu_Talep_Islemleri.depo_giris.lotlar
                 }
                 else
                 {
-                    column.Width = -1;
+                    column.Width = 0;
                 }
 
                 column.MappingName = item.ColumnName;

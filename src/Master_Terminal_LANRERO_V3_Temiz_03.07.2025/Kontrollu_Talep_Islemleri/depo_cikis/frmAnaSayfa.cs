@@ -544,7 +544,7 @@ namespace EVSAZO.Kontrollu_Talep_Islemleri.depo_cikis
                             textColumn.HeaderText = "KATEGORI";
                         }
                         else
-                            textColumn.Width = -1;
+                            textColumn.Width = 0;
                         break;
                     case 8://KODU
                         if (chkKodu.Checked)
@@ -553,7 +553,7 @@ namespace EVSAZO.Kontrollu_Talep_Islemleri.depo_cikis
                             textColumn.HeaderText = "KODU";
                         }
                         else
-                            textColumn.Width = -1;
+                            textColumn.Width = 0;
                         break;
                     case 9://ACIKLAMASI
                         if (chkAciklama.Checked)
@@ -562,7 +562,7 @@ namespace EVSAZO.Kontrollu_Talep_Islemleri.depo_cikis
                             textColumn.HeaderText = "AÇIKLAMASI";
                         }
                         else
-                            textColumn.Width = -1;
+                            textColumn.Width = 0;
                         break;
                     case 10://BIRIM
                         if (chkBirim.Checked)
@@ -571,7 +571,7 @@ namespace EVSAZO.Kontrollu_Talep_Islemleri.depo_cikis
                             textColumn.HeaderText = "BİRİM";
                         }
                         else
-                            textColumn.Width = -1;
+                            textColumn.Width = 0;
                         break;
                     case 11://ISTENILEN
                         textColumn.HeaderText = "İM";
@@ -582,7 +582,7 @@ namespace EVSAZO.Kontrollu_Talep_Islemleri.depo_cikis
                         textColumn.Width = 50;
                         break;
                     default:
-                        textColumn.Width = -1;
+                        textColumn.Width = 0;
                         break;
                 }
                 textColumn.MappingName = col.ColumnName;

@@ -474,7 +474,7 @@ namespace EVSAZO.DepoFisleri.DepoGiris
                             }
                             else
                             {
-                                clms.Width = -1;
+                                clms.Width = 0;
                             }
                             break;
                         }
@@ -493,7 +493,7 @@ namespace EVSAZO.DepoFisleri.DepoGiris
                             }
                             else
                             {
-                                clms.Width = -1;
+                                clms.Width = 0;
                             }
                             break;
                         }
@@ -512,7 +512,7 @@ namespace EVSAZO.DepoFisleri.DepoGiris
                     default:
                         {
                             
-                            clms.Width = -1;
+                            clms.Width = 0;
                             break;
                         }
                 }

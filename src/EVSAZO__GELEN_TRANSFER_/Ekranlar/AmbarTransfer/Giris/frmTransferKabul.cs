@@ -304,7 +304,7 @@ namespace LANRITIA.Ekranlar.AmbarTransfer.Giris
                             yazi.Width = tt7;
                         }
                         else
-                            yazi.Width = -1;
+                            yazi.Width = 0;
                         yazi.MappingName = cl.ColumnName;
                         StilDuzenle.GridColumnStyles.Add(yazi);
                         ss++;

@@ -127,7 +127,7 @@ namespace EVSAZO.DepoFisleri.DepoCikis
                     txtColumn.HeaderText = "MİKTAR";
                 }
                 else
-                    txtColumn.Width = -1;
+                    txtColumn.Width = 0;
                 txtColumn.MappingName = dc.ColumnName;
                 ts.GridColumnStyles.Add(txtColumn);
                 Index++;

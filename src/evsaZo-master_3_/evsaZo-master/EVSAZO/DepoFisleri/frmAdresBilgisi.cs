@@ -814,7 +814,7 @@ namespace EVSAZO.DepoFisleri
                 }
                 else
                 {
-                    column.Width = -1;
+                    column.Width = 0;
                 }
                 column.MappingName = col.ColumnName;
                 TableStyle.GridColumnStyles.Add(column);

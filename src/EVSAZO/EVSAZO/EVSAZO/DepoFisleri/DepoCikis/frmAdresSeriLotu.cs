@@ -417,7 +417,7 @@ namespace EVSAZO.DepoFisleri.DepoCikis
                 }
                 else
                 {
-                    raporColumnn.Width = -1;
+                    raporColumnn.Width = 0;
                 }
 
 

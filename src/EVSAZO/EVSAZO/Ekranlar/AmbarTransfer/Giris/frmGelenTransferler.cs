@@ -201,7 +201,7 @@ namespace LANRITIA.Ekranlar.AmbarTransfer.Giris
                     dgc.Format = "dd/MM/yyy";
                 }
                 else
-                    dgc.Width = -1;
+                    dgc.Width = 0;
 
                 dgc.MappingName = dr.ColumnName;
                 dgc.HeaderText = dr.ColumnName;

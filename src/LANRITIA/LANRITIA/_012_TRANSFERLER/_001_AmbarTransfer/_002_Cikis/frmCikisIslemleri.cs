@@ -282,7 +282,7 @@ namespace LANRITIA.Ekranlar.AmbarTransfer.Cikis
                 }
                 else
                 {
-                    xTextBoxColumn.Width = -1;
+                    xTextBoxColumn.Width = 0;
                 }
 
                 xTextBoxColumn.MappingName = kolon.ColumnName;

@@ -554,7 +554,7 @@ namespace EVSAZO.DepoFisleri.DepoCikis
                         DtGridTxtClmn.HeaderText = "KATEGORİ";
                     }
                     else
-                        DtGridTxtClmn.Width = -1;
+                        DtGridTxtClmn.Width = 0;
                 }
                 else
                     if (_index == 8)
@@ -570,7 +570,7 @@ namespace EVSAZO.DepoFisleri.DepoCikis
                         DtGridTxtClmn.HeaderText = "AÇIKLAMASI";
                     }
                     else
-                        DtGridTxtClmn.Width = -1;
+                        DtGridTxtClmn.Width = 0;
                 }
                 else if (_index == 10)
                 {
@@ -583,7 +583,7 @@ namespace EVSAZO.DepoFisleri.DepoCikis
                     DtGridTxtClmn.HeaderText = "MİKTAR";
                 }
                 else
-                    DtGridTxtClmn.Width = -1;
+                    DtGridTxtClmn.Width = 0;
 
                 DtGridTxtClmn.MappingName = c.ColumnName;
                 ts.GridColumnStyles.Add(DtGridTxtClmn);
