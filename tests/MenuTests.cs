@@ -59,10 +59,18 @@ namespace LANRERO.Tests
                     frmSecim secim = new frmSecim();
                     secim.Load += (s, e) => surum = ((Label)Ui.Field(secim, "btnVersiyonuYenile")).Text;
                     return secim;
-                }, "btnERP", "btnKOBI");
+                }, "btnERP", "btnVersiyonuYenile", "label2");
                 Assert.StartsWith("Güncel Sürüm: ", surum);
                 Assert.Contains("Lisans İçeriğiniz Bu Menüyü Kapsamıyor.", Ui.Mesajlar);
                 Assert.Equal(new[] { "frmKobi" }, acilanlar);
+
+                // A newer version: a tap on the version tile's text offers the update (declined here).
+                db.Calistir("INSERT INTO LANRERO_VERSIYONLAR (VERSIYON, NOTLAR, KURULUM_ADRESI) VALUES (9.50, 'Yeni ekran', 'file:///tmp/yok.cab')");
+                Ui.Mesajlar.Clear();
+                Ui.SoruCevabi = DialogResult.No;
+                try { Ac(() => new frmSecim(), "btnVersiyonuYenile"); }
+                finally { Ui.SoruCevabi = DialogResult.Yes; }
+                Assert.Equal(new[] { "YENİ VERİSYON ÖZELLİKLERİ\nYeni ekran" }, Ui.Mesajlar);
             }
         }
 
@@ -72,14 +80,14 @@ namespace LANRERO.Tests
             using (Sunucu db = new Sunucu())
             {
                 db.GirisYap(adresliDepo: true);
-                List<string> kobi = Ac(() => new frmKobi(), "btnUrunBilgisi", "btnDepoSayimi", "btnAdrArasiTransfer", "btnDepoGiris",
-                    "btnPratikMalKabulSevkiyat", "btnSiparisSevkiyatModulu", "btnKontrollüTalep", "btnLotluAmbarTransferi", "btnhelp");
+                List<string> kobi = Ac(() => new frmKobi(), "label5", "label11", "label4", "label1",
+                    "label6", "label3", "label10", "label7", "btnhelp");
                 foreach (string ekran in new[] { "frmUrunBilgisi", "frmDepoSayim", "frmAdreslerarasiTransfer", "frmIslemSec", "frmDepoGiris",
                     "frmKontrolluIslem", "frmSevkiyatModulu", "frmIslemYonunuSec", "frmIslemTipiSec", "frmListe", "frmGelenTransferler", "frmYardim" })
                     Assert.Contains(ekran, kobi);
 
-                List<string> erp = Ac(() => new frmErp(), "btnUrunBilgisi", "btnDepoSayimi", "btnAdreslerarasiTransfer", "btnKontrollMalKabul",
-                    "KontrolluSevkiyat", "KontrolluTalepIslem", "btnToplama", "btnYardim");
+                List<string> erp = Ac(() => new frmErp(), "label5", "label11", "label6", "label9",
+                    "label8", "label10", "label7", "btnYardim");
                 foreach (string ekran in new[] { "frmUrunBilgisi", "frmDepoSayim", "frmAdreslerarasiTransfer", "frmKontrolluIslem",
                     "frmIslemYonunuSec", "frmIslemTipiSec", "frmListe", "frmSevkiyatModulu", "frmYardim" })
                     Assert.Contains(ekran, erp);

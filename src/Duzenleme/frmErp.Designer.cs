@@ -104,6 +104,7 @@ namespace EVSAZO.Duzenleme.ERP
             this.btnDepoSayimi.Name = "btnDepoSayimi";
             this.btnDepoSayimi.Size = new System.Drawing.Size(116, 50);
             this.btnDepoSayimi.Click += new System.EventHandler(this.btnDepoSayimi_Click);
+            this.label11.Click += new System.EventHandler(this.btnDepoSayimi_Click);
             // 
             // label11
             // 
@@ -123,6 +124,7 @@ namespace EVSAZO.Duzenleme.ERP
             this.KontrolluTalepIslem.Name = "KontrolluTalepIslem";
             this.KontrolluTalepIslem.Size = new System.Drawing.Size(116, 50);
             this.KontrolluTalepIslem.Click += new System.EventHandler(this.KontrolluTalepIslem_Click);
+            this.label10.Click += new System.EventHandler(this.KontrolluTalepIslem_Click);
             // 
             // label10
             // 
@@ -142,6 +144,7 @@ namespace EVSAZO.Duzenleme.ERP
             this.btnToplama.Name = "btnToplama";
             this.btnToplama.Size = new System.Drawing.Size(116, 50);
             this.btnToplama.Click += new System.EventHandler(this.btnToplama_Click);
+            this.label7.Click += new System.EventHandler(this.btnToplama_Click);
             // 
             // label7
             // 
@@ -161,6 +164,7 @@ namespace EVSAZO.Duzenleme.ERP
             this.btnKontrollMalKabul.Name = "btnKontrollMalKabul";
             this.btnKontrollMalKabul.Size = new System.Drawing.Size(116, 50);
             this.btnKontrollMalKabul.Click += new System.EventHandler(this.btnKontrollMalKabul_Click);
+            this.label9.Click += new System.EventHandler(this.btnKontrollMalKabul_Click);
             // 
             // label9
             // 
@@ -179,6 +183,7 @@ namespace EVSAZO.Duzenleme.ERP
             this.KontrolluSevkiyat.Name = "KontrolluSevkiyat";
             this.KontrolluSevkiyat.Size = new System.Drawing.Size(116, 50);
             this.KontrolluSevkiyat.Click += new System.EventHandler(this.KontrolluSevkiyat_Click);
+            this.label8.Click += new System.EventHandler(this.KontrolluSevkiyat_Click);
             // 
             // label8
             // 
@@ -198,6 +203,7 @@ namespace EVSAZO.Duzenleme.ERP
             this.btnAdreslerarasiTransfer.Name = "btnAdreslerarasiTransfer";
             this.btnAdreslerarasiTransfer.Size = new System.Drawing.Size(116, 50);
             this.btnAdreslerarasiTransfer.Click += new System.EventHandler(this.btnAdreslerarasiTransfer_Click);
+            this.label6.Click += new System.EventHandler(this.btnAdreslerarasiTransfer_Click);
             // 
             // label6
             // 
@@ -217,6 +223,7 @@ namespace EVSAZO.Duzenleme.ERP
             this.btnUrunBilgisi.Name = "btnUrunBilgisi";
             this.btnUrunBilgisi.Size = new System.Drawing.Size(237, 38);
             this.btnUrunBilgisi.Click += new System.EventHandler(this.btnUrunBilgisi_Click);
+            this.label5.Click += new System.EventHandler(this.btnUrunBilgisi_Click);
             // 
             // label5
             // 
@@ -235,6 +242,7 @@ namespace EVSAZO.Duzenleme.ERP
             this.btnToplamaIslemi.Name = "btnToplamaIslemi";
             this.btnToplamaIslemi.Size = new System.Drawing.Size(116, 50);
             this.btnToplamaIslemi.Click += new System.EventHandler(this.KontrolluSevkiyat_Click);
+            this.label1.Click += new System.EventHandler(this.KontrolluSevkiyat_Click);
             // 
             // label1
             // 
@@ -253,6 +261,7 @@ namespace EVSAZO.Duzenleme.ERP
             this.panel1.Name = "panel1";
             this.panel1.Size = new System.Drawing.Size(116, 50);
             this.panel1.Click += new System.EventHandler(this.KontrolluSevkiyat_Click);
+            this.label2.Click += new System.EventHandler(this.KontrolluSevkiyat_Click);
             // 
             // label2
             // 

@@ -53,12 +53,15 @@ namespace EVSAZO.Duzenleme
             {
                 btnVersiyonuYenile.Text = "Yeni Sürüm: " + smmVersiyon.ToString("N");
                 btnSystemGuncelle.Click -= btnSystemGuncelle_Click;
+                btnVersiyonuYenile.Click -= btnSystemGuncelle_Click;
                 btnSystemGuncelle.Click += btnSystemGuncelle_Click;
+                btnVersiyonuYenile.Click += btnSystemGuncelle_Click;
             }
             else
             {
                 btnVersiyonuYenile.Text = "Güncel Sürüm: " + aktifVersiyon.ToString("N");
                 btnSystemGuncelle.Click -= btnSystemGuncelle_Click;
+                btnVersiyonuYenile.Click -= btnSystemGuncelle_Click;
             }
         }
 

@@ -94,6 +94,7 @@ namespace EVSAZO.Duzenleme
             this.btnKOBI.Name = "btnKOBI";
             this.btnKOBI.Size = new System.Drawing.Size(232, 171);
             this.btnKOBI.Click += new System.EventHandler(this.btnKOBI_Click);
+            this.label2.Click += new System.EventHandler(this.btnKOBI_Click);
             // 
             // label13
             // 
@@ -128,6 +129,7 @@ namespace EVSAZO.Duzenleme
             this.btnSystemGuncelle.Name = "btnSystemGuncelle";
             this.btnSystemGuncelle.Size = new System.Drawing.Size(232, 29);
             this.btnSystemGuncelle.Click += new System.EventHandler(this.btnSystemGuncelle_Click);
+            this.btnVersiyonuYenile.Click += new System.EventHandler(this.btnSystemGuncelle_Click);
             // 
             // btnVersiyonuYenile
             // 

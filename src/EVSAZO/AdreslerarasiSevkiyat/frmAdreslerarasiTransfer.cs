@@ -160,6 +160,7 @@ namespace EVSAZO.AdreslerarasiSevkiyat
             this.btnMiktar.Name = "btnMiktar";
             this.btnMiktar.Size = new System.Drawing.Size(39, 21);
             this.btnMiktar.Click += new System.EventHandler(this.btnMiktar_Click);
+            this.label7.Click += new System.EventHandler(this.btnMiktar_Click);
             // 
             // label7
             // 
@@ -195,6 +196,7 @@ namespace EVSAZO.AdreslerarasiSevkiyat
             this.pnlUrunBarkod.Name = "pnlUrunBarkod";
             this.pnlUrunBarkod.Size = new System.Drawing.Size(39, 21);
             this.pnlUrunBarkod.Click += new System.EventHandler(this.btnUrunBarkod_click);
+            this.btnBarkod.Click += new System.EventHandler(this.btnUrunBarkod_click);
             // 
             // btnBarkod
             // 
@@ -228,6 +230,7 @@ namespace EVSAZO.AdreslerarasiSevkiyat
             this.pnlLotBarkod.Name = "pnlLotBarkod";
             this.pnlLotBarkod.Size = new System.Drawing.Size(34, 21);
             this.pnlLotBarkod.Click += new System.EventHandler(this.btnLotBarkod_click);
+            this.btnLotBarkod.Click += new System.EventHandler(this.btnLotBarkod_click);
             // 
             // btnLotBarkod
             // 
@@ -255,6 +258,7 @@ namespace EVSAZO.AdreslerarasiSevkiyat
             this.pnlCikisAdres.Name = "pnlCikisAdres";
             this.pnlCikisAdres.Size = new System.Drawing.Size(39, 21);
             this.pnlCikisAdres.Click += new System.EventHandler(this.btnlCikisAdres_Click);
+            this.label1.Click += new System.EventHandler(this.btnlCikisAdres_Click);
             // 
             // label1
             // 

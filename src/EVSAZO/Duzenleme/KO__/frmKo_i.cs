@@ -193,6 +193,7 @@ namespace EVSAZO.Duzenleme.KOBI
             this.btnPratikMalKabulSevkiyat.Name = "btnPratikMalKabulSevkiyat";
             this.btnPratikMalKabulSevkiyat.Size = new System.Drawing.Size(116, 50);
             this.btnPratikMalKabulSevkiyat.Click += new System.EventHandler(this.btnPratikMalKabulSevkiyat_Click);
+            this.label6.Click += new System.EventHandler(this.btnPratikMalKabulSevkiyat_Click);
             // 
             // label6
             // 
@@ -212,6 +213,7 @@ namespace EVSAZO.Duzenleme.KOBI
             this.btnDepoSayimi.Name = "btnDepoSayimi";
             this.btnDepoSayimi.Size = new System.Drawing.Size(116, 50);
             this.btnDepoSayimi.Click += new System.EventHandler(this.btnDepoSayimi_Click);
+            this.label11.Click += new System.EventHandler(this.btnDepoSayimi_Click);
             // 
             // label11
             // 
@@ -231,6 +233,7 @@ namespace EVSAZO.Duzenleme.KOBI
             this.btnAdrArasiTransfer.Name = "btnAdrArasiTransfer";
             this.btnAdrArasiTransfer.Size = new System.Drawing.Size(116, 50);
             this.btnAdrArasiTransfer.Click += new System.EventHandler(this.btnAdrArasiTransfer_Click);
+            this.label4.Click += new System.EventHandler(this.btnAdrArasiTransfer_Click);
             // 
             // label4
             // 
@@ -250,6 +253,7 @@ namespace EVSAZO.Duzenleme.KOBI
             this.btnUrunBilgisi.Name = "btnUrunBilgisi";
             this.btnUrunBilgisi.Size = new System.Drawing.Size(235, 34);
             this.btnUrunBilgisi.Click += new System.EventHandler(this.btnUrunBilgisi_Click);
+            this.label5.Click += new System.EventHandler(this.btnUrunBilgisi_Click);
             // 
             // label5
             // 
@@ -280,6 +284,7 @@ namespace EVSAZO.Duzenleme.KOBI
             this.btnKontrollüTalep.Name = "btnKontrollüTalep";
             this.btnKontrollüTalep.Size = new System.Drawing.Size(116, 50);
             this.btnKontrollüTalep.Click += new System.EventHandler(this.btnKontrollüTalep_Click);
+            this.label10.Click += new System.EventHandler(this.btnKontrollüTalep_Click);
             // 
             // btnDepoGiris
             // 
@@ -289,6 +294,7 @@ namespace EVSAZO.Duzenleme.KOBI
             this.btnDepoGiris.Name = "btnDepoGiris";
             this.btnDepoGiris.Size = new System.Drawing.Size(116, 50);
             this.btnDepoGiris.Click += new System.EventHandler(this.btnDepoGiris_Click);
+            this.label1.Click += new System.EventHandler(this.btnDepoGiris_Click);
             // 
             // label1
             // 
@@ -309,6 +315,7 @@ namespace EVSAZO.Duzenleme.KOBI
             this.btnPratikSevkiyat.Size = new System.Drawing.Size(116, 50);
             this.btnPratikSevkiyat.Visible = false;
             this.btnPratikSevkiyat.Click += new System.EventHandler(this.btnPratikSevkiyat_Click);
+            this.label2.Click += new System.EventHandler(this.btnPratikSevkiyat_Click);
             // 
             // label2
             // 
@@ -328,6 +335,7 @@ namespace EVSAZO.Duzenleme.KOBI
             this.btnSiparisSevkiyatModulu.Name = "btnSiparisSevkiyatModulu";
             this.btnSiparisSevkiyatModulu.Size = new System.Drawing.Size(116, 50);
             this.btnSiparisSevkiyatModulu.Click += new System.EventHandler(this.btnSiparisSevkiyatModulu_Click);
+            this.label3.Click += new System.EventHandler(this.btnSiparisSevkiyatModulu_Click);
             // 
             // label3
             // 
@@ -347,6 +355,7 @@ namespace EVSAZO.Duzenleme.KOBI
             this.btnLotluAmbarTransferi.Name = "btnLotluAmbarTransferi";
             this.btnLotluAmbarTransferi.Size = new System.Drawing.Size(116, 50);
             this.btnLotluAmbarTransferi.Click += new System.EventHandler(this.btnLotluAmbarTransferi_Click);
+            this.label7.Click += new System.EventHandler(this.btnLotluAmbarTransferi_Click);
             // 
             // label7
             // 
