@@ -11,7 +11,9 @@ using EVSAZO.OrtakClasslar;
 using EVSAZO.OrtakSayfalar;
 using Xunit;
 using KabulAdres = EVSAZO.KontrolluIslemler.KABUL.frmAdresBilgisi;
+using CiftSiparis = EVSAZO.KontrolluIslemler.KABUL.frmCiftSiparis;
 using KabulEkrani = EVSAZO.KontrolluIslemler.KABUL.frmAnaForm;
+using OkunanUrunler = System.Collections.Generic.List<EVSAZO.KontrolluIslemler.KABUL.clsOkunanUrun>;
 using SevkiyatEkrani = EVSAZO.KontrolluIslemler.SEVKIYAT.frmAnaForm;
 
 namespace LANRERO.Tests
@@ -172,7 +174,50 @@ INSERT INTO LANRERO_001_FSATIR (ID, BASLIK_ID, AMBAR_ID, TURU, ITEM_ID, BIRIM_ID
             }
         }
 
-        // Job 14 and the slip printer (job 20): a sales order picked by product (quantity) and by lot barcode in a
+        // In a warehouse without addresses each scan moves the order line's loaded quantity (YM): a completed line
+        // leaves the list ("Tamamlanan Ekrandan Kaldırılsın") and a one-to-one order refuses what is over.
+        [Fact]
+        public void Adressiz_depoda_kabul_satirin_yuklenen_miktarini_tasir_fazlasini_reddeder()
+        {
+            using (Sunucu db = new Sunucu())
+            using (Senaryo s = new Senaryo())
+            {
+                db.GirisYap();
+                Urunler(db);
+                Siparis(db, 120, 2, true, new object[] { 1201, 11, 110, 10 }, new object[] { 1202, 10, 100, 24 });
+                OkunanUrunler liste = null;
+                int gorunen = -1;
+                frmKontrolluIslem f = Liste(0, "SIP-120");
+                s.Adim<KabulEkrani>(k => Senaryo.Okut("8690000000110"))
+                 .Adim<frmOkutulanUrun>(u => Miktar(u, "10"))
+                 .Adim<KabulEkrani>(k => Senaryo.Okut("8690000000100"))
+                 .Adim<frmSeriLotSecimi>(l =>
+                 {
+                     ((TextBox)Ui.Field(l, "txtLotNo")).Text = "LOT-B";
+                     ((TextBox)Ui.Field(l, "txtMiktar")).Text = "24";
+                     Ui.Invoke(l, "btnLotEkle_Click", null, EventArgs.Empty);
+                     Ui.Invoke(l, "btnKaydet_Click", null, EventArgs.Empty);
+                 })
+                 .Adim<KabulEkrani>(k =>
+                 {
+                     liste = (OkunanUrunler)Ui.Field(k, "liste");
+                     gorunen = ((DataTable)((DataGrid)Ui.Field(k, "dataGrid1")).DataSource).Rows.Count;
+                     Senaryo.Okut("8690000000110");
+                 })
+                 .Adim<frmOkutulanUrun>(u => Miktar(u, "1"))
+                 .Adim<KabulEkrani>(k => Ui.Invoke(k, "menuItem1_Click", null, EventArgs.Empty))
+                 .Adim<KabulEkrani>(k => Ui.Invoke(k, "menuItem2_Click", null, EventArgs.Empty));
+                Ui.Run(() => Ui.Invoke(f, "btnBasla_Click", null, EventArgs.Empty)); s.Kontrol();
+
+                Assert.Equal(0, gorunen);
+                Assert.Equal(new double[] { 11, 24 }, liste.OrderBy(x => x.SiparisSatirID).Select(x => x.YM));
+                Assert.Contains("İŞLEM YAPILAN SİPARİŞTE FAZLA MAL KABUL YAPAMAZSINIZ.", Ui.Mesajlar);
+                Assert.Equal(0, Deger(db, "SELECT COUNT(*) FROM LANRERO_001_FBASLIK"));
+                Ui.Run(() => f.Close());
+            }
+        }
+
+        // Job 14 and the slip printer (job 20): a sales order picked by product (quantity, into both lines of one product) and by lot barcode in a
         // warehouse without addresses, saved under the number from frmIrsNo, the order's slip printed.
         [Fact]
         public void Satis_siparisi_urun_ve_lot_okutularak_toplanir_kaydedilir_ve_yazdirilir()
@@ -186,12 +231,22 @@ INSERT INTO LANRERO_001_FSATIR (ID, BASLIK_ID, AMBAR_ID, TURU, ITEM_ID, BIRIM_ID
                 Urunler(db);
                 LotStogu(db);
                 LotsuzStok(db, 10);
-                Siparis(db, 300, 1, false, new object[] { 3001, 11, 110, 4 }, new object[] { 3002, 10, 100, 6 });
+                Siparis(db, 300, 1, false, new object[] { 3001, 11, 110, 4 }, new object[] { 3002, 10, 100, 6 }, new object[] { 3003, 11, 110, 2 });
+                OkunanUrunler liste = null;
+                int gorunen = -1;
                 frmKontrolluIslem f = Liste(1, "SIP-300");
                 s.Adim<SevkiyatEkrani>(k => { Sekme(k, 1); Senaryo.Okut("8690000000110"); })
+                 .Adim<CiftSiparis>(c => Ui.Invoke(c, "mnSec_Click", null, EventArgs.Empty))
                  .Adim<frmOkutulanUrun>(u => Miktar(u, "4"))
+                 .Adim<SevkiyatEkrani>(k => Senaryo.Okut("8690000000110"))
+                 .Adim<frmOkutulanUrun>(u => Miktar(u, "2"))
                  .Adim<SevkiyatEkrani>(k => Senaryo.Okut("L1"))
-                 .Adim<SevkiyatEkrani>(k => Ui.Invoke(k, "btnKaydet_Click", null, EventArgs.Empty))
+                 .Adim<SevkiyatEkrani>(k =>
+                 {
+                     liste = (OkunanUrunler)Ui.Field(k, "liste");
+                     gorunen = ((DataTable)((DataGrid)Ui.Field(k, "dataGrid1")).DataSource).Rows.Count;
+                     Ui.Invoke(k, "btnKaydet_Click", null, EventArgs.Empty);
+                 })
                  .Adim<frmIrsNo>(i => IrsaliyeNo(i, "IRS-7"));
                 Ui.Run(() => Ui.Invoke(f, "btnBasla_Click", null, EventArgs.Empty)); s.Kontrol();
 
@@ -199,8 +254,11 @@ INSERT INTO LANRERO_001_FSATIR (ID, BASLIK_ID, AMBAR_ID, TURU, ITEM_ID, BIRIM_ID
                 Assert.Equal(1, Deger(db, "SELECT COUNT(*) FROM LANRERO_001_FBASLIK WHERE TUR = 7 AND FIS_NO = 'IRS-7' AND CARI_ID = 1 AND KAYDEDILDI = 1 AND ACIKLAMASI = 'SİPARİŞ 300'"));
                 Assert.Equal(4, Deger(db, "SELECT MIKTAR FROM LANRERO_001_FSATIR WHERE TURU = 7 AND SIPARIS_SATIR_ID = 3001"));
                 Assert.Equal(5, Deger(db, "SELECT MIKTAR FROM LANRERO_001_FSATIR WHERE TURU = 7 AND SIPARIS_SATIR_ID = 3002"));
+                Assert.Equal(2, Deger(db, "SELECT MIKTAR FROM LANRERO_001_FSATIR WHERE TURU = 7 AND SIPARIS_SATIR_ID = 3003"));
+                Assert.Equal(new double[] { 4, 5, 2 }, liste.OrderBy(x => x.SiparisSatirID).Select(x => x.YM));
+                Assert.Equal(1, gorunen);   // only the lot line is still open
                 Assert.Equal(5, Deger(db, "SELECT MIKTAR FROM LANRERO_001_SERILOT WHERE TURU = 7 AND G_C = 1 AND LOT_NO = 'L1'"));
-                Assert.Equal(72, Deger(db, "SELECT SUM([BIRIM ADET]) FROM LANRERO_VW_001_STOK WHERE AMBAR_ID = 1 AND ITEM_ID = 11"));
+                Assert.Equal(48, Deger(db, "SELECT SUM([BIRIM ADET]) FROM LANRERO_VW_001_STOK WHERE AMBAR_ID = 1 AND ITEM_ID = 11"));
                 string fis = yazici.Oku();
                 Assert.Contains("FIS NO    : SIP-300", fis);
                 Assert.Contains("CARI      : ORNEK MUSTERI", fis);

@@ -742,6 +742,7 @@ namespace EVSAZO.KontrolluIslemler.KABUL
                                     }
                                 }
                             }
+                            item.YM = item.Satirlar.Sum(x => x.YuklenenMiktar);
                         }
 
                         EkranTasarimi();
@@ -772,6 +773,7 @@ namespace EVSAZO.KontrolluIslemler.KABUL
                         {
                             if (liste.Select(x => x.BirimID).ToList().Contains(urn.satir.BirimID))
                                 foreach (clsOkunanUrun item in liste.Where(x => x.BirimID == urn.satir.BirimID && x.SiparisSatirID == secilenSatirID).ToList())
+                                {
                                     item.Satirlar.Add
                                     (new clsSatirlar()
                                     {
@@ -788,6 +790,8 @@ namespace EVSAZO.KontrolluIslemler.KABUL
                                         Serilot = item.SeriLot,
                                         BaslikID = item.SiparisBaslikID
                                     });
+                                    item.YM = item.Satirlar.Sum(x => x.YuklenenMiktar);
+                                }
 
                             EkranTasarimi();
                         }

@@ -452,6 +452,7 @@ namespace EVSAZO.KontrolluIslemler.SEVKIYAT {
                         clsHafizaIslemi.Instance.satirKayit(item.Satirlar[0], "");
                         clsHafizaIslemi.Instance.lotKayit(gelenSeriLotlar, item.Satirlar[0].Gui);
                         item.Satirlar[0].SeriLotlar.AddRange(gelenSeriLotlar);
+                        item.YM = item.Satirlar.Sum(x => x.YuklenenMiktar);
                     }
                 }
                 else {
@@ -495,6 +496,7 @@ namespace EVSAZO.KontrolluIslemler.SEVKIYAT {
                                 ID = secilenSatirID
                             });
                             clsHafizaIslemi.Instance.satirKayit(item.Satirlar[0], "");
+                            item.YM = item.Satirlar.Sum(x => x.YuklenenMiktar);
                         }
                     }
                 }
