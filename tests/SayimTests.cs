@@ -248,6 +248,7 @@ namespace LANRERO.Tests
                 Assert.Equal(1, Say(db, "SELECT COUNT(*) FROM LANRERO_001_SERILOT_SAYIMI"));
                 Assert.Equal(7, Lot(db, 20, "L1"));
                 Assert.Equal(7, Sayilan(db, 20, "= 2"));
+                Assert.Equal(0, Sayilan(db, 20, "= 1"));   // the old shelf's line lost the moved lot
                 Assert.Equal(2, Say(db, "SELECT COUNT(*) FROM LANRERO_001_SAYIM_RAFLARI WHERE PERSONEL_ID = 1"));
             }
         }

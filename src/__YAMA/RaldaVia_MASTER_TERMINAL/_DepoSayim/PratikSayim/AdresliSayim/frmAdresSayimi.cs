@@ -225,7 +225,7 @@ namespace EVSAZO._DepoSayim.PratikSayim.AdresliSayim
 
         private void MiktarGirisi()
         {
-            DataTable dt = MyConnect.Instance.ExecuteReader(clsTools.YouConnect, string.Format("SELECT ADRES_ID, AD.AÇIKLAMASI FROM LANRERO_{0}_SERILOT_SAYIMI AS SS LEFT OUTER JOIN LANRERO_{0}_DEPOSAYIMS AS DS ON SS.SAYIM_SATIR_ID = DS.ID LEFT OUTER JOIN ADRESLER AS AD ON DS.ADRES_ID = AD.BOLUM_ID WHERE DS.BASLIK_ID = {1} AND SS.LOT_NO = @LotNo", clsTools.User.firmaBilgileri.FirmaKodu, _SID), CommandType.Text,
+            DataTable dt = MyConnect.Instance.ExecuteReader(clsTools.YouConnect, string.Format("SELECT ADRES_ID, AD.AÇIKLAMASI, DS.ID FROM LANRERO_{0}_SERILOT_SAYIMI AS SS LEFT OUTER JOIN LANRERO_{0}_DEPOSAYIMS AS DS ON SS.SAYIM_SATIR_ID = DS.ID LEFT OUTER JOIN ADRESLER AS AD ON DS.ADRES_ID = AD.BOLUM_ID WHERE DS.BASLIK_ID = {1} AND SS.LOT_NO = @LotNo", clsTools.User.firmaBilgileri.FirmaKodu, _SID), CommandType.Text,
                 new KomutArgumanlari_() { Parametre = result.SeriLotSatirlari[0].LotNo, ParametreAdi = "@LotNo" });
             if (dt.Rows.Count > 0)
             {
@@ -241,6 +241,7 @@ namespace EVSAZO._DepoSayim.PratikSayim.AdresliSayim
                     {
                         MyConnect.Instance.ExecuteReader(clsTools.YouConnect, string.Format("DELETE SS FROM LANRERO_{0}_SERILOT_SAYIMI AS SS LEFT OUTER JOIN LANRERO_{0}_DEPOSAYIMS AS DS ON SS.SAYIM_SATIR_ID = DS.ID WHERE SS.LOT_NO = @LotNo AND DS.BASLIK_ID = {1}", clsTools.User.firmaBilgileri.FirmaKodu, _SID), CommandType.Text,
                             new KomutArgumanlari_() { Parametre = result.SeriLotSatirlari[0].LotNo, ParametreAdi = "@LotNo" });
+                        MyConnect.Instance.ExecuteScalar_Int(clsTools.YouConnect, string.Format("UPDATE LANRERO_{0}_DEPOSAYIMS SET SAYILAN_M = (SELECT ISNULL(SUM(MIKTAR), 0) FROM LANRERO_{0}_SERILOT_SAYIMI AS SS WHERE SS.SAYIM_SATIR_ID = {1}) WHERE ID = {1}", clsTools.User.firmaBilgileri.FirmaKodu, dt.Rows[0][2]._ToIntegerR()));
                         SayimKaydet();
                     }
                 }
