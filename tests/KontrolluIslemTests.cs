@@ -97,6 +97,15 @@ INSERT INTO LANRERO_001_ADRES_SATIRLARI (ADRESID, MIKTAR, ITEM_ID, BIRIM_ID, AMB
             Ui.Invoke(f, "btnKaydet_Click", null, EventArgs.Empty);
         }
 
+        // frmSeriLotSecimi: one lot and its quantity, then KAYDET.
+        static void Lot(frmSeriLotSecimi f, string lot, string miktar)
+        {
+            ((TextBox)Ui.Field(f, "txtLotNo")).Text = lot;
+            ((TextBox)Ui.Field(f, "txtMiktar")).Text = miktar;
+            Ui.Invoke(f, "btnLotEkle_Click", null, EventArgs.Empty);
+            Ui.Invoke(f, "btnKaydet_Click", null, EventArgs.Empty);
+        }
+
         static void IrsaliyeNo(frmIrsNo f, string no)
         {
             ((TextBox)Ui.Field(f, "txtIrsNo")).Text = no;
@@ -124,13 +133,7 @@ INSERT INTO LANRERO_001_FSATIR (ID, BASLIK_ID, AMBAR_ID, TURU, ITEM_ID, BIRIM_ID
                  .Adim<KabulAdres>(a => Senaryo.Okut("8690000000110"))
                  .Adim<frmOkutulanUrun>(u => Miktar(u, "3"))
                  .Adim<KabulAdres>(a => Senaryo.Okut("8690000000100"))
-                 .Adim<frmSeriLotSecimi>(l =>
-                 {
-                     ((TextBox)Ui.Field(l, "txtLotNo")).Text = "LOT-A";
-                     ((TextBox)Ui.Field(l, "txtMiktar")).Text = "4";
-                     Ui.Invoke(l, "btnLotEkle_Click", null, EventArgs.Empty);
-                     Ui.Invoke(l, "btnKaydet_Click", null, EventArgs.Empty);
-                 })
+                 .Adim<frmSeriLotSecimi>(l => Lot(l, "LOT-A", "4"))
                  .Adim<KabulAdres>(a => Ui.Invoke(a, "btnKaydet_Click", null, EventArgs.Empty))
                  .Adim<KabulEkrani>(k => Ui.Invoke(k, "menuItem1_Click", null, EventArgs.Empty))
                  .Adim<frmIrsNo>(i => IrsaliyeNo(i, "IRS-1"));
@@ -191,13 +194,7 @@ INSERT INTO LANRERO_001_FSATIR (ID, BASLIK_ID, AMBAR_ID, TURU, ITEM_ID, BIRIM_ID
                 s.Adim<KabulEkrani>(k => Senaryo.Okut("8690000000110"))
                  .Adim<frmOkutulanUrun>(u => Miktar(u, "10"))
                  .Adim<KabulEkrani>(k => Senaryo.Okut("8690000000100"))
-                 .Adim<frmSeriLotSecimi>(l =>
-                 {
-                     ((TextBox)Ui.Field(l, "txtLotNo")).Text = "LOT-B";
-                     ((TextBox)Ui.Field(l, "txtMiktar")).Text = "24";
-                     Ui.Invoke(l, "btnLotEkle_Click", null, EventArgs.Empty);
-                     Ui.Invoke(l, "btnKaydet_Click", null, EventArgs.Empty);
-                 })
+                 .Adim<frmSeriLotSecimi>(l => Lot(l, "LOT-B", "24"))
                  .Adim<KabulEkrani>(k =>
                  {
                      liste = (OkunanUrunler)Ui.Field(k, "liste");
