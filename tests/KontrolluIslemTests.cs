@@ -214,8 +214,9 @@ INSERT INTO LANRERO_001_FSATIR (ID, BASLIK_ID, AMBAR_ID, TURU, ITEM_ID, BIRIM_ID
             }
         }
 
-        // Job 14 and the slip printer (job 20): a sales order picked by product (quantity, into both lines of one product) and by lot barcode in a
-        // warehouse without addresses, saved under the number from frmIrsNo, the order's slip printed.
+        // Job 14 and the slip printer (job 20): a sales order picked by product (quantity, into both lines of one
+        // product) and by lot barcode in a warehouse without addresses, saved under the number from frmIrsNo, the
+        // order's slip printed.
         [Fact]
         public void Satis_siparisi_urun_ve_lot_okutularak_toplanir_kaydedilir_ve_yazdirilir()
         {
