@@ -111,6 +111,7 @@ namespace LANRERO.Tests
 
                 Ui.Scan("RAF001");
                 Assert.True(rafAcildi);
+                Assert.Equal(5, giris.liste[0].IM);
                 Ui.Run(() => Tikla(giris, "menuItem1"));
 
                 Assert.Contains("FİŞİNİZ KAYDEDİLMİŞTİR.", Ui.Mesajlar);
@@ -176,7 +177,14 @@ namespace LANRERO.Tests
                 Urunler(db);
                 Ui.Diyalog = Cevapla(f =>
                 {
-                    if (f is frmOkutulanUrun)
+                    if (f is frmSeriLotSecimi)
+                    {
+                        ((TextBox)Ui.Field(f, "txtLotNo")).Text = "LOT1";
+                        ((TextBox)Ui.Field(f, "txtMiktar")).Text = "7";
+                        Ui.Invoke(f, "btnLotEkle_Click", null, EventArgs.Empty);
+                        Tikla(f, "btnKaydet");
+                    }
+                    else if (f is frmOkutulanUrun)
                     {
                         TextBox miktar = (TextBox)Ui.Field(f, "txtMiktar");
                         if (((frmOkutulanUrun)f).Cikis)
@@ -193,6 +201,8 @@ namespace LANRERO.Tests
                 frmDepoGiris giris = null;
                 Ui.Run(() => { giris = new frmDepoGiris(); giris.Show(); });
                 Ui.Scan("8690000000003");
+                Ui.Scan("8690000000001");
+                Assert.Equal(new[] { 10.0, 7.0 }, giris.liste.ConvertAll(u => u.IM));
                 Ui.Run(() => Tikla(giris, "menuItem1"));
                 frmDepoCikis cikis = null;
                 Ui.Run(() => { cikis = new frmDepoCikis(); cikis.Show(); });

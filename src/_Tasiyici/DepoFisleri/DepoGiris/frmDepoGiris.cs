@@ -371,6 +371,7 @@ namespace EVSAZO.DepoFisleri.DepoGiris
 
                     liste2.IstenilenMiktar = liste3.YuklenenMiktar = liste4.Where(X => X.BirimID == result.BIRIMID).ToList()[0].Satirlar[0].SeriLotlar.Sum(x => x.Miktar);
                     var list3 = liste.Where(X => X.BirimID == result.BIRIMID).ToList()[0];
+                    list3.YM = list3.Satirlar.Sum(x => x.YuklenenMiktar);
 
                     list3.IM = liste.Where(X => X.BirimID == result.BIRIMID).ToList()[0].YM;
                 }
@@ -437,6 +438,7 @@ namespace EVSAZO.DepoFisleri.DepoGiris
                         SeriLotlar = new List<clsSeriLotlar>()
                     });
                     var list3 = liste.Where(X => X.BirimID == result.BIRIMID).ToList()[0];
+                    list3.YM = list3.Satirlar.Sum(x => x.YuklenenMiktar);
                     list3.IM = liste.Where(X => X.BirimID == result.BIRIMID).ToList()[0].YM;
 
                 }

@@ -904,6 +904,7 @@ namespace EVSAZO.DepoFisleri
 
             foreach (clsOkunanUrun urun in gelenListe)
             {
+                urun.YM = urun.Adresler.Sum(x => x.Miktar);
                 urun.IM = urun.YM;
             }
             this.Close();
