@@ -88,10 +88,7 @@ namespace LANRERO.Tests
                     }
                     else if (f is frmSeriLotSecimi)
                     {
-                        ((TextBox)Ui.Field(f, "txtLotNo")).Text = "LOT1";
-                        ((TextBox)Ui.Field(f, "txtMiktar")).Text = "5";
-                        Ui.Invoke(f, "btnLotEkle_Click", null, EventArgs.Empty);
-                        Tikla(f, "btnKaydet");
+                        KontrolluIslemTests.Lot((frmSeriLotSecimi)f, "LOT1", "5");
                     }
                 });
                 frmDepoGiris giris = null;
@@ -179,10 +176,7 @@ namespace LANRERO.Tests
                 {
                     if (f is frmSeriLotSecimi)
                     {
-                        ((TextBox)Ui.Field(f, "txtLotNo")).Text = "LOT1";
-                        ((TextBox)Ui.Field(f, "txtMiktar")).Text = "7";
-                        Ui.Invoke(f, "btnLotEkle_Click", null, EventArgs.Empty);
-                        Tikla(f, "btnKaydet");
+                        KontrolluIslemTests.Lot((frmSeriLotSecimi)f, "LOT1", "7");
                     }
                     else if (f is frmOkutulanUrun)
                     {

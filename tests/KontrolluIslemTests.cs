@@ -98,7 +98,7 @@ INSERT INTO LANRERO_001_ADRES_SATIRLARI (ADRESID, MIKTAR, ITEM_ID, BIRIM_ID, AMB
         }
 
         // frmSeriLotSecimi: one lot and its quantity, then KAYDET.
-        static void Lot(frmSeriLotSecimi f, string lot, string miktar)
+        internal static void Lot(frmSeriLotSecimi f, string lot, string miktar)
         {
             ((TextBox)Ui.Field(f, "txtLotNo")).Text = lot;
             ((TextBox)Ui.Field(f, "txtMiktar")).Text = miktar;
