@@ -106,6 +106,7 @@ namespace LANRERO.Tests
                     Assert.Equal("İŞLEM KAYDEDİLDİ", Bilgi(f));
                     Assert.Equal(6, Bakiye(db, 10, "L1"));
                     Assert.Equal(4, Bakiye(db, 20, "L1"));
+                    Miktar(f, "4");   // leaving the box again after the save writes nothing more
                     Assert.Equal(4, Convert.ToInt32(db.Deger("SELECT COUNT(*) FROM LANRERO_001_ADRES_SATIRLARI WHERE TIP = -2 AND ITEM_ID = 100 AND PERSONEL = 1")));
                     Assert.Equal("A/C1/K1/KAT1/R20", db.Deger("SELECT KISA_ACIKLAMA FROM LANRERO_001_ADRES_SATIRLARI WHERE TIP = -2 AND G_C = 0 AND LOT_NO = 'L1'"));
                     Assert.Equal("A/C1/K1/KAT1/R10", db.Deger("SELECT KISA_ACIKLAMA FROM LANRERO_001_ADRES_SATIRLARI WHERE TIP = -2 AND G_C = 1 AND LOT_NO = 'L1'"));

@@ -566,6 +566,8 @@ namespace EVSAZO.AdreslerarasiSevkiyat
 
         void txtMiktar_LostFocus(object sender, EventArgs e)
         {
+            if (lotBilgileri == null)
+                return;
             double userMiktar = txtMiktar.Text._StringToDouble();
             if (userMiktar <= 0)
             {
@@ -914,6 +916,7 @@ namespace EVSAZO.AdreslerarasiSevkiyat
                 {
                     lblIslemBilgisi.Text = "İŞLEM KAYDEDİLDİ";
                     lblIslemBilgisi.ForeColor = Color.Green;
+                    lotBilgileri = null;
                 }
 
                 urunBarkodOkutulacak = true;
