@@ -91,8 +91,11 @@ namespace LANRITIA.Ekranlar.AmbarTransfer.Giris
                     string tmpBarcode = myReaderData.Text;
                     BarkodKapatici();
                     LottanTransferleriAra(tmpBarcode);
-                    BarkodReferanslari();
-                    myScanSampleAPI.StartRead(false);
+                    if (!isReaderInitiated)
+                    {
+                        BarkodReferanslari();
+                        myScanSampleAPI.StartRead(false);
+                    }
                     break;
                 case Symbol.Results.FAILURE:
                     myScanSampleAPI.StartRead(false);
