@@ -326,7 +326,7 @@ namespace EVSAZO.Ekranlar.TeslimatIslemi
         }
         void LotSatirlariniGoster()
         {
-            List<clsTeslimatLotu> loter = chkSecilenSatirinSevkiyatlari.Checked ? _teslimatSatirlari.First(x => x.SiparisSID == clsTools.Veri_Getir_Int(dataGrid1, 1)).Lotlar : TumLotlar();
+            List<clsTeslimatLotu> loter = chkSecilenSatirinSevkiyatlari.Checked ? (_teslimatSatirlari.Where(x => x.SiparisSID == clsTools.Veri_Getir_Int(dataGrid1, 1)).Select(x => x.Lotlar).FirstOrDefault() ?? new List<clsTeslimatLotu>()) : TumLotlar();
             DataTable dt = clsTools.ToDataTable(loter);
             lblToplamPaketSayisi.Text = string.Format("Toplam paket sayısı: {0}\r\nYüklenen farklı ürün adedi: {1}", loter.Count(), loter.Select(x => x.UrunKodu).Distinct().ToList().Count);
             dataGrid2.DataSource = dt;
