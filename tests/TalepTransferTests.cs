@@ -238,6 +238,34 @@ INSERT INTO LANRERO_001_ADRES_SATIRLARI (ADRESID, MIKTAR, ITEM_ID, BIRIM_ID, AMB
             }
         }
 
+        // A shelf opened again: the product entered there anew keeps the new quantity.
+        [Fact]
+        public void Rafta_yeniden_girilen_urun_yeni_miktariyla_kalir()
+        {
+            using (Sunucu db = new Sunucu())
+            using (Senaryo s = new Senaryo())
+            {
+                db.GirisYap(adresliDepo: true);
+                Urunler(db);
+                Talep(db);
+                Raflar(db);
+                db.Calistir("INSERT INTO LANRERO_001_ADRES_SATIRLARI (ADRESID, MIKTAR, ITEM_ID, BIRIM_ID, AMBAR_ID, G_C, TIP, CARPAN_1, CARPAN_2, FSATIR_ID) VALUES (10, 2, 11, 110, 1, 0, 30, 1, 12, 2)");
+                List<clsOkunanUrun> satirlar = null;
+                s.Adim<frmAnaSayfa>(f => Senaryo.Okut("ADR-10"))
+                 .Adim<frmAdresBilgisi>(f => Senaryo.Okut("8690000000110"))
+                 .Adim<frmOkutulanUrun>(f => UrunMiktari(f, "2"))
+                 .Adim<frmAdresBilgisi>(f => Ui.Invoke(f, "btnKaydet_Click", null, EventArgs.Empty))
+                 .Adim<frmAnaSayfa>(f => Senaryo.Okut("ADR-10"))
+                 .Adim<frmAdresBilgisi>(f => Senaryo.Okut("8690000000110"))
+                 .Adim<frmOkutulanUrun>(f => UrunMiktari(f, "1"))
+                 .Adim<frmAdresBilgisi>(f => Ui.Invoke(f, "btnKaydet_Click", null, EventArgs.Empty))
+                 .Adim<frmAnaSayfa>(f => { satirlar = (List<clsOkunanUrun>)Ui.Field(f, "liste"); Ui.Invoke(f, "btnKapat_Click", null, EventArgs.Empty); });
+                s.Basla(s.Liste(IslemYonu.AmbarlararasiTransfer, IslemTipi.Cikis));
+
+                Assert.Equal(1, satirlar.Find(x => x.ItemID == 11).YM);
+            }
+        }
+
         [Fact]
         public void Eksi_stok_kaydi_durdurur_kritik_stok_onay_ister()
         {

@@ -234,6 +234,9 @@ namespace EVSAZO.KontrolluIslemler.SEVKIYAT
             {
                 rafOnayla = true;
 
+                Satirlar.Clear();
+                adresGui = null;
+
                 foreach (var x in gelenListe)
                 {
                     foreach (var y in x.Adresler.Where(z => z.AdresID == bolumID).ToList())
@@ -269,7 +272,7 @@ namespace EVSAZO.KontrolluIslemler.SEVKIYAT
                                                                  string.Format(@"SELECT BL.ID, AL.ACIKLAMASI , CD.ACIKLAMASI , KP.ACIKLAMASI , KT.ACIKLAMASI , BL.ACIKLAMASI AS ADRES 
                                                                                 FROM LANRERO_BOLUMLER AS BL LEFT OUTER JOIN LANRERO_KATLAR AS KT ON BL.KAT_ID = KT.ID LEFT OUTER JOIN LANRERO_KAPILAR AS KP ON KT.KAPI_ID = KP.ID 
                                                                                 LEFT OUTER JOIN LANRERO_CADDELER AS CD ON KP.CADDE_ID = CD.ID LEFT OUTER JOIN LANRERO_ALANLAR AS AL ON CD.ALAN_ID = AL.ID 
-                                                                                WHERE BARKOD LIKE '{0}%' AND AL.AMBAR_ID = {1}", (p ?? "").Replace("'", "''"), clsTools.User.ambarBilgileri.DEPO_ID), CommandType.Text);
+                                                                                WHERE BARKOD = '{0}' AND AL.AMBAR_ID = {1}", (p ?? "").Replace("'", "''"), clsTools.User.ambarBilgileri.DEPO_ID), CommandType.Text);
 
             if (kontrol.Rows.Count == 0)
             {
@@ -405,7 +408,7 @@ namespace EVSAZO.KontrolluIslemler.SEVKIYAT
                             if (z.BirimID != birimId)
                             {
                                 string sorgu = String.Format(@"SELECT
-                                                                                                (MB1.CARPAN2 / MB1.CARPAN1)/ (MB2.CARPAN2 / MB1.CARPAN1)    
+                                                                                                (MB1.CARPAN2 / MB1.CARPAN1)/ (MB2.CARPAN2 / MB2.CARPAN1)    
                                                                                                 FROM LANRERO_{0}_MALZEME_BIRIMI AS MB1 LEFT OUTER JOIN  LANRERO_{0}_MALZEME_BIRIMI AS MB2 ON	MB1.ITEM_ID = MB2.ITEM_ID
                                                                                                 WHERE MB1.ID = {1} AND MB2.ID = {2}",
                                                                                           clsTools.User.firmaBilgileri.FirmaKodu,
@@ -780,6 +783,7 @@ namespace EVSAZO.KontrolluIslemler.SEVKIYAT
                             var klm = z.Satirlar.Where(h => h.Birim_Id == item.Birim_Id && h.ID == item.ID).ToList();
                             foreach (var i in klm.ToList())
                             {
+                                i.YuklenenMiktar = item.YuklenenMiktar;
                                 foreach (var zzLot in item.SeriLotlar.ToList())
                                 {
                                     if (i.SeriLotlar.Select(x => x.LotNo).ToList().Contains(zzLot.LotNo) == false)

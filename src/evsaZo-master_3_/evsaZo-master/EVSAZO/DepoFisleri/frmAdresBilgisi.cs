@@ -589,6 +589,7 @@ namespace EVSAZO.DepoFisleri
             if (bolumID > 0)
             {
                 rafOnayla = true;
+                Satirlar.Clear();
                 foreach (clsOkunanUrun item in gelenListe)
                 {
                     foreach (clsAdresler adres in item.Adresler.Where(x => x.AdresID == bolumID).ToList())
@@ -614,7 +615,7 @@ namespace EVSAZO.DepoFisleri
 
             #region SQL
             string rafBarkodu = (p ?? "").Replace("'", "''");
-            DataTable dt = MyConnect.Instance.ExecuteReader(clsTools.YouConnect, string.Format(@"SELECT BL.ID, AL.ACIKLAMASI , CD.ACIKLAMASI , KP.ACIKLAMASI , KT.ACIKLAMASI , BL.ACIKLAMASI AS ADRES FROM LANRERO_BOLUMLER AS BL LEFT OUTER JOIN LANRERO_KATLAR AS KT ON BL.KAT_ID = KT.ID LEFT OUTER JOIN LANRERO_KAPILAR AS KP ON KT.KAPI_ID = KP.ID LEFT OUTER JOIN LANRERO_CADDELER AS CD ON KP.CADDE_ID = CD.ID LEFT OUTER JOIN LANRERO_ALANLAR AS AL ON CD.ALAN_ID = AL.ID WHERE BARKOD LIKE '{0}%' AND AL.AMBAR_ID = {1}", rafBarkodu, clsTools.User.ambarBilgileri.DEPO_ID), CommandType.Text, new KomutArgumanlari_[0]);
+            DataTable dt = MyConnect.Instance.ExecuteReader(clsTools.YouConnect, string.Format(@"SELECT BL.ID, AL.ACIKLAMASI , CD.ACIKLAMASI , KP.ACIKLAMASI , KT.ACIKLAMASI , BL.ACIKLAMASI AS ADRES FROM LANRERO_BOLUMLER AS BL LEFT OUTER JOIN LANRERO_KATLAR AS KT ON BL.KAT_ID = KT.ID LEFT OUTER JOIN LANRERO_KAPILAR AS KP ON KT.KAPI_ID = KP.ID LEFT OUTER JOIN LANRERO_CADDELER AS CD ON KP.CADDE_ID = CD.ID LEFT OUTER JOIN LANRERO_ALANLAR AS AL ON CD.ALAN_ID = AL.ID WHERE BARKOD = '{0}' AND AL.AMBAR_ID = {1}", rafBarkodu, clsTools.User.ambarBilgileri.DEPO_ID), CommandType.Text, new KomutArgumanlari_[0]);
             if (dt.Rows.Count == 0)
             {
                 new frmMessagaBox(frmMessagaBox.gelisTipi.Uyari, "Raf barkodu bulunamadı").ShowDialog();
