@@ -92,7 +92,7 @@ namespace EVSAZO.KontrolluIslemler
                     BirimID = item[2]._ToIntegerR(),
                     Kodu = item[3]._ToString(),
                     Aciklamasi = item[4]._ToString(),
-                    IM = item[5]._ToIntegerR(),
+                    IM = item[5]._ToDoubleR(),
                     Birim = item[6]._ToString(),
                     Serilot = item[7]._ToBooleanR(),
                     BaslikID = item[8]._ToIntegerR(),
