@@ -76,7 +76,7 @@ namespace EVSAZO.KontrolluIslemler
                 double kdvToplam = 0;
                 if (Toplam > 0)
                 {
-                    foreach (var item in Satirlar)
+                    foreach (var item in Satirlar.Where(x => x.visi))
                     {
                         var satirToplam = item.Hesap;
                         kdvToplam += (satirToplam + satirToplam * EkstralarToplam / Toplam) * item.KdvOran / 100;
