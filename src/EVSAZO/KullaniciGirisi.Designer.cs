@@ -95,6 +95,7 @@ namespace EVSAZO
             this.txtSifresi.ForeColor = System.Drawing.Color.MidnightBlue;
             this.txtSifresi.Location = new System.Drawing.Point(74, 232);
             this.txtSifresi.Name = "txtSifresi";
+            this.txtSifresi.PasswordChar = '*';
             this.txtSifresi.Size = new System.Drawing.Size(85, 21);
             this.txtSifresi.TabIndex = 1;
             this.txtSifresi.GotFocus += new System.EventHandler(this.txt_GotFocus);
