@@ -152,6 +152,7 @@ namespace EVSAZO
 
         void BarkodReferanslari()
         {
+            BarkodKapatici();
             if (clsTools.BarkodOkuyucu == clsTools.TerminalTipleri.Handheld)
             {
                 Barkod = new HSM.Embedded.Decoding.DecodeComponent();
