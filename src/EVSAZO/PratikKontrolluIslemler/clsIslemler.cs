@@ -236,6 +236,9 @@ namespace EVSAZO.PratikKontrolluIslemler
                 _irsSiparisIDLeri.Add(_dr[0]._ToString());
             }
 
+            if (_irsSiparisIDLeri.Count == 0)
+                return _liste;
+
             _kmt = string.Format("SELECT FB.ID, FB.FIS_NO, FB.TARIH, CR.ACIKLAMASI, BIREBIR, FB.CARI_ID, FB.BELGE_NO FROM LANRERO_{0}_SIPARIS_B AS FB WITH(NOLOCK) " +
                                         "LEFT OUTER JOIN LANRERO_{0}_CARILER AS CR WITH(NOLOCK) ON FB.CARI_ID = CR.ID WHERE FB.ID IN ({1})",
                                         clsTools.User.firmaBilgileri.FirmaKodu, string.Join(",", _irsSiparisIDLeri.ToArray()));
@@ -332,7 +335,7 @@ namespace EVSAZO.PratikKontrolluIslemler
                     BirimID = _dr[2]._ToIntegerR(),
                     Kodu = _dr[3]._ToString(),
                     Aciklamasi = _dr[4]._ToString(),
-                    IM = _dr[5]._ToIntegerR(),
+                    IM = _dr[5]._ToDoubleR(),
                     Birim = _dr[6]._ToString(),
                     Serilot = _dr[7]._ToBooleanR(),
                     BaslikID = _dr[8]._ToIntegerR(),
@@ -344,8 +347,9 @@ namespace EVSAZO.PratikKontrolluIslemler
 
             }
 
-            foreach (DataRow _dr in MyConnect.Instance.ExecuteReader(clsTools.YouConnect, string.Format("SELECT SIPARIS_SATIR_ID, SUM(MIKTAR) FROM LANRERO_{0}_FSATIR WITH(NOLOCK) WHERE SIPARIS_SATIR_ID IN ({1}) " +
-                                                        "GROUP BY SIPARIS_SATIR_ID", clsTools.User.firmaBilgileri.FirmaKodu, string.Join(",", _whereItems.ToArray())), CommandType.Text)
+            foreach (DataRow _dr in MyConnect.Instance.ExecuteReader(clsTools.YouConnect, string.Format("SELECT FS.SIPARIS_SATIR_ID, SUM(FS.MIKTAR) FROM LANRERO_{0}_FSATIR AS FS WITH(NOLOCK) LEFT OUTER JOIN LANRERO_{0}_FBASLIK AS FB WITH(NOLOCK) ON FB.ID = FS.BASLIK_ID " +
+                                                        "WHERE FB.SILEN_KULLANICI IS NULL AND FB.IPTAL_EDEN IS NULL AND FS.SIPARIS_SATIR_ID IN ({1}) " +
+                                                        "GROUP BY FS.SIPARIS_SATIR_ID", clsTools.User.firmaBilgileri.FirmaKodu, string.Join(",", _whereItems.ToArray())), CommandType.Text)
                                                         .Rows)
             {
                 int siparis = _dr[0]._ToIntegerR();
