@@ -219,6 +219,8 @@ WHERE MZ.KODU LIKE '%{0}%'", aranan, clsTools.User.firmaBilgileri.FirmaKodu), Co
                 {
                     lblBilgisi.Text = string.Format("{0}\r\n{1}\r\n{2}\r\n{3}", dr[0]._ToString(), dr[1]._ToString(), dr[5]._ToString(), dr[3]._ToString());
                     ID = dr[4]._ToIntegerR();
+                    if (dr[1]._ToString() == p)
+                        break;
                 }
             }
             else if (rdSerilot.Checked)
@@ -283,7 +285,12 @@ WHERE MZ.KODU LIKE '%{0}%'", aranan, clsTools.User.firmaBilgileri.FirmaKodu), Co
                 dataGrid1.TableStyles.Add(tableStyle1);
             }
             else
+            {
+                lblBilgisi.Text = string.Empty;
+                dataGrid1.DataSource = null;
+                dataGrid2.DataSource = null;
                 new frmMessagaBox(frmMessagaBox.gelisTipi.Uyari, "Ürün bulunamamıştır.").ShowDialog();
+            }
 
 
             txtUrunBilgisi.Text = p;
