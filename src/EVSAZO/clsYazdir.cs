@@ -41,10 +41,18 @@ namespace EVSAZO
             {
                 return "Mobil yazıcı portu açılamadı! Sebep:" + ex.Message;
             }
-            if (nereden == 0)
-                Port.WriteLine(Turkceyecevir(AmbarTransfer(ID, _GC)));
-            else if (nereden == 1)  //satis 
-                Port.WriteLine(Turkceyecevir(SatisSiparisi(ID)));
+            try
+            {
+                if (nereden == 0)
+                    Port.WriteLine(Turkceyecevir(AmbarTransfer(ID, _GC)));
+                else if (nereden == 1)  //satis 
+                    Port.WriteLine(Turkceyecevir(SatisSiparisi(ID)));
+            }
+            catch
+            {
+                if (Port.IsOpen) Port.Close();
+                throw;
+            }
             try
             {
                 if (Port.IsOpen) Port.Close();
