@@ -146,6 +146,7 @@ INSERT INTO LANRERO_001_FSATIR (ID, BASLIK_ID, AMBAR_ID, TURU, ITEM_ID, BIRIM_ID
                 Assert.Equal(3, Deger(db, "SELECT SUM(MIKTAR) FROM LANRERO_001_ADRES_SATIRLARI WHERE ADRESID = 500 AND G_C = 0 AND TIP = 3 AND ITEM_ID = 11"));
                 Assert.Equal(4, Deger(db, "SELECT SUM(MIKTAR) FROM LANRERO_001_ADRES_SATIRLARI WHERE ADRESID = 500 AND G_C = 0 AND TIP = 3 AND LOT_NO = 'LOT-A'"));
                 Assert.Equal(36, Deger(db, "SELECT SUM([BIRIM ADET]) FROM LANRERO_VW_001_STOK WHERE AMBAR_ID = 1 AND ITEM_ID = 11"));
+                Assert.Equal(2, Deger(db, "SELECT COUNT(DISTINCT SATIR_NO) FROM LANRERO_001_FSATIR WHERE TURU = 3"));
                 // the order stays open with what is still to come
                 Ui.Run(() => Ui.Invoke(f, "btnListele_Click", null, EventArgs.Empty));
                 Assert.Contains("SIP-100", ((DataTable)((DataGrid)Ui.Field(f, "dataGrid1")).DataSource).Rows.Cast<DataRow>().Select(r => (string)r["SiparisNo"]));
@@ -239,6 +240,7 @@ INSERT INTO LANRERO_001_FSATIR (ID, BASLIK_ID, AMBAR_ID, TURU, ITEM_ID, BIRIM_ID
                  .Adim<SevkiyatEkrani>(k => Senaryo.Okut("8690000000110"))
                  .Adim<frmOkutulanUrun>(u => Miktar(u, "2"))
                  .Adim<SevkiyatEkrani>(k => Senaryo.Okut("L1"))
+                 .Adim<SevkiyatEkrani>(k => Ui.Invoke(k, "UrunGetir", "8690000000110"))   // both of its lines are complete
                  .Adim<SevkiyatEkrani>(k =>
                  {
                      liste = (OkunanUrunler)Ui.Field(k, "liste");
@@ -253,6 +255,8 @@ INSERT INTO LANRERO_001_FSATIR (ID, BASLIK_ID, AMBAR_ID, TURU, ITEM_ID, BIRIM_ID
                 Assert.Equal(4, Deger(db, "SELECT MIKTAR FROM LANRERO_001_FSATIR WHERE TURU = 7 AND SIPARIS_SATIR_ID = 3001"));
                 Assert.Equal(5, Deger(db, "SELECT MIKTAR FROM LANRERO_001_FSATIR WHERE TURU = 7 AND SIPARIS_SATIR_ID = 3002"));
                 Assert.Equal(2, Deger(db, "SELECT MIKTAR FROM LANRERO_001_FSATIR WHERE TURU = 7 AND SIPARIS_SATIR_ID = 3003"));
+                Assert.Equal(3, Deger(db, "SELECT COUNT(DISTINCT SATIR_NO) FROM LANRERO_001_FSATIR WHERE TURU = 7"));
+                Assert.Contains("Okutulan Ürünün Sevkiyatı Tamamlanmıştır.", Ui.Mesajlar);
                 Assert.Equal(new double[] { 4, 5, 2 }, liste.OrderBy(x => x.SiparisSatirID).Select(x => x.YM));
                 Assert.Equal(1, gorunen);   // only the lot line is still open
                 Assert.Equal(5, Deger(db, "SELECT MIKTAR FROM LANRERO_001_SERILOT WHERE TURU = 7 AND G_C = 1 AND LOT_NO = 'L1'"));

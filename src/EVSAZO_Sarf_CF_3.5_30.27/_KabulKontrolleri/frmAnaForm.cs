@@ -844,6 +844,7 @@ namespace EVSAZO.KontrolluIslemler.KABUL
                     {
                         gorunenListe[satirNo].Satirlar.Clear();
                         gorunenListe[satirNo].Adresler.Clear();
+                        gorunenListe[satirNo].YM = 0;
                     }
                     EkranTasarimi();
                 }
@@ -948,6 +949,7 @@ namespace EVSAZO.KontrolluIslemler.KABUL
                                         new KomutArgumanlari_{ Parametre=item.SiparisBaslikID, ParametreAdi="@SIPARIS_BASLIK_ID" },
                                         new KomutArgumanlari_{ Parametre=clsExtension._ToString(item.LinkKayitGui), ParametreAdi="@LINK_KAYIT_GUI" }
                                     });
+                                satirNo++;
 
                                 if (item.SeriLot)
                                 {
@@ -1081,6 +1083,7 @@ namespace EVSAZO.KontrolluIslemler.KABUL
                                         new KomutArgumanlari_{ Parametre= item.SeriLot, ParametreAdi="@SERILOT" },
                                          new KomutArgumanlari_{ Parametre=clsExtension._ToString(item.LinkKayitGui), ParametreAdi="@LINK_KAYIT_GUI" }
                                     });
+                                satirNo++;
 
                                 if (item.SeriLot)
                                 {
