@@ -244,6 +244,16 @@ namespace SqlServerStandIn
                 Store(st[2].Name, original);
                 return true;
             }
+            int output = st.FindIndex(x => x.Is("OUTPUT")), where = st.FindIndex(x => x.Is("WHERE"));
+            if (verb == "UPDATE" && output > 0 && where > output)
+            {   // UPDATE ... OUTPUT DELETED.x ... WHERE: the rows' old values, read just before the update in the same batch
+                Func<int, int> at = i => st[i].Pos - st[0].Pos;
+                string select = "SELECT " + original.Substring(at(output + 1), at(where) - at(output + 1)).Replace("DELETED.", "") + " FROM " + st[1].Text + " " + original.Substring(at(where));
+                string update = original.Substring(0, at(output)) + original.Substring(at(where));
+                RunBatch(select, prms, results);
+                RunBatch(update, prms, results);
+                return true;
+            }
             var s = new TSql.Statement(st, this, n => { Param p; return prms.TryGetValue(n, out p) ? p.Type : null; });
             try
             {

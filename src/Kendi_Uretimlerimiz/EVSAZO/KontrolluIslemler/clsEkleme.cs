@@ -71,9 +71,9 @@ namespace EVSAZO.KontrolluIslemler
                 List<clsSablon> sablonlar = sablonGetir(clsTools.User.firmaBilgileri.FirmaID, TUR);
                 foreach (clsSablon s in sablonlar.OrderBy(x => x.SIRA).ToList())
                 {
-                    fisNo += s.ORNEK;
                     if (s.ARTACAK)
-                        MyConnect.Instance.ExecuteNonQuery(clsTools.YouConnect, string.Format("UPDATE LANRERO_NUMARA_SABLONU SET VERI = {0} WHERE ID = {1}",clsExtension._ToIntegerR(s.VERI) + 1, s.ID));
+                        s.VERI = clsExtension._ToString(MyConnect.Instance.ExecuteScalar(clsTools.YouConnect, string.Format("UPDATE LANRERO_NUMARA_SABLONU SET VERI = ISNULL(VERI, 0) + 1 OUTPUT DELETED.VERI WHERE ID = {0}", s.ID), CommandType.Text));
+                    fisNo += s.ORNEK;
                 }
                 return fisNo;
             }
