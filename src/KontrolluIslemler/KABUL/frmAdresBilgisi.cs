@@ -456,7 +456,7 @@ namespace EVSAZO.KontrolluIslemler.KABUL
                                 }
                                 else
                                 {
-                                    foreach (var ltlar in srlt.liste)
+                                    foreach (var ltlar in srlt.liste.Where(l => !Satirlar.Where(x => x.Birim_Id == srlt.BirimID && x.ID == secilenSatir).ToList()[0].SeriLotlar.Any(s => s.Gui == l.Gui)).ToList())
                                     {
                                         Satirlar.Where(x => x.Birim_Id == srlt.BirimID && x.ID == secilenSatir).ToList()[0].SeriLotlar.Add(new clsSeriLotlar()
                                         {
@@ -623,6 +623,8 @@ namespace EVSAZO.KontrolluIslemler.KABUL
             if (bolumID > 0)
             {
                 rafOnayla = true;
+                Satirlar.Clear();
+                adresGui = null;
 
                 foreach (var item in gelenListe)
                 {
@@ -702,6 +704,8 @@ namespace EVSAZO.KontrolluIslemler.KABUL
                                 satr.Birim_Id = item.Birim_Id;
                                 satr.Item_ID = item.Item_ID;
                                 satr.Kodu = item.Kodu;
+                                satr.ID = item.ID;
+                                satr.SecilenSatir = item.SecilenSatir;
                                 satr.Serilot = item.Serilot;
                                 satr.SeriLotlar = item.SeriLotlar;
                                 satr.YuklenenMiktar = item.Serilot ? item.SeriLotlar.Where(x => x.BirimID == item.Birim_Id).Sum(x => x.YuklenecekMiktar) : item.YuklenenMiktar;  // Satıra Ait Olan Miktar
