@@ -376,6 +376,11 @@ namespace EVSAZO.KontrolluIslemler.SEVKIYAT {
                         return;
                     }
                 }
+                else if (liste.Where(x => x.BirimID == result.BIRIMID && x.ItemID == result.ITEMID && x.IM > x.YM).ToList().Count == 0) {
+                    new frmMessagaBox(frmMessagaBox.gelisTipi.Uyari, "Okutulan Ürünün Sevkiyatı Tamamlanmıştır.").ShowDialog();
+                    BarkodReferanslari();
+                    return;
+                }
                 else {
                     secilenSatirID = liste.Where(x => x.BirimID == result.BIRIMID && x.ItemID == result.ITEMID && x.IM > x.YM).ToList()[0].SiparisSatirID;
                 }
@@ -815,6 +820,7 @@ namespace EVSAZO.KontrolluIslemler.SEVKIYAT {
                        ,ParametreAdi="@LINK_KAYIT_GUI"
                    }
                    });
+                                    sira++;
                                     #region Lot Burası
                                     if (item.SeriLot) {
                                         if (adre.Satirlar.Where(x => x.Birim_Id == item.BirimID).ToList().Count > 0) {
@@ -989,6 +995,7 @@ namespace EVSAZO.KontrolluIslemler.SEVKIYAT {
                         Parametre = item.LinkKayitGui._ToString()
                        ,ParametreAdi="@LINK_KAYIT_GUI"
                    }});
+                                    sira++;
                                     #region Lot Burası
                                     if (item.SeriLot) {
                                         foreach (var lot in satir.SeriLotlar) {
