@@ -34,6 +34,8 @@ namespace EVSAZO.Kontrollu_Talep_Islemleri.depo_giris
                 if (int.TryParse(part.Trim(), out parsed))
                     baslikIdList.Add(parsed.ToString());
             }
+            if (baslikIdList.Count == 0)
+                return clsGelenSatirList;
             string Cmd_text = string.Format("SELECT  MZ.ID, " +
                                                     "FS.BIRIM_ID, " +
                                                     "MZ.KODU, " +
@@ -76,6 +78,8 @@ namespace EVSAZO.Kontrollu_Talep_Islemleri.depo_giris
                 });
             }
 
+            if (list.Count == 0)
+                return clsGelenSatirList;
             foreach (DataRow current in MyConnect.Instance.ExecuteReader(clsTools.YouConnect, string.Format("select SATIR_ID, LOT_NO, MIKTAR, SKT FROM LANRERO_{0}_SERILOT WHERE SATIR_ID IN ({1})", clsTools.User.firmaBilgileri.FirmaKodu, string.Join(",", list.ToArray())), CommandType.Text, new KomutArgumanlari_[0]).Rows)
             {
                 clsGelenSatirList.Where(x => x.ID == clsExtension._ToIntegerR(current[0]))
