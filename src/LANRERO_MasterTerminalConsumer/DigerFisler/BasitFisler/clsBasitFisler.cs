@@ -264,7 +264,7 @@ namespace EVSAZO.DigerFisler.BasitFisler
         internal clsSiparisSatir UrunGetirKodaGore(string itemKod)
         {
             clsSiparisSatir satirChib = null;
-            foreach (DataRow row in MyConnect.Instance.ExecuteReader(clsTools.YouConnect, string.Format("SELECT MZ.ID, MB.ID, MZ.SERI_LOT, KT.KODU, MZ.KODU, MZ.ACIKLAMASI, MB.KODU, MZ.KRITIK_STOK, MB.CARPAN1, MB.CARPAN2 FROM LANRERO_{0}_MALZEME AS MZ LEFT OUTER JOIN LANRERO_{0}_MALZEME_BIRIMI AS MB ON MZ.ANABIRIM_ID = MB.ID LEFT OUTER JOIN LANRERO_{0}_KATEGORI AS KT ON MZ.KATEGORI_ID = KT.ID WHERE MZ.KODU LIKE '%' + @KODU + '%'", clsTools.User.firmaBilgileri.FirmaKodu), CommandType.Text,
+            foreach (DataRow row in MyConnect.Instance.ExecuteReader(clsTools.YouConnect, string.Format("SELECT MZ.ID, MB.ID, MZ.SERI_LOT, KT.KODU, MZ.KODU, MZ.ACIKLAMASI, MB.KODU, MZ.KRITIK_STOK, MB.CARPAN1, MB.CARPAN2 FROM LANRERO_{0}_MALZEME AS MZ LEFT OUTER JOIN LANRERO_{0}_MALZEME_BIRIMI AS MB ON MZ.ANABIRIM_ID = MB.ID LEFT OUTER JOIN LANRERO_{0}_KATEGORI AS KT ON MZ.KATEGORI_ID = KT.ID WHERE MZ.KODU = @KODU", clsTools.User.firmaBilgileri.FirmaKodu), CommandType.Text,
                 new KomutArgumanlari_[] { new KomutArgumanlari_() { Parametre = itemKod ?? string.Empty, ParametreAdi = "@KODU" } }).Rows)
             {
                 satirChib = new clsSiparisSatir()
