@@ -59,11 +59,7 @@ namespace LANRITIA.Ekranlar.AmbarTransfer.Cikis
             {
                 if (e.ResultCode == HSM.Embedded.Decoding.DecodeAssembly.ResultCodes.DecodeSuccess)
                 {
-                    BarkodKapatici();
-
                     UrunGetir(e.Message);
-
-                    BarkodReferanslari();
                 }
                 else if (e.DecodeException != null)
                 {
@@ -389,10 +385,9 @@ namespace LANRITIA.Ekranlar.AmbarTransfer.Cikis
             {
                 int sonuc = 0;
                 string mesaj = clsAmbarTransferCikis.Instance.AmbarTransferFisEkle(_sevkiyatListesi, cmbAmbar.SelectedValue._ToIntegerR(), out sonuc);
-                clsAmbarTransferCikis.Instance.RezervKaydindanMiktarlariDus(_sevkiyatListesi);
-
                 if (sonuc > 0)
                 {
+                    clsAmbarTransferCikis.Instance.RezervKaydindanMiktarlariDus(_sevkiyatListesi);
                     new frmMessagaBox(frmMessagaBox.gelisTipi.Bilgilendirme, mesaj).ShowDialog();
                     this.Close();
                 }
