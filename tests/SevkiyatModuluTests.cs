@@ -121,7 +121,7 @@ namespace LANRERO.Tests
                     Assert.True(okundu);
 
                     DataTable fis = Tablo(db, "SELECT FIS_NO, TUR, CARI_ID, AMBAR_ID1, EK01, KAYDEDILDI, TARIH FROM LANRERO_001_FBASLIK");
-                    Assert.Equal(new object[] { "IRS-2025-7", 7, 1, 1, "ANKARA ", true, new DateTime(2025, 3, 14) }, fis.Rows.Cast<DataRow>().Single().ItemArray);
+                    Assert.Equal(new object[] { "IRS-2025-7", 7, 1, 1, "ANKARA", true, new DateTime(2025, 3, 14) }, fis.Rows.Cast<DataRow>().Single().ItemArray);
                     DataTable satirlar = Tablo(db, "SELECT SIPARIS_SATIR_ID, ITEM_ID, MIKTAR, BIRIM_FIYAT, TURU, ID FROM LANRERO_001_FSATIR ORDER BY SATIR_NO");
                     Assert.Equal(new[] { "1001 1 4 2.5 7", "1002 2 4 7 7" }, satirlar.Rows.Cast<DataRow>().Select(r => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} {1} {2} {3} {4}", r[0], r[1], r[2], r[3], r[4])));
                     DataTable lotlar = Tablo(db, "SELECT LOT_NO, MIKTAR, SATIR_ID, G_C, TURU FROM LANRERO_001_SERILOT");

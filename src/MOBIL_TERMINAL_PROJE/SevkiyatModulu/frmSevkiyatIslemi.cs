@@ -341,8 +341,6 @@ namespace EVSAZO.SevkiyatModulu
 
             foreach (var item in liste)
             {
-                MyConnect.Instance.ExecuteNonQuery(clsTools.YouConnect, string.Format("UPDATE LANRERO_{0}_SEVKIYAT_S SET OKUTULAN_M = @mkt + OKUTULAN_M WHERE BID = {1} AND SIPARIS_S_ID = {2}", clsTools.User.firmaBilgileri.FirmaKodu, _BID, item.ID), System.Data.CommandType.Text,
-                        new KomutArgumanlari_[] { new KomutArgumanlari_() { Parametre = item.YM, ParametreAdi = "@mkt" } });
                 double Fiyat = clsExtension._ToDoubleR(MyConnect.Instance.ExecuteScalar(clsTools.YouConnect, string.Format("SELECT BIRIM_FIYAT FROM LANRERO_{0}_SIPARIS_S WHERE ID = {1}", clsTools.User.firmaBilgileri.FirmaKodu, item.ID), System.Data.CommandType.Text, new KomutArgumanlari_[0]));
 
                 siparisSatirlari.Add(
@@ -381,15 +379,15 @@ namespace EVSAZO.SevkiyatModulu
 
             int fisTur = frmSecim.secim == 2 ? 8 : 7;
             string fisNo = frmSecim.Varsayilan ? clsEkleme.Ornekle.YeniFisNo(frmSecim.secim == 2 ? 8 : 7) : frmSecim.FisNo;
-            string[] sevkBilgileri = txtSevkiyatBilgileri.Text.Split('|');
+            string[] sevkBilgileri = (txtSevkiyatBilgileri.Text + "||").Split('|');
 
             if (clsEkleme.Ornekle.FisEkle(
                 new KontrolluIslemler.clsFisB()
                 {
                     ACIKLAMASI = txtAciklamasi.Text,
-                    Ek01 = sevkBilgileri[0],
-                    Ek02 = sevkBilgileri[1],
-                    Ek03 = sevkBilgileri[2],
+                    Ek01 = sevkBilgileri[0].Trim(),
+                    Ek02 = sevkBilgileri[1].Trim(),
+                    Ek03 = sevkBilgileri[2].Trim(),
                     AMBAR_ID1 = clsTools.User.ambarBilgileri.DEPO_ID,
                     AMBAR_ID2 = 0,
                     BELGE_NO = "",
@@ -436,8 +434,12 @@ namespace EVSAZO.SevkiyatModulu
                 }))
             {
                 foreach (var item in liste)
+                {
+                    MyConnect.Instance.ExecuteNonQuery(clsTools.YouConnect, string.Format("UPDATE LANRERO_{0}_SEVKIYAT_S SET OKUTULAN_M = @mkt + OKUTULAN_M WHERE BID = {1} AND SIPARIS_S_ID = {2}", clsTools.User.firmaBilgileri.FirmaKodu, _BID, item.ID), System.Data.CommandType.Text,
+                        new KomutArgumanlari_[] { new KomutArgumanlari_() { Parametre = item.YM, ParametreAdi = "@mkt" } });
                     MyConnect.Instance.ExecuteNonQuery(clsTools.YouConnect, string.Format("UPDATE LANRERO_{0}_SIPARIS_S SET YUKLENEN_MIKTAR = YUKLENEN_MIKTAR + @mkt WHERE ID = {1}", clsTools.User.firmaBilgileri.FirmaKodu, item.ID), System.Data.CommandType.Text,
                         new KomutArgumanlari_[] { new KomutArgumanlari_() { Parametre = item.YM, ParametreAdi = "@mkt" } });
+                }
             }
 
             this.Close();
