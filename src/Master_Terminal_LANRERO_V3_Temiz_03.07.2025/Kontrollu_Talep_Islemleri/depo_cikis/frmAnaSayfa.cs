@@ -632,7 +632,14 @@ namespace EVSAZO.Kontrollu_Talep_Islemleri.depo_cikis
             }
             else
             {
-                secilenSatirID = (from x in liste where x.BirimID == barkodBilgileri.BIRIMID && x.ItemID == barkodBilgileri.ITEMID && x.IM > x.YM select x).First().SiparisSatirID;
+                clsOkunanUrun bulunanSatir = (from x in liste where x.BirimID == barkodBilgileri.BIRIMID && x.ItemID == barkodBilgileri.ITEMID && x.IM > x.YM select x).FirstOrDefault();
+                if (bulunanSatir == null)
+                {
+                    new frmMessagaBox(frmMessagaBox.gelisTipi.Uyari, "OKUTULAN ÜRÜN İÇİN YÜKLENECEK SATIR BULUNAMADI").ShowDialog();
+                    BarkodReferanslari();
+                    return;
+                }
+                secilenSatirID = bulunanSatir.SiparisSatirID;
             }
 
             double YZ = clsKabulIslemler.Instance.MiktarGetir(barkodBilgileri.ITEMID, barkodBilgileri.BIRIMID);
@@ -655,6 +662,9 @@ namespace EVSAZO.Kontrollu_Talep_Islemleri.depo_cikis
                         guiList.Add(Guid.NewGuid().ToString());
                         item.Satirlar[0].SeriLotlar.Add(new clsSeriLotlar { GIRIS_ID = seriLot.ID, Aciklama = seriLot.Aciklama, Durum = seriLot.Durum, Birim = seriLot.Birim, BirimID = seriLot.BirimID, FisNo = seriLot.FisNo, LotNo = seriLot.LotNo, Miktar = seriLot.Miktar, SKT = seriLot.SKT, YuklenecekMiktar = seriLot.YuklenecekMiktar, Gui = guiList[guiList.Count - 1] });
                     }
+
+                    if (item.Satirlar.Count == 0)
+                        continue;
 
                     item.YM = item.Satirlar[0].YuklenenMiktar = item.Satirlar[0].SeriLotlar.Sum(x => x.YuklenecekMiktar);
 
@@ -752,6 +762,7 @@ namespace EVSAZO.Kontrollu_Talep_Islemleri.depo_cikis
                 {
                     gorunenListe[satir].Satirlar.Clear();
                     gorunenListe[satir].Adresler.Clear();
+                    gorunenListe[satir].YM = 0;
                 }
                 EkranTasarimi();
             }
