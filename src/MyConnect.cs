@@ -77,8 +77,8 @@ namespace EVSAZO
             }
             catch (Exception ex)
             {
-                SqlCeException exMain = (SqlCeException)ex;
-                string HataMesaji = exMain.Message;
+                SqlCeException exMain = ex as SqlCeException;
+                string HataMesaji = ex.Message;
             }
             finally
             {
@@ -111,8 +111,8 @@ namespace EVSAZO
             }
             catch (Exception ex)
             {
-                SqlCeException exMain = (SqlCeException)ex;
-                hata = exMain.Message;
+                SqlCeException exMain = ex as SqlCeException;
+                hata = ex.Message;
             }
             finally
             {
@@ -211,7 +211,7 @@ namespace EVSAZO
             }
             catch (Exception ex)
             {
-                SqlCeException exMain = (SqlCeException)ex;
+                SqlCeException exMain = ex as SqlCeException;
                 rslt = 0;
             }
             finally
@@ -242,7 +242,7 @@ namespace EVSAZO
             catch (Exception ex)
             {
                 rslt = 0;
-                SqlCeException exMain = (SqlCeException)ex;
+                SqlCeException exMain = ex as SqlCeException;
             }
             finally
             {
@@ -280,7 +280,7 @@ namespace EVSAZO
             }
             catch (Exception ex)
             {
-                SqlCeException exMain = (SqlCeException)ex;
+                SqlCeException exMain = ex as SqlCeException;
                 Rtrn = false;
                 if (transaction != null)
                     transaction.Rollback();
