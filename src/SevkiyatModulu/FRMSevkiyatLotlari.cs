@@ -350,7 +350,7 @@ namespace EVSAZO.SevkiyatModulu
                     else
                     {
                         item.YuklenecekMiktar = miktar;
-                        break;
+                        miktar = 0;
                     }
                 }
             }
