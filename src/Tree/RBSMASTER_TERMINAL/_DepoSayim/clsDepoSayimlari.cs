@@ -55,8 +55,8 @@ namespace EVSAZO._DepoSayim
             clsSatirlar satir = null;
             foreach (DataRow rdz in MyConnect.Instance.ExecuteReader(clsTools.YouConnect, string.Format("SELECT SR.[SATIR BİRİM ID], SR.KATEGORİ, SR.KODU, SR.ACIKLAMASI, SR.[ANA BİRİM], SR.BIRIM, MB.CARPAN1, MB.CARPAN2, SR.ITEM_ID, SUM(SR.[ANA MİKTAR]) MKT FROM LotListesi{0} AS SR LEFT OUTER JOIN LANRERO_{0}_MALZEME_BIRIMI AS MB ON SR.[SATIR BİRİM ID] = MB.ID WHERE SR.LOT_NO LIKE @LOT_NO + '%' AND SR.AMBAR_ID = {1} AND SR.TUR <> 12 GROUP BY SR.[SATIR BİRİM ID], SR.KATEGORİ, SR.KODU, SR.ACIKLAMASI, SR.BIRIM, SR.[ANA BİRİM], MB.CARPAN1, MB.CARPAN2, SR.ITEM_ID", clsTools.User.firmaBilgileri.FirmaKodu, clsTools.User.ambarBilgileri.DEPO_ID), CommandType.Text, new KomutArgumanlari_() { Parametre = LotNo, ParametreAdi = "@LOT_NO" }).Rows)
             {
-                satir = new clsSatirlar() { BirimID = rdz[0]._ToIntegerR(), Kategori = rdz[1]._ToString(), Kodu = rdz[2]._ToString(), Aciklamasi = rdz[3]._ToString(), AnaBirim = rdz[4]._ToString(), Birim = rdz[5]._ToString(), Carpan1 = rdz[6]._ToDoubleR(), Carpan2 = rdz[7]._ToDoubleR(), ID = rdz[8]._ToIntegerR(), Miktar = rdz[9]._ToIntegerR(), SeriLot = true, SeriLotSatirlari = new List<LotSayim>() };
-                satir.SeriLotSatirlari.Add(new LotSayim() { Birim = rdz[4]._ToString(), BirimID = rdz[0]._ToIntegerR(), Carpan1 = rdz[6]._ToDoubleR(), Carpan2 = rdz[7]._ToDoubleR(), Gui = Guid.NewGuid().ToString(), LotNo = LotNo, Miktar = rdz[9]._ToIntegerR(), SKT = DateTime.Now });
+                satir = new clsSatirlar() { BirimID = rdz[0]._ToIntegerR(), Kategori = rdz[1]._ToString(), Kodu = rdz[2]._ToString(), Aciklamasi = rdz[3]._ToString(), AnaBirim = rdz[4]._ToString(), Birim = rdz[5]._ToString(), Carpan1 = rdz[6]._ToDoubleR(), Carpan2 = rdz[7]._ToDoubleR(), ID = rdz[8]._ToIntegerR(), Miktar = rdz[9]._ToDoubleR(), SeriLot = true, SeriLotSatirlari = new List<LotSayim>() };
+                satir.SeriLotSatirlari.Add(new LotSayim() { Birim = rdz[4]._ToString(), BirimID = rdz[0]._ToIntegerR(), Carpan1 = rdz[6]._ToDoubleR(), Carpan2 = rdz[7]._ToDoubleR(), Gui = Guid.NewGuid().ToString(), LotNo = LotNo, Miktar = rdz[9]._ToDoubleR(), SKT = DateTime.Now });
             }
             return satir;
         }
@@ -182,7 +182,7 @@ namespace EVSAZO._DepoSayim
         internal List<clsAdresSatiri> SayimGetirAdresli(int ID)
         {
             List<clsAdresSatiri> liste = new List<clsAdresSatiri>();
-            List<string> nesneidleri = new List<string>();
+            List<string> nesneidleri = new List<string>() { "0" };
             foreach (DataRow rdz in MyConnect.Instance.ExecuteReader(clsTools.YouConnect, string.Format("SELECT FS.BIRIM_ID, KT.ACIKLAMA, MZ.KODU, MZ.ACIKLAMASI, FS.SAYILAN_M, MB.KODU, MB2.KODU, MB.CARPAN1, MB.CARPAN2, FS.ID, MZ.SERI_LOT, FS.ADRES_ID, FS.GUI FROM LANRERO_{0}_DEPOSAYIMS AS FS LEFT OUTER JOIN LANRERO_{0}_MALZEME_BIRIMI AS MB ON FS.BIRIM_ID = MB.ID LEFT OUTER JOIN LANRERO_{0}_MALZEME AS MZ ON MB.ITEM_ID = MZ.ID LEFT OUTER JOIN LANRERO_{0}_KATEGORI AS KT ON MZ.KATEGORI_ID = KT.ID  LEFT OUTER JOIN LANRERO_{0}_MALZEME_BIRIMI AS MB2 ON MZ.ANABIRIM_ID = MB2.ID WHERE FS.BASLIK_ID = {1} AND FS.KULLANICI_ID = {2}", clsTools.User.firmaBilgileri.FirmaKodu, ID, clsTools.User.ID), CommandType.Text).Rows)
             {
                 nesneidleri.Add(rdz[9].ToString());
