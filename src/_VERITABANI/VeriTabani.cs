@@ -73,7 +73,7 @@ namespace EVSAZO
 
         public DataTable tabloKontrol()
         {
-            return MyConnect.Instance.CeExecuteReader(clsTools.MyConnect, "SELECT tb.name, cl.name FROM SYS.tables as tb left outer join sys.columns as cl on tb.object_id = cl.object_id order by 1,2", CommandType.Text);
+            return MyConnect.Instance.CeExecuteReader(clsTools.MyConnect, "SELECT tb.TABLE_NAME as name, cl.COLUMN_NAME as name FROM INFORMATION_SCHEMA.TABLES as tb left outer join INFORMATION_SCHEMA.COLUMNS as cl on tb.TABLE_NAME = cl.TABLE_NAME order by tb.TABLE_NAME, cl.COLUMN_NAME", CommandType.Text);
         }
 
     }
