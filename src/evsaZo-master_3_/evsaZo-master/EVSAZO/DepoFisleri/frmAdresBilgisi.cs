@@ -826,7 +826,7 @@ namespace EVSAZO.DepoFisleri
 
         private void btnKaydet_Click(object sender, EventArgs e)
         {
-            if (bolumID > 0)
+            if (bolumID > 0 && rafOnayla)
             {
                 foreach (clsOkunanUrun urun in gelenListe)
                 {
