@@ -311,7 +311,7 @@ namespace EVSAZO.DepoFisleri
                                                                                                 FROM LANRERO_{0}_MALZEME AS MZ 
                                                                                                 LEFT OUTER JOIN LANRERO_{0}_MALZEME_BIRIMI AS MB ON MZ.ANABIRIM_ID = MB.ID 
                                                                                                 LEFT OUTER JOIN LANRERO_{0}_KATEGORI AS KT ON MZ.KATEGORI_ID = KT.ID 
-                                                                                                WHERE MZ.KODU LIKE '%' + @KODU + '%'", clsTools.User.firmaBilgileri.FirmaKodu), CommandType.Text, new KomutArgumanlari_() { Parametre = itemKod ?? string.Empty, ParametreAdi = "@KODU" });
+                                                                                                WHERE MZ.KODU = @KODU", clsTools.User.firmaBilgileri.FirmaKodu), CommandType.Text, new KomutArgumanlari_() { Parametre = itemKod ?? string.Empty, ParametreAdi = "@KODU" });
 
             foreach (DataRow row in dt.Rows)
             {
