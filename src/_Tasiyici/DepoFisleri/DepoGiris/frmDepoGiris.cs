@@ -925,7 +925,7 @@ namespace EVSAZO.DepoFisleri.DepoGiris
             // 
             // dateTimePicker2
             // 
-            this.dateTimePicker2.CustomFormat = "hh:mm";
+            this.dateTimePicker2.CustomFormat = "HH:mm";
             this.dateTimePicker2.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             this.dateTimePicker2.Location = new System.Drawing.Point(167, 27);
             this.dateTimePicker2.Name = "dateTimePicker2";
