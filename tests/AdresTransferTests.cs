@@ -7,7 +7,7 @@ using Xunit;
 
 namespace LANRERO.Tests
 {
-    // Job 8, address-to-address transfer: frmAdreslerarasiTransfer (target address through frmAdresKaydi,
+    // Address-to-address transfer: frmAdreslerarasiTransfer (target address through frmAdresKaydi,
     // then product or lot, source address, lot, quantity) against the SQL Server stand-in.
     public class AdresTransferTests
     {

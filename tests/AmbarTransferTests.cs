@@ -11,7 +11,7 @@ using Xunit;
 
 namespace LANRERO.Tests
 {
-    // Jobs 11 and 12, lot-based warehouse transfer: sent from MERKEZ DEPO (1) with frmCikisIslemleri,
+    // Lot-based warehouse transfer: sent from MERKEZ DEPO (1) with frmCikisIslemleri,
     // received at ŞUBE DEPO (2, addresses tracked) with frmGelenTransferler and frmTransferKabul.
     public class AmbarTransferTests
     {

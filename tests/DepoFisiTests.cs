@@ -12,7 +12,7 @@ using Xunit;
 
 namespace LANRERO.Tests
 {
-    // Jobs 9 and 10, warehouse entry and exit slips: frmDepoGiris / frmDepoCikis and the screens they open.
+    // Warehouse entry and exit slips: frmDepoGiris / frmDepoCikis and the screens they open.
     public class DepoFisiTests : IDisposable
     {
         public DepoFisiTests()

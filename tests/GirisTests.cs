@@ -5,7 +5,7 @@ using Xunit;
 
 namespace LANRERO.Tests
 {
-    // Job 2, login: the login screen's own code (clsKullanicilar) against the SQL Server stand-in.
+    // Login: the login screen's own code (clsKullanicilar) against the SQL Server stand-in.
     public class GirisTests
     {
         [Fact]

@@ -18,7 +18,7 @@ using SevkiyatEkrani = EVSAZO.KontrolluIslemler.SEVKIYAT.frmAnaForm;
 
 namespace LANRERO.Tests
 {
-    // Jobs 13, 14, 19 and 20: the open orders of frmKontrolluIslem, goods receipt against a purchase order
+    // The open orders of frmKontrolluIslem, goods receipt against a purchase order
     // (KABUL.frmAnaForm), picking and shipping a sales order (SEVKIYAT.frmAnaForm, its slip printed), lot delivery
     // of a sales order (frmTeslimatIslemleri).
     public class KontrolluIslemTests
@@ -215,7 +215,7 @@ INSERT INTO LANRERO_001_FSATIR (ID, BASLIK_ID, AMBAR_ID, TURU, ITEM_ID, BIRIM_ID
             }
         }
 
-        // Job 14 and the slip printer (job 20): a sales order picked by product (quantity, into both lines of one
+        // A sales order picked by product (quantity, into both lines of one
         // product) and by lot barcode in a warehouse without addresses, saved under the number from frmIrsNo, the
         // order's slip printed.
         [Fact]

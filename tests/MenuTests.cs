@@ -10,7 +10,7 @@ using Xunit;
 
 namespace LANRERO.Tests
 {
-    // Job 3: the main menu behind the login, the KOBİ and ERP menus.
+    // The main menu behind the login, the KOBİ and ERP menus.
     public class MenuTests
     {
         static void Tikla(object form, string kontrol)

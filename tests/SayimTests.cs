@@ -12,7 +12,7 @@ using LotAdresSayimi = EVSAZO._DepoSayim.PratikSayim.AdresliSayim.frmAdresSayimi
 
 namespace LANRERO.Tests
 {
-    // Jobs 16-18, stock counts: frmDepoSayim → frmAdresliSayim → frmAdresSayimi → frmMiktarGirisi (addressed),
+    // Stock counts: frmDepoSayim → frmAdresliSayim → frmAdresSayimi → frmMiktarGirisi (addressed),
     // frmDepoSayim → frmAdressizSayim → frmMiktarGirisi (unaddressed), and the lot counts, against the stand-in.
     public class SayimTests
     {

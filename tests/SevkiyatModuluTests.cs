@@ -13,7 +13,7 @@ using Xunit;
 
 namespace LANRERO.Tests
 {
-    // Job 15, shipment plans: frmSevkiyatModulu → frmSevkiyatIslemi → frmOkutulanUrun / frmSevkiyatLotlari,
+    // Shipment plans: frmSevkiyatModulu → frmSevkiyatIslemi → frmOkutulanUrun / frmSevkiyatLotlari,
     // KontrolluIslemler.frmSecim, clsEkleme.FisEkle.
     public class SevkiyatModuluTests
     {

@@ -21,7 +21,7 @@ using frmAdresBilgisi = EVSAZO.KontrolluIslemler.SEVKIYAT.frmAdresBilgisi;
 
 namespace LANRERO.Tests
 {
-    // Jobs 6, 7 and 20, inter-warehouse requests: shipping a request out (frmListe → depo_cikis.frmAnaSayfa),
+    // Inter-warehouse requests: shipping a request out (frmListe → depo_cikis.frmAnaSayfa),
     // receiving the transfer in (frmListe → frmAnaSayfaListele → frmGelenLotlariListele) and the transfer slip
     // printed on the serial printer (a pseudo-terminal).
     public class TalepTransferTests

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace LANRERO.Tests
 {
-    // Job 4, product info: the ÜRÜN BİLGİSİ screen and its STOK screen against the stand-in's views.
+    // Product info: the ÜRÜN BİLGİSİ screen and its STOK screen against the stand-in's views.
     public class UrunBilgisiTests
     {
         // Item 10 (main unit ADET, KOLI = 12 ADET), lot L1, written by the slip and shelf writers the screens use.
