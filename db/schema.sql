@@ -181,7 +181,7 @@ GO
 -- Units of an item: quantity in main unit = MIKTAR * CARPAN2 / CARPAN1.
 -- Callers: nearly every screen (clsDepoFisleri.cs, clsBasitFisler.cs, clsEkleme.cs, clsIslemler.cs,
 -- clsKontrolluIslemler.cs, clsTeslimatIslemleri.cs, clsTransferGirisi.cs, clsYazdir.cs, clsDepoSayimlari.cs,
--- frmLotSayim.cs, frmTransferKabul.cs, frmAnaSayfa.cs, frmAdreslerarasiTransfer.cs, _KabulKontrolleri/frmAnaForm.cs,
+-- frmLotSayim.cs, frmTransferKabul.cs, frmAnaSayfa.cs, frmAdreslerarasiTransfer.cs, KABUL/frmAnaForm.cs,
 -- SEVKIYAT/frmAnaForm.cs, SEVKIYAT/frmAdresBilgisi.cs, DepoFisleri/frmAdresBilgisi.cs, _UrunBilgisi/frmUrunBilgisi.cs);
 -- views LotListesi001, LANRERO_VW_001_STOK
 CREATE TABLE LANRERO_001_MALZEME_BIRIMI (
@@ -386,7 +386,7 @@ GO
 -- Slip headers; TUR is the slip type (1, 2, 30 in; 5, 6, 31 out; 3 receipt; 7, 8 delivery;
 -- 5152 / 2223 transfer). Callers: clsDepoFisleri.cs, clsBasitFisler.cs, clsEkleme.cs, clsIslemler.cs,
 -- clsTeslimatIslemleri.cs, frmTeslimatIslemleri.cs, clsTransferGirisi.cs, clsYazdir.cs, frmListe.cs,
--- frmAnaSayfa.cs, frmDepoGiris.cs, frmDepoCikis.cs, FrmOkutulanUrun.cs, _KabulKontrolleri/frmAnaForm.cs,
+-- frmAnaSayfa.cs, frmDepoGiris.cs, frmDepoCikis.cs, FrmOkutulanUrun.cs, KABUL/frmAnaForm.cs,
 -- SEVKIYAT/frmAnaForm.cs; sp_Fis_Baslik_001; views LotListesi001, LANRERO_VW_001_STOK
 -- (must not get MIKTAR, G_C, CARPAN_1, CARPAN_2, ADRESID or DEPO_PERSONELI: used unqualified in joins)
 CREATE TABLE LANRERO_001_FBASLIK (
@@ -459,7 +459,7 @@ GO
 -- 51 / 22 out of the sender, 52 / 23 into the receiver). Callers: clsDepoFisleri.cs, clsBasitFisler.cs,
 -- clsEkleme.cs, clsIslemler.cs, clsKontrolluIslemler.cs, clsTeslimatIslemleri.cs, clsTransferGirisi.cs,
 -- clsYazdir.cs, frmListe.cs, frmAnaSayfa.cs, frmTransferKabul.cs, frmDepoGiris.cs, frmDepoCikis.cs,
--- FrmOkutulanUrun.cs, _KabulKontrolleri/frmAnaForm.cs, SEVKIYAT/frmAnaForm.cs;
+-- FrmOkutulanUrun.cs, KABUL/frmAnaForm.cs, SEVKIYAT/frmAnaForm.cs;
 -- sp_Fis_Baslik_001; views LotListesi001, LANRERO_VW_001_STOK
 -- (must not get G_C, CARPAN_1, CARPAN_2, ADRESID or DEPO_PERSONELI: used unqualified in joins)
 CREATE TABLE LANRERO_001_FSATIR (
@@ -514,7 +514,7 @@ GO
 -- Lot / serial movements of a slip line; G_C 0 = in, 1 = out.
 -- Callers: clsDepoFisleri.cs, clsBasitFisler.cs, clsEkleme.cs, clsTeslimatIslemleri.cs, clsTransferGirisi.cs,
 -- frmAnaSayfa.cs, frmTransferKabul.cs, frmDepoGiris.cs, frmDepoCikis.cs, frmAdreslerarasiTransfer.cs,
--- frmAdressizSayim.cs, _DepoSayim/AdresliSayim/frmAdresSayimi.cs, _KabulKontrolleri/frmAnaForm.cs,
+-- frmAdressizSayim.cs, _DepoSayim/AdresliSayim/frmAdresSayimi.cs, KABUL/frmAnaForm.cs,
 -- SEVKIYAT/frmAnaForm.cs, SEVKIYAT/frmAdresBilgisi.cs; view LotListesi001
 CREATE TABLE LANRERO_001_SERILOT (
     ID          INT IDENTITY(1,1) PRIMARY KEY,
@@ -769,7 +769,7 @@ GO
 -- new number: <type> * 1000000 + running number, e.g. 7000001; the first call for a type continues after
 -- the number of slips of that type already in LANRERO_001_FBASLIK.
 -- Callers: clsEkleme.cs (types without a LANRERO_NUMARA_SABLONU template), clsDepoFisleri.cs, clsBasitFisler.cs,
--- clsTeslimatIslemleri.cs, frmAnaSayfa.cs, _KabulKontrolleri/frmAnaForm.cs, SEVKIYAT/frmAnaForm.cs
+-- clsTeslimatIslemleri.cs, frmAnaSayfa.cs, KABUL/frmAnaForm.cs, SEVKIYAT/frmAnaForm.cs
 CREATE PROCEDURE sp_FIS_NO_001 @FIS_TIPI INT, @FIS_NO NVARCHAR(50)
 AS
 BEGIN
@@ -785,7 +785,7 @@ GO
 -- Brings the totals of slip header @baslikID in line with its lines (after the lines of a goods receipt are
 -- written): TOPLAM = sum of line amounts without VAT, KDV_TUTAR = sum of line VAT, GENEL_TOPLAM =
 -- TOPLAM + EKSTRALAR_TOPLAMI, NET_ = GENEL_TOPLAM + KDV_TUTAR (the relations of clsFisB.cs).
--- Callers: _KabulKontrolleri/frmAnaForm.cs
+-- Callers: KABUL/frmAnaForm.cs
 CREATE PROCEDURE sp_Fis_Baslik_001 @baslikID INT
 AS
 BEGIN
