@@ -140,7 +140,7 @@ namespace EVSAZO
             }
             System.Data.DataTable tablo1 = MyConnect.Instance.ExecuteReader(clsTools.YouConnect, string.Format("SELECT MZ.ACIKLAMASI, FS.MIKTAR, MB.KODU, FS.BIRIM_FIYAT, FS.TUTAR FROM LANRERO_{0}_SIPARIS_S AS FS LEFT OUTER JOIN LANRERO_{0}_MALZEME AS MZ ON FS.ITEM_ID = MZ.ID LEFT OUTER JOIN LANRERO_{0}_MALZEME_BIRIMI AS MB ON FS.BIRIM_ID = MB.ID WHERE BASLIK_ID = {1}", clsTools.User.firmaBilgileri.FirmaKodu, ID));
             for (int i = 0; i < tablo1.Rows.Count; i++)
-                metin += string.Format("{0} {1} {2} {3} {4}\n", ((object)tablo1.Rows[i][0]).ToString().PadRight(30, ' ').Substring(0, 21), tablo1.Rows[i][1]._ToString().PadRight(10, ' ').Substring(0, 6), tablo1.Rows[i][2]._ToString().PadRight(10, ' ').Substring(0, 6), tablo1.Rows[i][3]._ToDoubleR().ToString("n").PadRight(10, ' ').Substring(0, 6), tablo1.Rows[i][4]._ToDoubleR().ToString("n").PadRight(10, ' ').Substring(0, 6));
+                metin += string.Format("{0} {1} {2} {3} {4}\n", ((object)tablo1.Rows[i][0]).ToString().PadRight(30, ' ').Substring(0, 21), tablo1.Rows[i][1]._ToString().PadRight(10, ' ').Substring(0, 6), tablo1.Rows[i][2]._ToString().PadRight(10, ' ').Substring(0, 6), tablo1.Rows[i][3]._ToDoubleR().ToString("n").PadRight(6, ' '), tablo1.Rows[i][4]._ToDoubleR().ToString("n").PadRight(6, ' '));
             metin += "-----------------------------------------------\n";
             metin += "\n\n\x1b" + "m";
             return metin;

@@ -231,6 +231,7 @@ INSERT INTO LANRERO_001_FSATIR (ID, BASLIK_ID, AMBAR_ID, TURU, ITEM_ID, BIRIM_ID
                 LotStogu(db);
                 LotsuzStok(db, 10);
                 Siparis(db, 300, 1, false, new object[] { 3001, 11, 110, 4 }, new object[] { 3002, 10, 100, 6 }, new object[] { 3003, 11, 110, 2 });
+                db.Calistir("UPDATE LANRERO_001_SIPARIS_S SET BIRIM_FIYAT = 1250, TUTAR = 5000 WHERE ID = 3001");
                 OkunanUrunler liste = null;
                 int gorunen = -1;
                 frmKontrolluIslem f = Liste(1, "SIP-300");
@@ -265,6 +266,7 @@ INSERT INTO LANRERO_001_FSATIR (ID, BASLIK_ID, AMBAR_ID, TURU, ITEM_ID, BIRIM_ID
                 Assert.Contains("FIS NO    : SIP-300", fis);
                 Assert.Contains("CARI      : ORNEK MUSTERI", fis);
                 Assert.Contains("LOTSUZ URUN", fis);
+                Assert.Contains(1250.0.ToString("n") + " " + 5000.0.ToString("n"), fis);
                 Ui.Run(() => f.Close());
             }
         }
