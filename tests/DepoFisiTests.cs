@@ -99,6 +99,8 @@ namespace LANRERO.Tests
                     ((ComboBox)Ui.Field(giris, "cmbFisTipi")).SelectedValue = 30;
                     ((TextBox)Ui.Field(giris, "txtBelgeNo")).Text = "IRS-7";
                     ((ComboBox)Ui.Field(giris, "cmbProje")).SelectedValue = 2;
+                    ((TextBox)Ui.Field(giris, "txtAciklama")).Text = "TEDARİKÇİ İADESİ";
+                    ((DateTimePicker)Ui.Field(giris, "dateTimePicker1")).Value = new DateTime(2026, 3, 2);
                     Ui.Invoke(giris, "pctProjeBilgisi_Click", null, EventArgs.Empty);
                 });
                 Assert.Equal("YENİ HAT PROJESİ", proje);
@@ -113,7 +115,8 @@ namespace LANRERO.Tests
 
                 Assert.Contains("FİŞİNİZ KAYDEDİLMİŞTİR.", Ui.Mesajlar);
                 Assert.True(giris.IsDisposed);
-                Assert.Equal(1, Say(db, "SELECT COUNT(*) FROM LANRERO_001_FBASLIK WHERE TUR = 30 AND TERMINAL = 1 AND FIS_NO = '30000001' AND BELGE_NO = 'IRS-7' AND AMBAR_ID1 = 1"));
+                Assert.Equal(1, Say(db, "SELECT COUNT(*) FROM LANRERO_001_FBASLIK WHERE TUR = 30 AND TERMINAL = 1 AND FIS_NO = '30000001' AND BELGE_NO = 'IRS-7' AND AMBAR_ID1 = 1 AND ACIKLAMASI = 'TEDARİKÇİ İADESİ' AND KATEGORI_ID = 2"));
+                Assert.Equal(new DateTime(2026, 3, 2), Convert.ToDateTime(db.Deger("SELECT TARIH FROM LANRERO_001_FBASLIK")));
                 Assert.Equal(1, Say(db, "SELECT COUNT(*) FROM LANRERO_001_FSATIR AS FS JOIN LANRERO_001_FBASLIK AS FB ON FS.BASLIK_ID = FB.ID WHERE FS.TURU = 30 AND FS.ITEM_ID = 1 AND FS.MIKTAR = 5 AND FS.SERI_LOT = 1"));
                 Assert.Equal(1, Say(db, "SELECT COUNT(*) FROM LANRERO_001_SERILOT AS SL JOIN LANRERO_001_FSATIR AS FS ON SL.SATIR_ID = FS.ID WHERE SL.LOT_NO = 'LOT1' AND SL.MIKTAR = 5 AND SL.G_C = 0 AND SL.TURU = 30"));
                 Assert.Equal(1, Say(db, "SELECT COUNT(*) FROM LANRERO_001_ADRES_SATIRLARI AS AS_ JOIN LANRERO_001_FSATIR AS FS ON AS_.FSATIR_ID = FS.ID WHERE AS_.ADRESID = 1 AND AS_.ITEM_ID = 1 AND AS_.LOT_NO = 'LOT1' AND AS_.MIKTAR = 5 AND AS_.G_C = 0 AND AS_.TIP = 30"));
@@ -149,6 +152,7 @@ namespace LANRERO.Tests
                     cikis = new frmDepoCikis();
                     cikis.Show();
                     ((ComboBox)Ui.Field(cikis, "cmbFisTipi")).SelectedValue = 6;
+                    ((TextBox)Ui.Field(cikis, "txtAciklama")).Text = "FİRE";
                 });
                 Ui.Scan("8690000000002");
                 Assert.Single(cikis.liste);
@@ -158,7 +162,7 @@ namespace LANRERO.Tests
 
                 Ui.Run(() => Tikla(cikis, "menuItem1"));
                 Assert.Contains("FİŞİNİZ KAYDEDİLMİŞTİR.", Ui.Mesajlar);
-                Assert.Equal(1, Say(db, "SELECT COUNT(*) FROM LANRERO_001_FBASLIK WHERE TUR = 6 AND TERMINAL = 1 AND FIS_NO = '6000001'"));
+                Assert.Equal(1, Say(db, "SELECT COUNT(*) FROM LANRERO_001_FBASLIK WHERE TUR = 6 AND TERMINAL = 1 AND FIS_NO = '6000001' AND ACIKLAMASI = 'FİRE' AND KATEGORI_ID IS NULL"));
                 Assert.Equal(1, Say(db, "SELECT COUNT(*) FROM LANRERO_001_FSATIR WHERE TURU = 6 AND ITEM_ID = 2 AND MIKTAR = 3"));
                 Assert.Equal(1, Say(db, "SELECT COUNT(*) FROM LANRERO_001_SERILOT WHERE TURU = 6 AND LOT_NO = 'LOT1' AND MIKTAR = 3 AND G_C = 1"));
                 Assert.Equal(2.0, Convert.ToDouble(db.Deger("SELECT SUM(CASE G_C WHEN 0 THEN MIKTAR ELSE -MIKTAR END) FROM LANRERO_001_ADRES_SATIRLARI WHERE ADRESID = 1 AND ITEM_ID = 2 AND LOT_NO = 'LOT1'")));

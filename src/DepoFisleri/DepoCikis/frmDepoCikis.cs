@@ -612,7 +612,7 @@ namespace EVSAZO.DepoFisleri.DepoCikis
 
             if (new frmMessagaBox(frmMessagaBox.gelisTipi.Soru_YES_NO, "İŞLEMİNİZ KAYDEDİLECEKTİR.\nONAYLIYOR MUSUNUZ?").ShowDialog() == DialogResult.Yes)
             {
-                int FsBslk = MyConnect.Instance.ExecuteScalar_Int(clsTools.YouConnect, string.Format("INSERT INTO LANRERO_{0}_FBASLIK (FIS_NO, BELGE_NO, ACIKLAMASI, TARIH, SAAT, AMBAR_ID1, TUR, MUSTERI_SIPARIS_NO, TESLIM_TARIHI, EKLEYEN_ID, EKLEYEN_TARIHI, EKLEYEN_SAATI, TOPLAM, EKSTRALAR_TOPLAMI, GENEL_TOPLAM, KDV_TUTAR, NET_, REZERV_TARIHI, FATURA_ID, KUR_ID, KUR_BILGISI, YUKLEME_DAGITIM,TERMINAL,TERMINAL_GONDERILDI,GONDEREN_PERSONEL_ID,GONDERI_ZAMANI,TERMINAL_ALINDI, TALEP_MI) VALUES (@FIS_NO, @BELGE_NO, '',GETDATE(),@SAAT,@AMBAR_ID1,{1}, '', GETDATE(), @EKLEYEN_ID, GETDATE(), @SAAT, 0, 0, 0, 0, 0, GETDATE(), 0, 1, 1, 1,@TERMINAL,1,@GONDEREN_PERSONEL_ID,GETDATE(),0,1); SELECT SCOPE_IDENTITY()", clsTools.User.firmaBilgileri.FirmaKodu, cmbFisTipi.SelectedValue._ToIntegerR()), CommandType.Text, 60,
+                int FsBslk = MyConnect.Instance.ExecuteScalar_Int(clsTools.YouConnect, string.Format("INSERT INTO LANRERO_{0}_FBASLIK (FIS_NO, BELGE_NO, ACIKLAMASI, TARIH, SAAT, AMBAR_ID1, TUR, MUSTERI_SIPARIS_NO, TESLIM_TARIHI, EKLEYEN_ID, EKLEYEN_TARIHI, EKLEYEN_SAATI, TOPLAM, EKSTRALAR_TOPLAMI, GENEL_TOPLAM, KDV_TUTAR, NET_, REZERV_TARIHI, FATURA_ID, KUR_ID, KUR_BILGISI, YUKLEME_DAGITIM,TERMINAL,TERMINAL_GONDERILDI,GONDEREN_PERSONEL_ID,GONDERI_ZAMANI,TERMINAL_ALINDI, TALEP_MI, KATEGORI_ID) VALUES (@FIS_NO, @BELGE_NO, @ACIKLAMASI,@TARIH,@SAAT,@AMBAR_ID1,{1}, '', GETDATE(), @EKLEYEN_ID, GETDATE(), @SAAT, 0, 0, 0, 0, 0, GETDATE(), 0, 1, 1, 1,@TERMINAL,1,@GONDEREN_PERSONEL_ID,GETDATE(),0,1,@KATEGORI_ID); SELECT SCOPE_IDENTITY()", clsTools.User.firmaBilgileri.FirmaKodu, cmbFisTipi.SelectedValue._ToIntegerR()), CommandType.Text, 60,
                     new KomutArgumanlari_() { ParametreAdi = "@FIS_NO", Parametre = txtFisNo.Text },
                     new KomutArgumanlari_() { ParametreAdi = "@SAAT", Parametre = clsTools.SaatiSayiya(DateTime.Now.Hour, DateTime.Now.Minute, 0) },
                     new KomutArgumanlari_() { ParametreAdi = "@AMBAR_ID1", Parametre = clsTools.User.ambarBilgileri.DEPO_ID },
@@ -620,7 +620,10 @@ namespace EVSAZO.DepoFisleri.DepoCikis
                     new KomutArgumanlari_() { ParametreAdi = "@CARI", Parametre = 0 },
                     new KomutArgumanlari_() { ParametreAdi = "@BELGE_NO", Parametre = txtBelgeNo.Text },
                     new KomutArgumanlari_() { ParametreAdi = "@TERMINAL", Parametre = 1 },
-                    new KomutArgumanlari_() { ParametreAdi = "@GONDEREN_PERSONEL_ID", Parametre = clsTools.User.ID });
+                    new KomutArgumanlari_() { ParametreAdi = "@GONDEREN_PERSONEL_ID", Parametre = clsTools.User.ID },
+                    new KomutArgumanlari_() { ParametreAdi = "@ACIKLAMASI", Parametre = txtAciklama.Text },
+                    new KomutArgumanlari_() { ParametreAdi = "@TARIH", Parametre = dateTimePicker1.Value.Date },
+                    new KomutArgumanlari_() { ParametreAdi = "@KATEGORI_ID", Parametre = cmbProje.SelectedValue._ToIntegerR() > 0 ? cmbProje.SelectedValue : DBNull.Value });
 
                 if (FsBslk > 0)
                 {

@@ -547,7 +547,7 @@ namespace EVSAZO.DepoFisleri.DepoGiris
             DialogResult dr = new frmMessagaBox(frmMessagaBox.gelisTipi.Soru_YES_NO, "İŞLEMİNİZ KAYDEDİLECEKTİR.\nONAYLIYOR MUSUNUZ?").ShowDialog();
             if (dr == DialogResult.Yes)
             {
-                int sonuc = MyConnect.Instance.ExecuteScalar_Int(clsTools.YouConnect, string.Concat("INSERT INTO LANRERO_", clsTools.User.firmaBilgileri.FirmaKodu, "_FBASLIK (FIS_NO, BELGE_NO, ACIKLAMASI, TARIH, SAAT, AMBAR_ID1, TUR, MUSTERI_SIPARIS_NO, TESLIM_TARIHI, EKLEYEN_ID, EKLEYEN_TARIHI, EKLEYEN_SAATI, TOPLAM, EKSTRALAR_TOPLAMI, GENEL_TOPLAM, KDV_TUTAR, NET_, REZERV_TARIHI, FATURA_ID, KUR_ID, KUR_BILGISI, YUKLEME_DAGITIM,TERMINAL,TERMINAL_GONDERILDI,GONDEREN_PERSONEL_ID,GONDERI_ZAMANI,TERMINAL_ALINDI, TALEP_MI) VALUES (@FIS_NO, @BELGE_NO, '',GETDATE(),@SAAT,@AMBAR_ID1,", clsExtension._ToIntegerR(cmbFisTipi.SelectedValue), ", '', GETDATE(), @EKLEYEN_ID, GETDATE(), @SAAT, 0, 0, 0, 0, 0, GETDATE(), 0, 1, 1, 1,@TERMINAL,1,@GONDEREN_PERSONEL_ID,GETDATE(),0,1); SELECT SCOPE_IDENTITY()"),
+                int sonuc = MyConnect.Instance.ExecuteScalar_Int(clsTools.YouConnect, string.Concat("INSERT INTO LANRERO_", clsTools.User.firmaBilgileri.FirmaKodu, "_FBASLIK (FIS_NO, BELGE_NO, ACIKLAMASI, TARIH, SAAT, AMBAR_ID1, TUR, MUSTERI_SIPARIS_NO, TESLIM_TARIHI, EKLEYEN_ID, EKLEYEN_TARIHI, EKLEYEN_SAATI, TOPLAM, EKSTRALAR_TOPLAMI, GENEL_TOPLAM, KDV_TUTAR, NET_, REZERV_TARIHI, FATURA_ID, KUR_ID, KUR_BILGISI, YUKLEME_DAGITIM,TERMINAL,TERMINAL_GONDERILDI,GONDEREN_PERSONEL_ID,GONDERI_ZAMANI,TERMINAL_ALINDI, TALEP_MI, KATEGORI_ID) VALUES (@FIS_NO, @BELGE_NO, @ACIKLAMASI,@TARIH,@SAAT,@AMBAR_ID1,", clsExtension._ToIntegerR(cmbFisTipi.SelectedValue), ", '', GETDATE(), @EKLEYEN_ID, GETDATE(), @SAAT, 0, 0, 0, 0, 0, GETDATE(), 0, 1, 1, 1,@TERMINAL,1,@GONDEREN_PERSONEL_ID,GETDATE(),0,1,@KATEGORI_ID); SELECT SCOPE_IDENTITY()"),
                     System.Data.CommandType.Text, 60, new KomutArgumanlari_ { Parametre = txtFisNo.Text, ParametreAdi = "@FIS_NO" },
                    new KomutArgumanlari_ { Parametre = clsTools.SaatiSayiya(DateTime.Now.Hour, DateTime.Now.Minute, 0), ParametreAdi = "@SAAT" },
                    new KomutArgumanlari_ { Parametre = clsTools.User.ambarBilgileri.DEPO_ID, ParametreAdi = "@AMBAR_ID1" },
@@ -555,7 +555,10 @@ namespace EVSAZO.DepoFisleri.DepoGiris
                    new KomutArgumanlari_ { Parametre = 0, ParametreAdi = "@CARI" },
                    new KomutArgumanlari_ { Parametre = txtBelgeNo.Text, ParametreAdi = "@BELGE_NO" },
                    new KomutArgumanlari_ { Parametre = 1, ParametreAdi = "@TERMINAL" },
-                   new KomutArgumanlari_ { Parametre = clsTools.User.ID, ParametreAdi = "@GONDEREN_PERSONEL_ID" });
+                   new KomutArgumanlari_ { Parametre = clsTools.User.ID, ParametreAdi = "@GONDEREN_PERSONEL_ID" },
+                   new KomutArgumanlari_ { Parametre = txtAciklama.Text, ParametreAdi = "@ACIKLAMASI" },
+                   new KomutArgumanlari_ { Parametre = dateTimePicker1.Value.Date, ParametreAdi = "@TARIH" },
+                   new KomutArgumanlari_ { Parametre = cmbProje.SelectedValue._ToIntegerR() > 0 ? cmbProje.SelectedValue : DBNull.Value, ParametreAdi = "@KATEGORI_ID" });
                 if (sonuc > 0)
                 {
                     int satir_no = 1;
