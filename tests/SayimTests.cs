@@ -209,6 +209,10 @@ namespace LANRERO.Tests
             using (Sunucu db = new Sunucu())
             {
                 Veriler(db, false);
+                // another item whose barcode begins with item 1's
+                db.Calistir(@"INSERT INTO LANRERO_001_MALZEME (ID, KODU, ACIKLAMASI, KATEGORI_ID, ANABIRIM_ID, SERI_LOT) VALUES (3, 'URN-3', 'ÜRÜN ÜÇ', 1, 30, 0);
+INSERT INTO LANRERO_001_MALZEME_BIRIMI (ID, ITEM_ID, KODU, CARPAN1, CARPAN2) VALUES (30, 3, 'ADET', 1, 1);
+INSERT INTO LANRERO_001_BARKOD (ID, ITEM_ID, BIRIM_ID, BARKOD) VALUES (3, 3, 30, '86900000000112')");
                 Adimlar(new Dictionary<Type, Queue<Action<Form>>>
                 {
                     { typeof(frmAdressizSayim), Sira(d =>
@@ -235,6 +239,7 @@ namespace LANRERO.Tests
             using (Sunucu db = new Sunucu())
             {
                 Veriler(db, true);
+                db.Calistir("INSERT INTO LANRERO_001_SERILOT (TURU, ITEM_ID, BIRIM_ID, MIKTAR, LOT_NO, AMBAR_ID, G_C) VALUES (1, 2, 20, 5, 'L10', 1, 0)");
                 List<string> bilgiler = new List<string>();
                 Action<Form, string> okut = (d, lot) => { Ui.Invoke(d, "UrunGetir", lot); bilgiler.Add(((Label)Ui.Field(d, "lblBilgi")).Text); };
                 Adimlar(new Dictionary<Type, Queue<Action<Form>>>
